@@ -1,0 +1,756 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LevelSelectMenu : CurrencyMenu
+{
+  [Serializable]
+  public class LocationLock
+  {
+    public Text starLabels;
+    public GameObject unlockButton;
+    public RectTransform baloon;
+    public RawImage dark;
+  }
+
+  public ShopMenu shopMenu;
+  public LocationMapNew locationMapNew;
+  public ScrollRect mapScroll;
+  public static bool needMove;
+  public LevelButtonNew[] buttons;
+  public Sprite[] buttonBackSprites;
+  public RawImage myAvatar;
+  public FriendAvatar[] friendAvatars;
+  public RectTransform[] bossAvatars;
+  public Flags flags;
+  public LocationLock[] locationLocks;
+  public RawImage hole;
+  private float _time = 0f;
+  private LevelButtonNew currButton;
+  private LevelButtonNew prevButton;
+  private Transform _bossMove = null;
+  private int _bossMoveTo;
+  private RectTransform _openBaloon = null;
+  private RawImage _openLocationDark;
+  public GameObject lockInput;
+  private int _scroll;
+  public BriefingMenu briefingMenu;
+  public WaitMenu healthMenu;
+  public WaitMenu waitMenu;
+  public MainMenu mainMenu;
+  public Image[] buttonIcons;
+  public Sprite[] buttonIconSprites;
+  public HotDealMenu hotDealMenu;
+  public WaitMenu openLocationWindow;
+  public Text shopCount;
+
+  public void OpenLocation(int locationNumber, bool hideBoss = true, bool needScroll = false)
+  {
+    // Setting needMove before Setup makes Setup start the marker animation. Location 0 has no lock
+    // to open.
+    LevelSelectMenu.needMove = true;
+    this.Setup(needScroll);
+    if ((UnityEngine.Object) this._bossMove != (UnityEngine.Object) null && hideBoss)
+    {
+      this._bossMove.gameObject.SetActive(false);
+      this._bossMove = (Transform) null;
+    }
+    if (locationNumber <= 0)
+      return;
+    LevelSelectMenu.LocationLock locationLock = this.locationLocks[locationNumber];
+    this._openBaloon = locationLock.baloon;
+    this._openLocationDark = locationLock.dark;
+    if (!locationLock.baloon.gameObject.activeSelf)
+      locationLock.baloon.gameObject.SetActive(true);
+    locationLock.dark.gameObject.SetActive(true);
+    // The overlay resets to fully covering. Update then slides it away as the balloon rises.
+    locationLock.dark.material.mainTextureOffset = Vector2.right * 0.0f;
+    Rect uvRect = locationLock.dark.uvRect;
+    uvRect.x = 0.0f;
+    locationLock.dark.uvRect = uvRect;
+  }
+
+  public override void SetActive(bool value)
+  {
+    // Setup runs only when the menu goes from hidden to shown, not on repeated SetActive(true).
+    bool flag = !this.gameObject.activeInHierarchy;
+    base.SetActive(value);
+    if (!value || !flag)
+      return;
+    this.Setup();
+    if (!LevelSelectMenu.needMove)
+    {
+      Discount.StartNext();
+      Discount.RemoveUnavailable();
+      if (Discount.isNew)
+      {
+        Discount.isNew = false;
+        this.OpenHotDeal(Discount.list.Length - 1);
+      }
+    }
+    this._scroll = 2;
+  }
+
+  public void Setup(bool needScroll = true)
+  {
+    this._openBaloon = (RectTransform) null;
+    for (int index1 = 0; index1 < this.buttons.Length; ++index1)
+    {
+      int locationNumber = index1 / 30;
+      int levelNumber = index1 % 30;
+      LevelButtonNew button = this.buttons[index1];
+      // A level is shown as reachable if it is the first one, already scored, or directly after a
+      // scored level. For level 0 of a location, that means after level 29 of the previous
+      // location.
+      if (index1 == 0 || APvDZ_Progress.GetLevelPoints(locationNumber, levelNumber) > 0 || index1 > 0 && (levelNumber > 0 && APvDZ_Progress.GetLevelPoints(locationNumber, levelNumber - 1) > 0 || levelNumber == 0 && APvDZ_Progress.GetLevelPoints(locationNumber - 1, 29) > 0))
+      {
+        // The current level only advances within the first three locations.
+        if (locationNumber < 3)
+          GameLogic.SetLevelLocationNumber(levelNumber, locationNumber);
+        button.SetStarCount(APvDZ_Progress.GetLevelPoints(locationNumber, levelNumber) <= 0 ? 0 : APvDZ_Progress.GetLevelStars(locationNumber, levelNumber));
+      }
+      else
+        button.SetStarCount(-1);
+    }
+    this.currButton = this.buttons[GameLogic.levelLocationNumber];
+    int index2 = GameLogic.levelLocationNumber - 1;
+    this.prevButton = index2 < 0 ? (LevelButtonNew) null : this.buttons[index2];
+    if ((UnityEngine.Object) this.flags != (UnityEngine.Object) null)
+      this.flags.ShowFlag(index2);
+    // num1 is the location of the current level. Enough stars auto-unlock it and start the balloon
+    // animation instead of the normal placement.
+    int num1 = (index2 + 1) / 30;
+    if (!Upgrade.WasLocationUnlocked(num1) && num1 < 3 && APvDZ_Progress.GetStarCount() >= CONST.LOCATION_START_PRICE[num1])
+    {
+      LevelSelectMenu.needMove = true;
+      this.OpenLocation(Upgrade.UnlockNextLocation(true), false, true);
+    }
+    else
+    {
+      Upgrade.CheckUnlock();
+      // Location still locked: the marker is parked on the previous button and the current button
+      // is hidden. With needMove there is no walk target, so the move only plays the boss and
+      // balloon animations.
+      if (!Upgrade.WasLocationUnlocked((index2 + 1) / 30))
+      {
+        this.currButton.SetStarCount(-1);
+        RectTransform component1 = this.myAvatar.GetComponent<RectTransform>();
+        Vector2 anchorMax1 = this.prevButton.GetComponent<RectTransform>().anchorMax;
+        this.myAvatar.GetComponent<RectTransform>().anchorMax = anchorMax1;
+        component1.anchorMin = anchorMax1;
+        this.myAvatar.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
+        if (LevelSelectMenu.needMove)
+        {
+          this._time = 1f;
+          this.currButton = (LevelButtonNew) null;
+          // index2 is moved back one step so the boss loop below starts at the level just left,
+          // matching the animation.
+          --index2;
+        }
+      }
+      else if (LevelSelectMenu.needMove && (UnityEngine.Object) this.prevButton != (UnityEngine.Object) null)
+      {
+        this._time = 1f;
+        this.currButton.SetStarCount(-1);
+        this.prevButton.SetStarCount(0);
+        RectTransform component = this.myAvatar.GetComponent<RectTransform>();
+        Vector2 anchorMax2 = this.prevButton.GetComponent<RectTransform>().anchorMax;
+        this.myAvatar.GetComponent<RectTransform>().anchorMax = anchorMax2;
+        component.anchorMin = anchorMax2;
+        this.myAvatar.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
+        // Same shift: bosses are placed for the level the marker is walking from.
+        --index2;
+      }
+      else
+      {
+        RectTransform component = this.myAvatar.GetComponent<RectTransform>();
+        Vector2 anchorMax = this.currButton.GetComponent<RectTransform>().anchorMax;
+        this.myAvatar.GetComponent<RectTransform>().anchorMax = anchorMax;
+        component.anchorMin = anchorMax;
+        this.myAvatar.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
+      }
+      this._bossMove = (Transform) null;
+      this._bossMoveTo = -1;
+      BOSS_TYPE[] bossTypeArray = new BOSS_TYPE[5]
+      {
+        BOSS_TYPE.DEFAULT,
+        BOSS_TYPE.DRACULA,
+        BOSS_TYPE.ZOMBOPOLEON,
+        BOSS_TYPE.DYSON,
+        BOSS_TYPE.KING
+      };
+      // For each boss, if the level just left is one of its stops and has points, the boss is
+      // placed there and _bossMove/_bossMoveTo are set to its next stop, which drives the walk in
+      // Update. Otherwise it is parked at its next stop ahead.
+      for (int index1 = 0; index1 < 5; ++index1)
+      {
+        int levelIndex = index2 + 1;
+        if (CONST.MUST_BOSS_DIE(bossTypeArray[index1], levelIndex / 30, levelIndex % 30) || CONST.MUST_BOSS_RETIRE(bossTypeArray[index1], levelIndex / 30, levelIndex % 30))
+        {
+          // Bosses at level 88 or later do not walk.
+          if (APvDZ_Progress.GetLevelPoints(levelIndex / 30, levelIndex % 30) > 0 && levelIndex < 88)
+          {
+            this.bossAvatars[index1].gameObject.SetActive(true);
+            RectTransform component = this.bossAvatars[index1].GetComponent<RectTransform>();
+            Vector2 anchorMax = this.buttons[levelIndex].GetComponent<RectTransform>().anchorMax;
+            this.bossAvatars[index1].GetComponent<RectTransform>().anchorMax = anchorMax;
+            component.anchorMin = anchorMax;
+            this.bossAvatars[index1].GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
+            this._bossMove = (Transform) this.bossAvatars[index1];
+            ++levelIndex;
+            for (; levelIndex < 120; ++levelIndex)
+            {
+              if (CONST.MUST_BOSS_DIE(bossTypeArray[index1], levelIndex / 30, levelIndex % 30) || CONST.MUST_BOSS_RETIRE(bossTypeArray[index1], levelIndex / 30, levelIndex % 30))
+              {
+                this._bossMoveTo = levelIndex;
+                break;
+              }
+            }
+            continue;
+          }
+        }
+        for (; levelIndex < 120; ++levelIndex)
+        {
+          if (CONST.MUST_BOSS_DIE(bossTypeArray[index1], levelIndex / 30, levelIndex % 30) || CONST.MUST_BOSS_RETIRE(bossTypeArray[index1], levelIndex / 30, levelIndex % 30))
+          {
+            this.bossAvatars[index1].gameObject.SetActive(true);
+            RectTransform component = this.bossAvatars[index1].GetComponent<RectTransform>();
+            Vector2 anchorMax = this.buttons[levelIndex].GetComponent<RectTransform>().anchorMax;
+            this.bossAvatars[index1].GetComponent<RectTransform>().anchorMax = anchorMax;
+            component.anchorMin = anchorMax;
+            this.bossAvatars[index1].GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
+            break;
+          }
+        }
+        // Hidden when there is no further stop within the first 90 levels, or when that stop has
+        // already been scored.
+        if (levelIndex >= 90 || APvDZ_Progress.GetLevelPoints(levelIndex / 30, levelIndex % 30) > 0)
+          this.bossAvatars[index1].gameObject.SetActive(false);
+      }
+      for (int index3 = 1; index3 < this.locationLocks.Length; ++index3)
+      {
+        LevelSelectMenu.LocationLock locationLock = this.locationLocks[index3];
+        // The unlock button only appears after the last level of the previous location has been
+        // scored.
+        locationLock.unlockButton.SetActive(APvDZ_Progress.GetLevelPoints(index3 - 1, 29) > 0);
+        locationLock.starLabels.text = APvDZ_Progress.GetStarCount().ToString() + "/" + (object) CONST.LOCATION_START_PRICE[index3];
+        if (index3 < 3)
+        {
+          if (Upgrade.WasLocationUnlocked(index3))
+          {
+            locationLock.baloon.gameObject.SetActive(false);
+            locationLock.dark.gameObject.SetActive(false);
+          }
+          else
+          {
+            if (!locationLock.baloon.gameObject.activeSelf)
+              locationLock.baloon.gameObject.SetActive(true);
+            locationLock.dark.gameObject.SetActive(true);
+            Rect uvRect = locationLock.dark.uvRect;
+            // The overlay starts shifted (x = 1) while the previous location is also locked.
+            uvRect.x = !Upgrade.WasLocationUnlocked(index3 - 1) ? 1f : 0.0f;
+            locationLock.dark.uvRect = uvRect;
+          }
+          locationLock.baloon.anchoredPosition = Vector2.zero;
+        }
+        else
+          locationLock.baloon.gameObject.SetActive(false);
+      }
+      // A move stays pending only if one of the branches above started the animation timer.
+      LevelSelectMenu.needMove = (double) this._time > 0.0;
+      if (needScroll)
+      {
+        float aspect = (float) UnityEngine.Screen.width / (float) UnityEngine.Screen.height;
+        float t;
+        if ((UnityEngine.Object) this.currButton != (UnityEngine.Object) null)
+        {
+          t = this.currButton.GetComponent<RectTransform>().anchorMin.x;
+          if ((UnityEngine.Object) this.prevButton != (UnityEngine.Object) null)
+            t = 0.5f * (t + this.prevButton.GetComponent<RectTransform>().anchorMin.x);
+        }
+        else
+          t = this.prevButton.GetComponent<RectTransform>().anchorMin.x;
+        // The 4/3 factor stretches the anchor range onto the scroll range.
+        float num2 = t * 1.3333334f;
+        // Turns a button's anchor x into a ScrollRect position. The map appears to be 24
+        // screen-heights wide. For example, with aspect 1.5 and t 0.5, num2 is 0.667 and the
+        // result is clamp(0.667 * 24 / 22.5 - 0.03125) ≈ 0.68.
+        float num3 = Mathf.Clamp01(num2 * 24f / (24f - aspect) - 0.5f * aspect / 24f);
+        Vector2 vector2 = num3 * Vector2.right;
+        this.mapScroll.normalizedPosition = vector2;
+        this.ScrollMap(vector2);
+      }
+      // The opening hole animation only plays on the very first level, and only once, guarded by
+      // CameraHorFOV.needAnim.
+      if (!((UnityEngine.Object) this.currButton == (UnityEngine.Object) this.buttons[0]) || !CameraHorFOV.needAnim)
+        return;
+      this.hole.gameObject.SetActive(true);
+      Material material = this.hole.material;
+      material.SetFloat("_Cutoff", 0.0f);
+      this.StartCoroutine(this.Hole(1f));
+    }
+  }
+
+  private IEnumerator Hole(float time)
+  {
+    // Waits two frames so the hole is drawn fully covered before the reveal starts.
+    yield return (object) new WaitForEndOfFrame();
+    yield return (object) new WaitForEndOfFrame();
+    Material holeMaterial = this.hole.material;
+    holeMaterial.SetFloat("_Cutoff", 0.0f);
+    while ((double) time > 0.0)
+    {
+      time -= Time.deltaTime;
+      // The cutoff rises from 0 to 1 with an ease-out over the given time, then level 0's briefing
+      // opens.
+      holeMaterial.SetFloat("_Cutoff", 1f - Easing.EaseOutCubic(time));
+      yield return (object) new WaitForEndOfFrame();
+    }
+    this.hole.gameObject.SetActive(false);
+    CameraHorFOV.needAnim = false;
+    this.PlayLevel(0);
+  }
+
+  public override void Update()
+  {
+    base.Update();
+    this.lockInput.SetActive((double) this._time > 0.0);
+    if (--this._scroll >= 0)
+    {
+      float num1 = (float) UnityEngine.Screen.width / (float) UnityEngine.Screen.height;
+      float t;
+      if ((UnityEngine.Object) this.currButton != (UnityEngine.Object) null)
+      {
+        Vector2 anchorMin = this.currButton.GetComponent<RectTransform>().anchorMin;
+        t = anchorMin.x;
+        if ((UnityEngine.Object) this.prevButton != (UnityEngine.Object) null)
+          t = 0.5f * (t + this.prevButton.GetComponent<RectTransform>().anchorMin.x);
+      }
+      else
+        t = this.prevButton.GetComponent<RectTransform>().anchorMin.x;
+      // Same scroll mapping as in Setup. It runs for two frames after SetActive (_scroll = 2) so
+      // it still applies once the layout has settled.
+      float num2 = t * 1.3333334f;
+      float num3 = Mathf.Clamp01(num2 * 24f / (24f - num1) - 0.5f * num1 / 24f);
+      Vector2 vector2 = num3 * Vector2.right;
+      this.mapScroll.normalizedPosition = vector2;
+      this.ScrollMap(vector2);
+    }
+    if ((double) this._time <= 0.0)
+      return;
+    this._time -= Time.deltaTime / 2.75f;
+    // The level the marker is leaving: flat index of the current level minus one (location * 30 +
+    // level - 1), used for the boss path and the previous button's stars.
+    int levelNumber = GameLogic.locationNumber * 30 + GameLogic.levelNumber - 1;
+    if ((double) this._time <= 0.25 && (UnityEngine.Object) this.currButton != (UnityEngine.Object) null)
+      this.currButton.SetStarCount(0);
+    if ((UnityEngine.Object) this._bossMove != (UnityEngine.Object) null)
+    {
+      if (this._bossMoveTo >= 0)
+      {
+        // The boss walks four buttons while _time runs from 1 to 0; the integer part picks the
+        // segment and the fraction is the position within it. For example, from level 10 at _time
+        // 0.5 the value is 12.0, the start of the segment from button 12 to 13.
+        float num1 = (float) levelNumber + (1f - this._time) * 4f;
+        // The fraction is reversed because CalculateBezier is given the later button as its start
+        // point and the earlier one as its end point.
+        float num2 = 1f - num1 % 1f;
+        // Smoothstep applied twice, so the boss eases hard into and out of each button.
+        float num3 = (3f - 2f * num2) * num2 * num2;
+        float num4 = (3f - 2f * num3) * num3 * num3;
+        // Reads buttons up to floor(value) + 1, so the four buttons after levelNumber must exist
+        // in the array.
+        this._bossMove.position = LevelSelectMenu.CalculateBezier(this.buttons[Mathf.FloorToInt(num1 + 1f)].transform.position, this.buttons[Mathf.FloorToInt(num1)].transform.position, this.buttons[Mathf.FloorToInt(num1 + 1f)].inTangent.transform.position, this.buttons[Mathf.FloorToInt(num1)].outTangent.transform.position, num4);
+      }
+      else
+      {
+        // With no next stop the boss pops instead: scale 1 + 10u - 50u^2 peaks at 1.5 when u = 0.1
+        // and falls back to 1 when u = 0.2. After that it is clamped at 0, so the boss stays
+        // invisible for the rest of the move.
+        float num1 = 1f - this._time;
+        float num2 = (float) (10.0 * (double) num1 - 50.0 * (double) num1 * (double) num1) + 1f;
+        // Only X and Y are scaled. Z stays at 1 so the UI element is not flattened.
+        this._bossMove.localScale = (Vector3.up + Vector3.right) * Mathf.Max(num2, 0.0f) + Vector3.forward;
+      }
+    }
+    if ((UnityEngine.Object) this._openBaloon != (UnityEngine.Object) null)
+    {
+      // Smoothstep applied three times: the balloon stays near its resting place for most of the
+      // move, then lifts off quickly. It rises 1300 units as num4 goes from 1 to 0.
+      float num1 = Mathf.Max(this._time, 0.0f);
+      float num2 = (3f - 2f * num1) * num1 * num1;
+      float num3 = (3f - 2f * num2) * num2 * num2;
+      float num4 = (3f - 2f * num3) * num3 * num3;
+      this._openBaloon.anchoredPosition = (Vector2) (Vector3.up * 1300f * (1f - num4));
+      this._openLocationDark.gameObject.SetActive((double) num4 > 0.0);
+      Rect uvRect = this._openLocationDark.uvRect;
+      // The dark overlay slides left by the same eased amount and is hidden once num4 reaches 0.
+      uvRect.x = num4 - 1f;
+      this._openLocationDark.uvRect = uvRect;
+    }
+    // The move ends when _time reaches 0. When there is no target button (the next location is
+    // still locked), it ends early, once 0.275 of the move has passed.
+    if ((double) this._time <= 0.0 || (double) this._time < 0.725 && (UnityEngine.Object) this.currButton == (UnityEngine.Object) null)
+    {
+      this._time = 0.0f;
+      LevelSelectMenu.needMove = false;
+      if ((UnityEngine.Object) this.currButton != (UnityEngine.Object) null)
+      {
+        Discount.StartNext();
+        Discount.RemoveUnavailable();
+        if (Discount.isNew)
+        {
+          Discount.isNew = false;
+          this.OpenHotDeal(Discount.list.Length - 1, (Action) (() => this.PlayLevel(GameLogic.levelLocationNumber)));
+        }
+        else
+          this.PlayLevel(GameLogic.levelLocationNumber);
+      }
+      if ((UnityEngine.Object) this._bossMove != (UnityEngine.Object) null)
+      {
+        if (this._bossMoveTo >= 0)
+          this._bossMove.position = this.buttons[this._bossMoveTo].transform.position;
+        else
+          this._bossMove.gameObject.SetActive(false);
+      }
+    }
+    if (!((UnityEngine.Object) this.currButton != (UnityEngine.Object) null))
+      return;
+    // When the level left behind is the last of its location and no boss is walking, the previous
+    // button shows its full stars at once. Otherwise stars count up one for each fifth of the
+    // move.
+    if ((levelNumber + 1) % 30 == 0 && (UnityEngine.Object) this._bossMove == (UnityEngine.Object) null)
+      this.prevButton.SetStarCount(APvDZ_Progress.GetLevelStars(levelNumber / 30, levelNumber % 30));
+    else
+      this.prevButton.SetStarCount(Mathf.Min(APvDZ_Progress.GetLevelStars(levelNumber / 30, levelNumber % 30), (int) ((1.0 - (double) this._time) * 5.0)));
+    LevelButtonNew currButton = this.currButton;
+    LevelButtonNew prevButton = this.prevButton;
+    float num10 = this._time;
+    // Smoothstep on the remaining time, so the marker leaves and arrives gently.
+    float num11 = (3f - 2f * num10) * num10 * num10;
+    // The marker sits 0.75 units to the left of the path. The offset is divided by the
+    // screen-to-canvas ratio so it looks the same at any resolution (1280 px height reference).
+    this.myAvatar.transform.position = LevelSelectMenu.CalculateBezier(currButton.transform.position, prevButton.transform.position, currButton.inTangent.transform.position, prevButton.outTangent.transform.position, num11) - Vector3.right * 0.75f / ((float) UnityEngine.Screen.height / 1280f / CanvasScalerAM.scaleFactor);
+    float num12 = 1f - num11;
+    float num13 = num11 * num11;
+    float num14 = num13 * num13;
+    float num15 = num14 * num14;
+    float num16 = num12 * num12;
+    float num17 = num16 * num16;
+    float num18 = num17 * num17;
+    // Snaps the marker to the exact button at the ends. The weights are u^8 for the current button
+    // and t^8 for the previous one, and the Bezier point keeps the rest. At _time 0, num18 is 1,
+    // so the marker lands exactly on currButton.
+    this.myAvatar.transform.position = this.myAvatar.transform.position * (1f - num18 - num15) + num18 * currButton.transform.position + num15 * prevButton.transform.position;
+  }
+
+  public void OnDisable()
+  {
+    if ((UnityEngine.Object) this.locationMapNew != (UnityEngine.Object) null)
+      this.locationMapNew.gameObject.SetActive(false);
+    new AndroidJavaClass("com.unity3d.player.UnityPlayerActivity").CallStatic("hideGiftButton2");
+    print((object) "===LevelSelectMenu==OnDisable======");
+  }
+
+  public void OpenShop(int tab)
+  {
+    this.shopMenu.OpenWithBack((BaseMenu) this);
+    this.shopMenu.OpenTab(tab);
+  }
+
+  public void ScrollMap(Vector2 value)
+  {
+    float num = (float) ((double) UnityEngine.Screen.width / (double) UnityEngine.Screen.height);
+    // Converts the normalized scroll into an offset for the parallax map, in the same
+    // 24-screen-height units, scaled by 10.24.
+    this.locationMapNew.Scroll(((float) ((double) value.x * ((double) num - 24.0) - (double) num * 0.5) + 0.5f) * 10.24f);
+  }
+
+  public void PlayLevel(int number)
+  {
+    Debug.Log((object) ("PlayLevel " + (object) number));
+    this.briefingMenu.Setup(number);
+    this.briefingMenu.OpenWithBack((BaseMenu) this);
+    if (Upgrade.GetLifes() <= 0)
+      new AndroidJavaClass("com.unity3d.player.UnityPlayerActivity").CallStatic("showFreeAdLife", (object) this.transform.name);
+  }
+
+  private static Vector3 CalculateBezier(Vector3 outPoint, Vector3 inPoint, Vector3 outTangent, Vector3 inTangent, float value)
+  {
+    float num = 1f - value;
+    return num * num * num * outPoint + 3f * (num * num * value * outTangent + num * value * value * inTangent) + value * value * value * inPoint;
+  }
+
+  public void ShowLifes()
+  {
+  }
+
+  public override void ClickBackButton()
+  {
+    // Returns to the main menu only when this menu is the one on top: as the active popup, or as
+    // the active menu with no popup open.
+    if (this.popup && (UnityEngine.Object) BaseMenu._activePopupMenu == (UnityEngine.Object) this || (UnityEngine.Object) BaseMenu._activePopupMenu == (UnityEngine.Object) null && !this.popup && (UnityEngine.Object) BaseMenu._activeMenu == (UnityEngine.Object) this)
+      this.mainMenu.Open();
+    GameLogic.showad(0);
+  }
+
+  public override void Awake()
+  {
+    base.Awake();
+    Discount.onChange += new Action<Discount[]>(this.OnChange);
+    this.OnChange(Discount.list);
+    this.hidButton();
+  }
+
+  private void hidButton()
+  {
+    Transform[] componentsInChildren = GameObject.Find("Canvas").transform.GetComponentsInChildren<Transform>();
+    for (int index = 0; index < componentsInChildren.Length; ++index)
+    {
+      if ((bool) (UnityEngine.Object) componentsInChildren[index].GetComponent<Button>())
+      {
+        print((object) componentsInChildren[index].name);
+        Button component = componentsInChildren[index].GetComponent<Button>();
+        if (component.onClick.GetPersistentEventCount() > 0)
+        {
+          for (int persistentEventCount = 0; persistentEventCount < component.onClick.GetPersistentEventCount(); ++persistentEventCount)
+          {
+            if (!(componentsInChildren[index].name != "HotDeal1"))
+            {
+              print((object) ("jjjj:" + (object) persistentEventCount));
+              print((object) ("hide btn--" + component.onClick.GetPersistentMethodName(persistentEventCount)));
+              component.gameObject.SetActive(false);
+            }
+            if (componentsInChildren[index].name == "OpenHotDeal")
+            {
+              print((object) ("jjjj:" + (object) persistentEventCount));
+              print((object) ("hide btn--" + component.onClick.GetPersistentMethodName(persistentEventCount)));
+              component.gameObject.SetActive(false);
+            }
+          }
+        }
+      }
+    }
+  }
+
+  private void OnChange(Discount[] discounts)
+  {
+    Debug.Log((object) discounts.Length);
+    // Only two hot-deal slots exist. A slot is hidden when there is no discount for it.
+    for (int index = 0; index < 2; ++index)
+    {
+      if (discounts.Length >= index + 1)
+      {
+        this.buttonIcons[index].transform.parent.gameObject.SetActive(true);
+        this.buttonIcons[index].sprite = this.buttonIconSprites[(int) discounts[index].type];
+      }
+      else
+        this.buttonIcons[index].transform.parent.gameObject.SetActive(false);
+    }
+  }
+
+  public override void OnDestroy()
+  {
+    base.OnDestroy();
+    Discount.onChange -= new Action<Discount[]>(this.OnChange);
+    Upgrade.onChangeCoins -= new Action<int>(this.OnChangeCoins);
+    if ((UnityEngine.Object) Singleton<RequestsServer>.Instance != (UnityEngine.Object) null)
+      Singleton<RequestsServer>.Instance.onChangeState -= new Action<RequestsServer.STATE>(this.OnFBChangeState);
+  }
+
+  public void OpenHotDeal(int index)
+  {
+  }
+
+  public void OpenHotDeal(int index, Action callback)
+  {
+  }
+
+  public void OpenLocation(int index)
+  {
+    this.openLocationWindow.Show(LocalizedTexts.values[index + 93].values[(int) Localization_APvDZ.language], APvDZ_Progress.GetStarCount().ToString() + "/" + (object) CONST.LOCATION_START_PRICE[index], false, true, true, (BaseMenu) this, (Action<bool>) (result =>
+    {
+      if (!result)
+        return;
+      this.BuyUnlock();
+    }));
+  }
+
+  private bool _BuyUnlock()
+  {
+    int num = CONST.PRICE_SPEC[8];
+    if (Upgrade.SpendCoins(num))
+    {
+      this.OpenLocation(Upgrade.UnlockNextLocation(true), true);
+      return true;
+    }
+    return false;
+  }
+
+  private void BuyUnlock() {
+    if (!this._BuyUnlock())
+      this.BuyPlantOrPowerup(CONST.PRICE_SPEC[8], (Func<bool>) (() => this._BuyUnlock()));
+    }
+
+  private void BuyPlantOrPowerup(int price, Func<bool> buyFunc)
+  {
+    // The shortfall picks the smallest coin pack from PRICE_COINS[0..4] that covers it. If no pack
+    // is big enough, nothing is shown.
+    int num = price - Upgrade.GetCoins();
+    for (int index = 0; index <= 4; ++index)
+    {
+      if (num <= CONST.PRICE_COINS[index])
+      {
+        string[] strArray = LocalizedTexts.GetValue(TEXT_ID.NOT_ENOUGH_TEXT).Split('\n');
+        this.waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.NOT_ENOUGH_CAPTION), strArray[0] + (object) num + strArray[1] + "\n" + strArray[2] + (object) CONST.PRICE_COINS[index] + strArray[3], false, true, true, (BaseMenu) this, (Action<bool>) (ok =>
+        {
+          if (!ok)
+            return;
+          this.waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.PROC_WAIT), LocalizedTexts.GetValue(TEXT_ID.PROC_REQUEST), true, false, false, (BaseMenu) this, (Action<bool>) null);
+          this.waitMenu.BuyItem((APvDZ_ITEM) index, (Action<bool, int>) ((success, value1) =>
+          {
+            if (success)
+            {
+              this.waitMenu.SetActive(false);
+              // Credits the pack the store reports (value1), then retries the purchase.
+              Upgrade.AddCoins(CONST.PRICE_COINS[value1]);
+              buyFunc();
+            }
+            else
+              this.waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.PROC_FAIL), LocalizedTexts.GetValue(TEXT_ID.PROC_REQUEST_FAIL), false, true, false, (BaseMenu) this, (Action<bool>) (result =>
+              {
+                this.waitMenu.SetActive(false);
+              }));
+          }));
+        }));
+        break;
+      }
+    }
+  }
+
+  public override void Start()
+  {
+    base.Start();
+    this.OnChangeCoins(Upgrade.GetCoins());
+    Upgrade.onChangeCoins += new Action<int>(this.OnChangeCoins);
+    Singleton<RequestsServer>.Instance.onChangeState += new Action<RequestsServer.STATE>(this.OnFBChangeState);
+    this.OnFBChangeState(Singleton<RequestsServer>.Instance.state);
+  }
+
+  public void addLife(String num)
+  {
+    int.Parse(num);
+    Upgrade.SetMaxLifes();
+  }
+
+  private void OnEnable()
+  {
+    print((object) "===LevelSelectMenu==OnEnable======");
+    new AndroidJavaClass("com.unity3d.player.UnityPlayerActivity").CallStatic("showGiftButton2");
+    this.locationMapNew.gameObject.SetActive(true);
+    GameLogic.showad(1);
+  }
+
+  protected void OnChangeCoins(int value)
+  {
+    int num = Upgrade.GetShopEnabledSpecCount(value) + Upgrade.GetShopEnabledPlantCount(value);
+    this.shopCount.transform.parent.gameObject.SetActive(num > 0);
+    this.shopCount.text = num.ToString();
+  }
+
+  private void OnFBChangeState(RequestsServer.STATE state)
+  {
+    RequestsServer.ScoreItem[] places = Singleton<RequestsServer>.Instance.GetPlaces();
+    // New avatars are cloned from the first one as needed, so friendAvatars must hold at least one
+    // entry.
+    if (this.friendAvatars.Length < places.Length)
+    {
+      List<FriendAvatar> list = new List<FriendAvatar>((IEnumerable<FriendAvatar>) this.friendAvatars);
+      int num = places.Length - this.friendAvatars.Length;
+      for (int index = 0; index < num; ++index)
+      {
+        FriendAvatar friendAvatar = UnityEngine.Object.Instantiate((UnityEngine.Object) this.friendAvatars[0]) as FriendAvatar;
+        friendAvatar.rectTransform.parent = this.friendAvatars[0].rectTransform.parent;
+        friendAvatar.rectTransform.localScale = this.friendAvatars[0].rectTransform.localScale;
+        friendAvatar.rectTransform.position = this.friendAvatars[0].rectTransform.position;
+        list.Add(friendAvatar);
+      }
+      this.friendAvatars = list.ToArray();
+    }
+    // Reverses the sibling order of the avatars' parent, so later avatars draw beneath earlier
+    // ones.
+    for (int index = 0; index < this.friendAvatars[0].rectTransform.parent.childCount; ++index)
+      this.friendAvatars[0].rectTransform.parent.GetChild(0).SetSiblingIndex(this.friendAvatars[0].rectTransform.parent.childCount - 1 - index);
+    Dictionary<int, int> dictionary = new Dictionary<int, int>();
+    for (int index1 = 0; index1 < this.friendAvatars.Length; ++index1)
+    {
+      if (index1 < places.Length)
+      {
+        if (dictionary.ContainsKey(places[index1].place))
+          ++dictionary[places[index1].place];
+        else
+          dictionary.Add(places[index1].place, GameLogic.locationNumber * 30 + GameLogic.levelNumber == places[index1].place ? 1 : 0);
+        // At most three markers (the player plus friends) are shown on one button. The rest are
+        // hidden.
+        if (dictionary[places[index1].place] >= 3)
+        {
+          this.friendAvatars[index1].gameObject.SetActive(false);
+        }
+        else
+        {
+          this.friendAvatars[index1].gameObject.SetActive(true);
+          this.friendAvatars[index1].image.texture = places[index1].avatar;
+          RectTransform rectTransform = this.friendAvatars[index1].rectTransform;
+          Vector2 anchorMax = this.buttons[places[index1].place].GetComponent<RectTransform>().anchorMax;
+          this.friendAvatars[index1].rectTransform.anchorMax = anchorMax;
+          rectTransform.anchorMin = anchorMax;
+          this.friendAvatars[index1].rectTransform.anchoredPosition = Vector2.zero;
+          RectTransform transform = this.friendAvatars[index1].rectTransform;
+          // Each extra avatar on the same button moves 0.1 units diagonally so they stay visible.
+          transform.position = transform.position + new Vector3(1f, 1f, 0.0f) * (float) dictionary[places[index1].place] * 0.1f;
+          this.friendAvatars[index1].arrow.SetActive(dictionary[places[index1].place] == 0);
+        }
+      }
+      else
+        this.friendAvatars[index1].gameObject.SetActive(false);
+    }
+    this.myAvatar.texture = (Texture) Singleton<RequestsServer>.Instance.GetPlayerAvatar();
+  }
+
+  private void RefillLifes(bool result) {
+    if (!result)
+      return;
+    if (Upgrade.SpendMedals(2))
+    {
+      Upgrade.SetMaxLifes();
+    }
+    else
+    {
+      Debug.Log((object) AMAlerts.Show(LocalizedTexts.GetValue(TEXT_ID.NOT_ENOUGH_MEDAL_CAPTION), LocalizedTexts.GetValue(TEXT_ID.NOT_ENOUGH_MEDAL_TEXT), new string[2]
+      {
+        LocalizedTexts.GetValue(TEXT_ID.CANCEL),
+        LocalizedTexts.GetValue(TEXT_ID.BUY_BUTTON)
+      }, (Action<int>) (index =>
+      {
+        if (index != 1)
+          return;
+        this.waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.PROC_WAIT), LocalizedTexts.GetValue(TEXT_ID.PROC_REQUEST), true, false, false, (BaseMenu) this, (Action<bool>) null);
+        this.waitMenu.BuyItem(APvDZ_ITEM.STACK, (Action<bool, int>) ((success, value1) =>
+        {
+          if (success)
+          {
+            // The medal pack index is offset by 18. Two medals are kept back as the cost of the
+            // refill.
+            Upgrade.AddMedals(CONST.MEDAL_PRICE[value1 - 18] - 2);
+            Upgrade.SetMaxLifes();
+            this.waitMenu.SetActive(false);
+          }
+          else
+            this.waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.PROC_FAIL), LocalizedTexts.GetValue(TEXT_ID.PROC_REQUEST_FAIL), false, true, false, (BaseMenu) this, (Action<bool>) (result1 => {}));
+        }));
+      })));
+    }
+  }
+}
