@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+
+/// <summary>The typed commands and the scene loads.</summary>
+public static class Host
+{
+	public static string Scene { get; private set; }
+	static readonly Dictionary<string, Action> _builders = new Dictionary<string, Action>();
+	static Action _watch;
+
+	/// <summary>A fresh engine (PlayerPrefs file and seed from the arguments or the settings) at scene 0.</summary>
+	public static void Start(string prefsPath = null, int? seed = null)
+	{
+		Engine.Reset(prefsPath, seed);
+		Engine.SceneLoader = Load;
+		_builders["0"] = LogoScene.Build;
+		Load(0);
+	}
+
+	public static void Load(object scene)
+	{
+		string key = scene.ToString();
+		if (scene is int && (int)scene == 1) key = "interface";
+		Scene = key;
+		_watch = null;
+		Engine.Write("load scene " + scene + (key != scene.ToString() ? " (" + key + ")" : ""));
+		Action build;
+		if (!_builders.TryGetValue(key, out build)) { Engine.Write("scene " + key + " is not assembled"); return; }
+		Engine.BeginScene();
+		build();
+		Engine.EndScene();
+	}
+
+	/// <summary>Called after each frame by the scene that wants to report what it shows.</summary>
+	public static void Watch(Action watch) { _watch = watch; }
+
+	public static void Frames(int n)
+	{
+		for (int i = 0; i < n && !Engine.QuitRequested; i++) {
+			Engine.Step();
+			if (_watch != null) _watch();
+		}
+	}
+
+	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	/// <summary>Runs one typed line; false ends the program.</summary>
+	public static bool Command(string line)
+	{
+		string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0) return true;
+		try {
+			switch (w[0]) {
+			case "quit": return false;
+			case "frames": Frames(int.Parse(w[1])); Engine.Write("frame " + Time.frameCount); break;
+			case "tap": Pointer("OnPointerDown", F(w[1]), F(w[2]), true); Pointer("OnPointerUp", F(w[1]), F(w[2]), false); Frames(1); break;
+			case "down": Pointer("OnPointerDown", F(w[1]), F(w[2]), true); Frames(1); break;
+			case "drag": Pointer("OnMove", F(w[1]), F(w[2]), false); Frames(1); break;
+			case "up": Pointer("OnPointerUp", F(w[1]), F(w[2]), false); Frames(1); break;
+			case "key": Engine.SetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Frames(1); break;
+			case "press": Press(w[1], w.Length > 2 ? line.Substring(line.IndexOf(w[2], line.IndexOf(w[1]) + w[1].Length)) : null); break;
+			case "show": Show(); break;
+			default: Engine.Write("unknown command: " + w[0]); break;
+			}
+		} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException) {
+			Engine.Write("bad command: " + line.Trim());
+		}
+		return true;
+	}
+
+	/// <summary>A touch at a screen pixel: the mouse button on this frame, and the scene's pointer handler.</summary>
+	static void Pointer(string handler, float x, float y, bool down)
+	{
+		if (down) Engine.SetMouseDown(0);
+		PointerEventData data = new PointerEventData() { position = new Vector2(x, y) };
+		foreach (GameObject go in Engine.AllObjects()) {
+			if (!go.activeInHierarchy) continue;
+			foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>()) {
+				MethodInfo m = mb.GetType().GetMethod(handler, new[] { typeof(BaseEventData) });
+				if (m != null && mb.enabled) m.Invoke(mb, new object[] { data });
+			}
+		}
+	}
+
+	/// <summary>Presses the active button wired to Component.Method, as its onClick does.</summary>
+	static void Press(string target, string arg)
+	{
+		foreach (GameObject go in Engine.AllObjects()) {
+			Button b = go.GetComponent<Button>();
+			if (b == null || !go.activeInHierarchy || !b.interactable) continue;
+			for (int i = 0; i < b.onClick.GetPersistentEventCount(); i++) {
+				UnityEngine.Object t = b.onClick.GetPersistentTarget(i);
+				if (t != null && t.GetType().Name + "." + b.onClick.GetPersistentMethodName(i) == target) {
+					b.onClick.Invoke();
+					Frames(1);
+					return;
+				}
+			}
+		}
+		Engine.Write("no active button for " + target);
+	}
+
+	static void Show()
+	{
+		Engine.Write("scene " + Scene + ", frame " + Time.frameCount);
+		foreach (GameObject go in Engine.AllObjects()) {
+			if (!go.activeInHierarchy) continue;
+			Text t = go.GetComponent<Text>();
+			if (t != null && !string.IsNullOrEmpty(t.text)) Engine.Write("  " + go.name + ": " + t.text.Replace("\n", " / "));
+			Renderer r = go.GetComponent<Renderer>();
+			if (r != null && r.enabled && r.sharedMaterial != null && r.sharedMaterial.mainTexture != null)
+				Engine.Write("  " + go.name + " shows " + r.sharedMaterial.mainTexture.name);
+		}
+	}
+}
