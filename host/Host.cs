@@ -19,6 +19,8 @@ public static class Host
 	public static void Start(string prefsPath = null, int? seed = null)
 	{
 		Engine.Reset(prefsPath, seed);
+		SdkStandIns.Install();
+		if (PromoServer.Url == null) PromoServer.Start();
 		Engine.SceneLoader = Load;
 		_builders["0"] = LogoScene.Build;
 		Load(0);

@@ -1,0 +1,35 @@
+// Stand-in for the app's own Java activity com.unity3d.player.UnityPlayerActivity (its static methods reached
+// through AndroidJavaClass.CallStatic): the Android side of billing and ads. pay answers unpaid with a
+// "buyresult" message "type,false,item" to the named object; showAdFreeRelife answers "freeReliveResult" "false";
+// the other ad and gift-button calls have no ad and answer nothing; isAward is false; exitGame ends the program.
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.StandIn;
+
+public static class UnityPlayerActivityStandIn
+{
+	public const string ClassName = "com.unity3d.player.UnityPlayerActivity";
+
+	/// <summary>Every call, as "method arg1 arg2 ...".</summary>
+	public static readonly List<string> Calls = new List<string>();
+
+	public static object CallStatic(string method, object[] args)
+	{
+		Calls.Add(method + (args.Length > 0 ? " " + string.Join(" ", args) : string.Empty));
+		switch (method) {
+		case "pay": Send(args[0] as string, "buyresult", args[1] + ",false," + args[2]); return null;
+		case "showAdFreeRelife": Send(args[0] as string, "freeReliveResult", "false"); return null;
+		case "isAward": return false;
+		case "exitGame": Engine.Quit(); return null;
+		default: return null;
+		}
+	}
+
+	static void Send(string objectName, string method, string message)
+	{
+		Engine.Post(() => {
+			GameObject go = GameObject.Find(objectName);
+			if (go != null) go.SendMessage(method, message);
+		});
+	}
+}
