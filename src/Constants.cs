@@ -88,7 +88,23 @@ public enum APvDZ_ITEM {
 	PILE,
 	CRATE,
 	DOUBLE,
-	ALL
+	ALL,
+
+	I = STACK,
+	MEDAL_1 = STACK,
+	DISCOUNT_COINS_1000 = DISCOUNT_POUCH
+}
+
+public enum AUDIO {
+	earthqake,
+	add_score_result
+}
+
+public enum BAD_PILOT_ANIM {
+	MODE,
+	DESCENT,
+	DEATH,
+	DEATH_LOOP
 }
 
 public enum BIRD_ENEMY_PHASE {
@@ -139,7 +155,10 @@ public enum BONUS_TYPE {
 	COIN_GOLD,
 	POISON,
 	EARTHQUAKE,
-	TOTAL
+	TOTAL,
+
+	ICE = HEALTH,
+	SHAKE = EARTHQUAKE
 }
 
 public enum BOSS_ENEMY_ANIM {
@@ -171,6 +190,15 @@ public enum BOSS_TYPE {
 	SECRET
 }
 
+/// <summary>
+/// Clip indexes of the captain (Captain._animName); the other clips are idles.
+/// </summary>
+public enum CAPTAIN_STATE {
+	ENVY = 1,
+	DEATH = 4,
+	RETIRE = 5
+}
+
 public enum CARROT_BOX_TYPE {
 	NO = -1,
 	COINS,
@@ -195,7 +223,12 @@ public enum COMICS_TEXT {
 	COINS_SILVER,
 	COINS_GOLD,
 	ATTACK,
-	ALL
+	ALL,
+
+	/// <summary>
+	/// A hint index (GameMenu.SetHint), past the LEVEL_HINT_ID entries.
+	/// </summary>
+	TUTORIAL_COIN_BACK = 16
 }
 
 /// <summary>
@@ -346,6 +379,14 @@ public enum DRACULA_PHASE {
 	ALL
 }
 
+/// <summary>
+/// Clip indexes into JumpEnemy._animName ("mov" and "mov2").
+/// </summary>
+public enum ENEMY_ANIM {
+	ATTACK = 2,
+	DAMAGE2 = 6
+}
+
 public enum ENEMY_SOUND {
 	DEATH,
 	ATTACK
@@ -356,6 +397,7 @@ public enum ENEMY_SOUND {
 /// continue from 19.
 /// </summary>
 public enum ENEMY_TYPE {
+	NONE = -1,
 	UNKNOWN,
 	INFANTRY,
 	HEAVY_INFANTRY,
@@ -383,7 +425,19 @@ public enum ENEMY_TYPE {
 	BOX_PEAS,
 	BOX_CORN,
 	CARROT_BOMBER_COIN,
-	CARROT_BOMBER_GADGET
+	CARROT_BOMBER_GADGET,
+	CARROT_BOMBER,
+	DOG,
+
+	/// <summary>
+	/// The falling boxes by the ammo they want; the offset from FLY_NEW1 is the box id.
+	/// </summary>
+	FLY_NEW1 = BOX_PEPPER,
+	FLY_NEW2 = BOX_CUCUMBER,
+	FLY_NEW3 = BOX_TOMATO,
+	FLY_NEW4 = BOX_SUNFLOWER,
+	FLY_NEW5 = BOX_PEAS,
+	FLY_NEW6 = BOX_CORN
 }
 
 /// <summary>
@@ -505,6 +559,11 @@ public enum JUMP_ENEMY_ANIM {
 	DEATH_2,
 	DEATH_LOOP_2,
 	ALL,
+
+	START = LAND_LOOP,
+	START_END = LAND_END,
+	WORK = MOVE,
+	DEATH = DEATH_START
 }
 
 public enum JUMP_ENEMY_PHASE {
@@ -530,4 +589,414 @@ public enum JUMP_ENEMY_PHASE {
 	DEATH_LOOP,
 	DEATH_SPECIAL,
 	ALL
+}
+
+public enum KING_PHASE {
+	NO = -1,
+	IDLE,
+	CRY,
+	JUMP,
+	WOUND,
+	SPECIAL,
+	AIM_START,
+	AIM_LOOP,
+	ATTACK_START,
+	ATTACK_END,
+	MISS,
+	DEATH_START,
+	DEATH_END,
+	RETIRE,
+	FALL,
+	ALL
+}
+
+public enum LEVEL_COLORS {
+	GREEN,
+	YELLOW_ORANGE
+}
+
+/// <summary>
+/// Index into HintMenu.hintList; 11 is the unnamed hint of level 7.
+/// </summary>
+public enum LEVEL_HINT_ID {
+	SUNFLOWER = 0,
+	TOMATO = 1,
+	BOMBING_AIR_SUPPORT = 2,
+	AIRFALL = 3,
+	AIR_SUPPORT = 4,
+	KAMIKAZE = 5,
+	NOSEDIVE = 6,
+	FROG = 7,
+	PYROTECHNIST = 8,
+	AVALANCHE = 9,
+	PUMPKIN = 10,
+	CARROT = 12,
+	PLANT_BOSS = 13,
+	SUNFLOWER_ZERO = 14,
+	TOMATO_ZERO = 15
+}
+
+/// <summary>
+/// Level numbers in the first location that open shop items.
+/// </summary>
+public enum LOCATIONS {
+	GAS_STATION = 2,
+	TAIGA = 12,
+	NEW_YORK = 16,
+	DEMOHOUSE = 23
+}
+
+public enum PILOT_PHASE {
+	NO = -1,
+	MOVE,
+	DESCENT,
+	DEATH_START,
+	DEATH_LOOP,
+	ESCAPE
+}
+
+/// <summary>
+/// IDLE to VICTORY index the plant's clips and phase lengths; NO steps to IDLE.
+/// </summary>
+public enum PLANT_PHASE {
+	NO = -1,
+	IDLE,
+	AIM_START,
+	AIM_LOOP,
+	ATTACK,
+	ATTACK_LOOP,
+	ATTACK_END,
+	RELOAD_START,
+	RELOAD_LOOP,
+	RELOAD_END,
+	VICTORY,
+
+	DESTROYED = NO
+}
+
+/// <summary>
+/// Index into Prefabs.plantPrefabs; level files name plants by these names.
+/// </summary>
+public enum PLANT_TYPE {
+	NONE = 0,
+	PEAS = 1,
+	PUMPKIN = 2,
+	TOMATO = 3,
+	CUCUMBER = 4,
+	PEPPER = 5,
+	CORN = 6,
+	SUNFLOWER = 8,
+	EGGPLANT = 9,
+	MAX_PLANT = 10
+}
+
+public enum PLANTS {
+	GREEN_2 = 1,
+	GREEN_1 = 2
+}
+
+public enum PLATE_PHASE {
+	NO = -1,
+	THROW,
+	STAY
+}
+
+public enum PLATFORM {
+	ONFLY,
+	AMAZON,
+	NVDA,
+	VK,
+	android
+}
+
+public enum PRIORITY {
+	BONUS,
+	EMENY
+}
+
+public enum PUMPKIN_SOUND {
+	JUMP_START,
+	JUMP_END
+}
+
+public enum ROCKET_PHASE {
+	NO = -1,
+	STAY,
+	FLY
+}
+
+/// <summary>
+/// Index into ShopDesc.list.
+/// </summary>
+public enum SHOP_ITEM {
+	UNKNOWN = -1,
+	SUNFLOWER_1 = 0,
+	SUNFLOWER_2 = 1,
+	TOMATO_1 = 2,
+	TOMATO_2 = 3,
+	PUMPKIN_1 = 4,
+	PUMPKIN_2 = 5,
+	PEAS_1 = 6,
+	PEAS_2 = 7,
+	CUCUMBER_1 = 8,
+	CUCUMBER_2 = 9,
+	CORN_1 = 10,
+	CORN_2 = 11,
+	PEPPER_1 = 12,
+	PEPPER_2 = 13,
+	FIRS_AID = 14,
+	UNTOUCHABLE = 16,
+	TOTAL_ANNIHILATION = 18,
+	WATERING_CAN = 20,
+	COINS_10 = 21,
+	UPGRADE_PLANT_LEVEL = 26,
+	ADD_DAMAGE = 27,
+	COINS_FREE = 28,
+	DOUBLE = 35,
+
+	COINS_NO_ADS = COINS_FREE
+}
+
+/// <summary>
+/// The value is the row in LocalizedTexts.values.
+/// </summary>
+public enum TEXT_ID {
+	NO = -1,
+	HARD_POPUP_HEADER = 8,
+	WIN_LOSE_HEADER = 11,
+	BUY_BUTTON = 12,
+	NOT_ENOUGH_CAPTION = 15,
+	NOT_ENOUGH_TEXT = 16,
+	HARD_POPUP_TEXT = 18,
+	PROC_REQUEST = 21,
+	PROC_REQUEST_FAIL = 22,
+	POPUP_RESTART_HEADER = 25,
+	POPUP_EXIT2MAIN_HEADER = 27,
+	RATE_US = 29,
+	PROC_WAIT = 42,
+	PROC_FAIL = 43,
+	SHOP_TIME_HEADER = 44,
+	SHOP_TIME_TEXT = 45,
+	RATE = 47,
+	LATER = 48,
+	SOCIAL_DONE = 64,
+	FB_NO_INTERNET_MASSAGE = 92,
+	ADS_NO_DATA = 97,
+	DISCOUNT_PARTIAL = 103,
+	DISCOUNT_COMPLETE = 104,
+	DISCOUNT_GROUP = 105,
+	DISCOUNT_PACK = 106,
+	DISCOUNT_COINS = 107,
+	CANCEL = 115,
+	NOT_ENOUGH_MEDAL_CAPTION = 116,
+	NOT_ENOUGH_MEDAL_TEXT = 117,
+	HOT_DEALS_CAPTION = 118,
+	HOT_DEALS_UPGRADE_2 = 119,
+	HOT_DEALS_UPGRADE_3 = 120,
+	DISCOUNT_POWERUP_I = 123,
+	COIN_1000 = 124,
+	AVAILABLE_FROM = 127
+}
+
+/// <summary>
+/// Upgrade slots; PRICE_PLANT is read at level * 8 + entity. The names are part of the saved keys.
+/// </summary>
+public enum UPGRADE_ENTITY {
+	SUNFLOWER,
+	TOMATO,
+	CORN,
+	PEAS,
+	CUCUMBER,
+	PUMPKIN,
+	PEPPER,
+	FERTILIZER,
+	ALL
+}
+
+public enum ZOMBOPOLEON_PHASE {
+	NO = -1,
+	RELOAD_START,
+	RELOAD_LOOP,
+	RELOAD_END,
+	SPECIAL_1,
+	SPECIAL_2,
+	ATTACK_MISS_START,
+	ATTACK_MISS_END,
+	ATTACK_1_START,
+	ATTACK_1_END,
+	ATTACK_2_START,
+	ATTACK_2_END,
+	DEATH,
+	RETIRE,
+	ALL
+}
+
+/// <summary>
+/// Game tuning. Arrays indexed by complexity take complexity + 2 (-2..2).
+/// </summary>
+public static class CONST {
+	public const float CELL_RADIUS = 0.75f;
+	public static readonly Vector2 CELL_SIZE = new Vector2(1.5f, 1.2f);
+	public static readonly Vector3 GRAVITY = new Vector3(0f, -9.8f, 0f);
+	public const float CHARACTER_SIZE_MULTIPLIER = 1f;
+
+	public const int MAX_LIFE_COUNT = 5;
+	public const float ADD_LIFE_MINUTES_COUNT = 30f;
+	public const float ADDITIONAL_LIFE_TIME = 10f;
+	public const bool ADDITIONAL_LIFE_ALL = true;
+	public static readonly int[] NOTIFICATION_PERIOD = { 1, 3, 7 };
+
+	public const int FIRST_AID_POINTS = 50;
+	public const int SLOWDOWN_POINTS = 10;
+	public const int ANNIHILATION_POINTS = 30;
+	public static readonly int[] KILL_POINTS = { 0, 0, 50, 100, 200, 400 };
+	public static readonly int[] PARASHUTE_BOX_POINTS = { 150, 150, 150, 150, 150, 150 };
+	public static readonly float[] PARASHUTE_ENEMY_HEALTH = { 2f, 2f, 2f, 2f, 2f, 2f };
+	public static readonly int[] PARASHUTE_ENEMY_POINTS = { 1, 1, 1, 1, 1, 1 };
+	public static readonly int[] PARASHUTE_ENEMY_PENALTY = { 1, 1, 1, 1, 1, 1 };
+
+	public const float END_LEVEL_DELAY = 3f;
+	public const float FREE_ROUND_TIME = 10f;
+	public const float TEMP_UPGRADE_TIME = 30f;
+	public const float STAR_TRESHOLD = 0.1f;
+	public const float FERTILIZER_EXTRA_MUL = 3f;
+
+	public static readonly float[] BONUS_FLASH_TIMES = { 0f, 0.7f, 0.75f, 0.8f, 0.85f, 0.9f, 0.95f, 1f };
+	public static readonly float[] BONUS_FLASH_VALUES = { 1f, 1f, 0.2f, 1f, 0.2f, 1f, 0.2f, 0f };
+
+	public static readonly float[] FLY_SPEED_MUL = { 0.8f, 0.9f, 1f, 1.1f, 1.2f };
+	public static readonly float[] JUMP_SPEED_MUL = { 0.8f, 0.9f, 1f, 1.1f, 1.2f };
+	public static readonly float[] OTHER_SPEED_MUL = { 0.8f, 0.9f, 1f, 1.1f, 1.2f };
+	public static readonly int[] COMPLEXITY_IGNORE_LEVELS = { -31, 0, 1, 2, 3, 4 };
+
+	/// <summary>
+	/// Coins for each ACHIEVEMENT.
+	/// </summary>
+	public static readonly int[] COINS_ACHIEVEMENT = {
+		200, 200, 200, 200, 500, 500, 500, 500, 500, 100, 100, 100, 200, 100, 100, 100,
+		300, 200, 500, 200, 100, 200, 200, 100, 200, 300, 100, 200, 100, 300, 100, 1000 };
+
+	/// <summary>
+	/// By UPGRADE_ENTITY: the level (location * 30 + level) that offers a trial of that plant's upgrade.
+	/// </summary>
+	public static readonly int[] TEMP_UPGRADE_LEVEL = { 5, 8, 44, 34, 40, 10, 65 };
+
+	/// <summary>
+	/// Points for one, two and three stars, by location and level (a level starts at 18000 points).
+	/// </summary>
+	public static readonly int[,,] STAR_PRICE = StarPrices();
+	public static readonly int[] LOCATION_START_PRICE = { 0, 50, 130, 210 };
+
+	/// <summary>
+	/// Level * 8 + UPGRADE_ENTITY; [7] all fertilizers, [15] the artifact.
+	/// </summary>
+	public static readonly int[] PRICE_PLANT = {
+		500, 1000, 3000, 2000, 2500, 1500, 3500, 31800,
+		1500, 3000, 8000, 6000, 7000, 4500, 9000, 20000 };
+	/// <summary>
+	/// [0..5] one and three charges of first aid, untouchable, airstrike; [6] the sale; [8] a location.
+	/// </summary>
+	public static readonly int[] PRICE_SPEC = { 300, 800, 400, 1000, 600, 1500, 3900, 0, 25000 };
+	/// <summary>
+	/// Spec * 7 + PRICE_SPEC index: charges added (spec 0 airstrike, 1 untouchable, 2 first aid).
+	/// </summary>
+	public static readonly int[] POWERUP_ADD_COUNT = {
+		0, 0, 0, 0, 1, 3, 5,
+		0, 0, 1, 3, 0, 0, 5,
+		1, 3, 0, 0, 0, 0, 5 };
+	public static readonly int[] PRICE_COINS = { 3500, 10500, 28000, 62500, 150000 };
+	public static readonly int[] MEDAL_PRICE = { 5, 15, 40 };
+	public static readonly int[] DISCOUNT_PACK_POWERUP_COUNT = { 9, 15, 11 };
+
+	public static readonly float[] SUNFLOWER_SECRET_ADD_DAMAGE = { 0.2f, 0.4f, 0.6f };
+	public static readonly float[] TOMATO_SECRET_ADD_DAMAGE = { 0.5f, 1f, 1.5f };
+	public static readonly float[] CORN_SECRET_ADD_DAMAGE = { 1f, 2f, 3f };
+	public static readonly float[] PEAS_SECRET_ADD_DAMAGE = { 0.1f, 0.2f, 0.3f };
+	public static readonly float[] CUCUMBER_SECRET_ADD_DAMAGE = { 0.5f, 1f, 1.5f };
+	public static readonly float[] PUMPKIN_SECRET_ADD_DAMAGE = { 1f, 2f, 3f };
+	public static readonly float[] PEPPER_SECRET_ADD_DAMAGE = { 0.5f, 1f, 1.5f };
+	public static readonly int[] SUNFLOWER_SECRET_ADD_AMMO = { 1, 2, 3 };
+	public static readonly int[] TOMATO_SECRET_ADD_AMMO = { 1, 2, 3 };
+	public static readonly int[] CORN_SECRET_ADD_AMMO = { 1, 1, 2 };
+	public static readonly int[] PEAS_SECRET_ADD_AMMO = { 2, 4, 6 };
+	public static readonly int[] CUCUMBER_SECRET_ADD_AMMO = { 1, 2, 3 };
+	public static readonly int[] PEPPER_SECRET_ADD_AMMO = { 1, 2, 3 };
+	public static readonly int[] SUNFLOWER_SECRET_SAVING_CHARGE_COUNT = { 1, 2, 3 };
+	public static readonly int[] TOMATO_SECRET_SAVING_CHARGE_COUNT = { 1, 2, 3 };
+	public static readonly int[] CORN_SECRET_SAVING_CHARGE_COUNT = { 1, 2, 3 };
+	public static readonly int[] PEAS_SECRET_SAVING_CHARGE_COUNT = { 1, 2, 3 };
+	public static readonly int[] CUCUMBER_SECRET_SAVING_CHARGE_COUNT = { 1, 2, 3 };
+	public static readonly int[] PUMPKIN_SECRET_SAVING_CHARGE_COUNT = { 1, 2, 3 };
+	public static readonly int[] PEPPER_SECRET_SAVING_CHARGE_COUNT = { 1, 2, 3 };
+
+	/// <summary>
+	/// Boss levels: boss, location, level, 1 when the boss must die there, 0 when it must retire.
+	/// </summary>
+	static readonly int[,] BOSS_LEVELS = {
+		{ (int)BOSS_TYPE.DEFAULT, 0, 9, 0 },
+		{ (int)BOSS_TYPE.DEFAULT, 0, 19, 0 },
+		{ (int)BOSS_TYPE.DEFAULT, 0, 29, 1 },
+		{ (int)BOSS_TYPE.DRACULA, 1, 9, 0 },
+		{ (int)BOSS_TYPE.ZOMBOPOLEON, 1, 14, 0 },
+		{ (int)BOSS_TYPE.DRACULA, 1, 19, 1 },
+		{ (int)BOSS_TYPE.ZOMBOPOLEON, 1, 29, 1 },
+		{ (int)BOSS_TYPE.DYSON, 2, 9, 0 },
+		{ (int)BOSS_TYPE.KING, 2, 14, 0 },
+		{ (int)BOSS_TYPE.DYSON, 2, 19, 1 },
+		{ (int)BOSS_TYPE.KING, 2, 29, 1 },
+		{ (int)BOSS_TYPE.DEFAULT, 3, 5, 1 },
+		{ (int)BOSS_TYPE.DRACULA, 3, 11, 1 },
+		{ (int)BOSS_TYPE.ZOMBOPOLEON, 3, 17, 1 },
+		{ (int)BOSS_TYPE.DYSON, 3, 23, 1 },
+		{ (int)BOSS_TYPE.KING, 3, 29, 1 }
+	};
+
+	public static bool MUST_BOSS_DIE(BOSS_TYPE boss, int location, int level) {
+		return BossAt(boss, location, level) == 1;
+	}
+
+	/// <summary>
+	/// NONE asks about any boss.
+	/// </summary>
+	public static bool MUST_BOSS_RETIRE(BOSS_TYPE boss, int location, int level) {
+		return BossAt(boss, location, level) == 0;
+	}
+
+	static int BossAt(BOSS_TYPE boss, int location, int level) {
+		for (int i = 0; i < BOSS_LEVELS.GetLength(0); i++) {
+			if (BOSS_LEVELS[i, 1] == location && BOSS_LEVELS[i, 2] == level && (boss == BOSS_TYPE.NONE || BOSS_LEVELS[i, 0] == (int)boss)) {
+				return BOSS_LEVELS[i, 3];
+			}
+		}
+		return -1;
+	}
+
+	public static float BOSS_HEALTH(BOSS_TYPE boss) {
+		switch (boss) {
+		case BOSS_TYPE.NONE:
+		case BOSS_TYPE.SECRET:
+			return 0f;
+		case BOSS_TYPE.DEFAULT:
+		case BOSS_TYPE.DYSON:
+			return 60f;
+		case BOSS_TYPE.DRACULA:
+			return 51f;
+		case BOSS_TYPE.ZOMBOPOLEON:
+			return 80f;
+		case BOSS_TYPE.KING:
+			return 100f;
+		default:
+			return 40f;
+		}
+	}
+
+	static int[,,] StarPrices() {
+		int[,,] result = new int[4, 30, 3];
+		for (int i = 0; i < 120; i++) {
+			for (int star = 0; star < 3; star++) {
+				result[i / 30, i % 30, star] = 18500 + 1000 * star + (30 + 20 * star) * i;
+			}
+		}
+		return result;
+	}
 }
