@@ -994,7 +994,7 @@ public static class CONST {
 		int[,,] result = new int[4, 30, 3];
 		for (int i = 0; i < 120; i++) {
 			for (int star = 0; star < 3; star++) {
-				result[i / 30, i % 30, star] = 18500 + 1000 * star + (30 + 20 * star) * i;
+				result[i / 30, i % 30, star] = 18000 + (150 + 10 * i) * (star + 1);
 			}
 		}
 		return result;
