@@ -13,7 +13,8 @@ public static class Host
 {
 	public static string Scene { get; private set; }
 	static readonly Dictionary<string, Action> _builders = new Dictionary<string, Action>();
-	static Action _watch;
+	static Action _watch, _show;
+	static bool _initialized;
 
 	/// <summary>A fresh engine (PlayerPrefs file and seed from the arguments or the settings) at scene 0.</summary>
 	public static void Start(string prefsPath = null, int? seed = null)
@@ -21,6 +22,11 @@ public static class Host
 		Engine.Reset(prefsPath, seed);
 		SdkStandIns.Install();
 		if (PromoServer.Url == null) PromoServer.Start();
+		if (!_initialized) {
+			_initialized = true;
+			APvDZ_Progress.Init();
+			APvDZ_Purchase.Init(RequestsServer.ValidatePurchase);
+		}
 		Engine.SceneLoader = Load;
 		_builders["0"] = LogoScene.Build;
 		Load(0);
@@ -31,10 +37,11 @@ public static class Host
 		string key = scene.ToString();
 		if (scene is int && (int)scene == 1) key = "interface";
 		Scene = key;
-		_watch = null;
+		_watch = _show = null;
 		Engine.Write("load scene " + scene + (key != scene.ToString() ? " (" + key + ")" : ""));
 		Action build;
 		if (!_builders.TryGetValue(key, out build)) { Engine.Write("scene " + key + " is not assembled"); return; }
+		Engine.ClearScene(false);
 		Engine.BeginScene();
 		build();
 		Engine.EndScene();
@@ -68,6 +75,9 @@ public static class Host
 			case "up": Pointer("OnPointerUp", F(w[1]), F(w[2]), false); Frames(1); break;
 			case "key": Engine.SetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Frames(1); break;
 			case "press": Press(w[1], w.Length > 2 ? line.Substring(line.IndexOf(w[2], line.IndexOf(w[1]) + w[1].Length)) : null); break;
+			case "prompt": if (!EtceteraAndroid.AnswerPrompt(line.Trim().Length > 6 ? line.Trim().Substring(7) : "")) Engine.Write("no open prompt"); Frames(1); break;
+			case "alert": if (!AMAlerts.Answer(int.Parse(w[1]))) Engine.Write("no open alert"); Frames(1); break;
+			case "load": Engine.RequestScene(w[1]); Frames(1); break;
 			case "show": Show(); break;
 			default: Engine.Write("unknown command: " + w[0]); break;
 			}
@@ -99,7 +109,8 @@ public static class Host
 			if (b == null || !go.activeInHierarchy || !b.interactable) continue;
 			for (int i = 0; i < b.onClick.GetPersistentEventCount(); i++) {
 				UnityEngine.Object t = b.onClick.GetPersistentTarget(i);
-				if (t != null && t.GetType().Name + "." + b.onClick.GetPersistentMethodName(i) == target) {
+				// With an argument, the button that the scene named "Method arg" (SceneKit.Button).
+				if (t != null && t.GetType().Name + "." + b.onClick.GetPersistentMethodName(i) == target && (arg == null || go.name == b.onClick.GetPersistentMethodName(i) + " " + arg)) {
 					b.onClick.Invoke();
 					Frames(1);
 					return;
@@ -109,16 +120,23 @@ public static class Host
 		Engine.Write("no active button for " + target);
 	}
 
+	/// <summary>The scene, the frame, the active menus and the texts they show, then what the scene adds.</summary>
 	static void Show()
 	{
 		Engine.Write("scene " + Scene + ", frame " + Time.frameCount);
 		foreach (GameObject go in Engine.AllObjects()) {
 			if (!go.activeInHierarchy) continue;
+			BaseMenu menu = go.GetComponent<BaseMenu>();
+			if (menu != null) Engine.Write("  " + (menu.popup ? "popup " : "menu ") + menu.GetType().Name);
 			Text t = go.GetComponent<Text>();
-			if (t != null && !string.IsNullOrEmpty(t.text)) Engine.Write("  " + go.name + ": " + t.text.Replace("\n", " / "));
+			if (t != null && !string.IsNullOrEmpty(t.text)) Engine.Write("    " + go.name + ": " + t.text.Replace("\n", " / "));
 			Renderer r = go.GetComponent<Renderer>();
 			if (r != null && r.enabled && r.sharedMaterial != null && r.sharedMaterial.mainTexture != null)
-				Engine.Write("  " + go.name + " shows " + r.sharedMaterial.mainTexture.name);
+				Engine.Write("    " + go.name + " shows " + r.sharedMaterial.mainTexture.name);
 		}
+		if (_show != null) _show();
 	}
+
+	/// <summary>What the scene adds to show (the play scene: the level state).</summary>
+	public static void OnShow(Action show) { _show = show; }
 }

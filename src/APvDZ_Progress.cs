@@ -401,6 +401,18 @@ public class APvDZ_Progress {
 	}
 	private static int _complexity = 0;
 
+	/// <summary>
+	/// Runs before each level: two or more losses in a row make the enemies slower, three or more
+	/// wins in a row faster (WinLoseMenu keeps the runs; a shop offer starts its run again).
+	/// </summary>
+	public static void CalculateComplexity () {
+		int wins = WinLoseMenu.winCount, losses = WinLoseMenu.loseCount;
+		_complexity = losses >= 4 ? -2 : losses >= 2 ? -1 : wins >= 6 ? 2 : wins >= 3 ? 1 : 0;
+		if (System.Array.IndexOf (CONST.COMPLEXITY_IGNORE_LEVELS, GameLogic.levelLocationNumber) >= 0) {
+			_complexity = 0;
+		}
+	}
+
 	#endregion
 
 	public static bool WasPlayed (int locationNumber, int levelNumber) {

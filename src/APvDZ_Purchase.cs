@@ -11,6 +11,7 @@ public class APvDZ_Purchase : AM_Purchase
 
     public static void BuyItem(APvDZ_ITEM item, Action<bool, int> callback)
     {
+        AM_Purchase.BuyItem((int)item, callback);
     }
 
     public static AM_BUY_ERROR Restore(Action<bool> callback)
@@ -66,7 +67,7 @@ public class APvDZ_Purchase : AM_Purchase
             Debug.Log("APvDZ_Purchase Init result:" + res);
 
             // Casting the enum to int assumes APvDZ_ITEM values follow the _items order.
-            if(WasBought((int)APvDZ_ITEM.DOUBLE))
+            if(WasBought(APvDZ_ITEM.DOUBLE))
             {
                 Upgrade.doubleCoins = true;
             }
@@ -76,6 +77,6 @@ public class APvDZ_Purchase : AM_Purchase
 
     public static bool WasUpgrade()
     {
-        return WasBought((int)APvDZ_ITEM.UPGRADE);
+        return WasBought(APvDZ_ITEM.UPGRADE);
     }
 }

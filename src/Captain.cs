@@ -53,7 +53,7 @@ public class Captain : DefaultBoss
 	{
 		base.Awake();
 		_this = this;
-		PlayAnim(0);
+		PlayAnim(0, 0);
 	}
 
 	public override void OnDestroy ()
@@ -121,9 +121,9 @@ public class Captain : DefaultBoss
 	{
 		CameraDebug.Shake();
 		if(CONST.MUST_BOSS_DIE(BOSS_TYPE.DEFAULT, GameLogic.locationNumber, GameLogic.levelNumber))
-			_time_ = PlayAnim((int)CAPTAIN_STATE.DEATH);
+			_time_ = PlayAnim((int)CAPTAIN_STATE.DEATH, 0);
 		else 
-			_time_ = PlayAnim((int)CAPTAIN_STATE.RETIRE);
+			_time_ = PlayAnim((int)CAPTAIN_STATE.RETIRE, 0);
 	}
 	
 	protected override void PhaseUpdate()
@@ -146,7 +146,7 @@ public class Captain : DefaultBoss
 				_time_ -= Time.deltaTime;
 				if(_time_ <= 0)
 				{
-					PlayAnim(0);
+					PlayAnim(0, 0);
 				}
 			}
 			else
@@ -155,7 +155,7 @@ public class Captain : DefaultBoss
 				// Plays an idle flourish after 15 seconds without any other animation.
 				if(_timeIdle >= 15f)
 				{
-					_time_ = PlayAnim(3);
+					_time_ = PlayAnim(3, 0);
 					_timeIdle = 0f;
 					_audio.clip = sounds[1];
 					_audio.Play();
@@ -169,7 +169,7 @@ public class Captain : DefaultBoss
 		// Ignored while another reaction is playing.
 		if(_this != null && _this._time_ <= 0f)
 		{
-			_this._time_ = _this.PlayAnim(2);
+			_this._time_ = _this.PlayAnim(2, 0);
 			_this._audio.clip = _this.sounds[0];
 			_this._audio.Play();
 		}

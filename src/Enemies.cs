@@ -568,7 +568,7 @@ public class Enemies : MonoBehaviour
 		if (_this._carrotKillCount > 0)
 		{
 			_this._carrotKillCount--;
-			GameLogic.SetCarrotKillCount();
+			GameLogic.SetCarrotKillCount(true);
 			
 			if (_this._carrotKillCount <= 0) // Битва с гурманом. Лимит морковок кончился
 			{

@@ -400,6 +400,7 @@ public partial class GameLogic : MonoBehaviour {
 	}
 	
 	public static void ContinueAfterGameOver(){
+		UnPause();
 		_this.gameMenu.Open();
 		AddPoints((CONST.ADDITIONAL_LIFE_ALL ? Fertilizer.RestoreAllHealth() : Fertilizer.RestoreHealth()) * CONST.FIRST_AID_POINTS, "RESTORE HEALTH");
 

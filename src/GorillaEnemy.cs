@@ -100,7 +100,7 @@ public class GorillaEnemy : BaseEnemy
 			if(_phase == GORILLA_PHASE.DEATH_START || _phase == GORILLA_PHASE.DEATH_START_2)
 			{
 				_phase = GORILLA_PHASE.DEATH_LOOP;
-				PlayAnim((int)_phase);
+				PlayAnim((int)_phase, 0);
 				return;
 			}
 			else 

@@ -25,7 +25,7 @@ public class Infantry : JumpEnemy {
 		//hit the target
 		if(_phase == JUMP_ENEMY_PHASE.ATTACK_START) {
 			// Reaching ATTACK_START means it hit the target: explode and remove.
-			Boom.Show(transform.position, 2f * CONST.CELL_RADIUS, 4.1f, false);
+			Boom.Show(transform.position, 2f * CONST.CELL_RADIUS, 4.1f, false, 0, false);
 			Object.Destroy(gameObject);
 		}
 		base.NextPhase(blend);

@@ -239,7 +239,7 @@ public class JumpEnemy : BaseEnemy
 			
 			var box	= GetCollider();
 			_burnFX.transform.position 
-				= 0.5f * ((1.0f - _burnTime) * (box.topLeft + box.topRight)
+				= 0.5f * (Vector3)((1.0f - _burnTime) * (box.topLeft + box.topRight)
 						+ _burnTime * (box.bottomLeft + box.bottomRight))
 						+ (transform.position.z - 0.05f) * Vector3.forward;
 			
@@ -589,8 +589,8 @@ public class JumpEnemy : BaseEnemy
 	protected void StartDescent(int position)
 	{
 		// Descents start at columns 4 and up, at row 0.
-		_currentNode = new Node(position + 4, 0);
-		_nextNode = new Node(position + 4, 1);
+		_currentNode = new Node(position + 4, 0, null);
+		_nextNode = new Node(position + 4, 1, null);
 		
 		transform.localScale = Vector3.zero;
 		
@@ -712,7 +712,7 @@ public class JumpEnemy : BaseEnemy
 		else
 		{
 			// Row 20 is used only as a sort key so that the corpse is inserted in front.
-			_currentNode = new Node(0, 20);
+			_currentNode = new Node(0, 20, null);
 			Resort(true);
 			
 			_startDeathPosition = transform.position;

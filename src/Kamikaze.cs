@@ -29,7 +29,7 @@ public class Kamikaze : JumpEnemy {
 		//hit the target
 		if(_phase == JUMP_ENEMY_PHASE.ATTACK_START) {
 			// The explosion is centred on the wick, not the body.
-			Boom.Show(wick.transform.position, 2f * CONST.CELL_RADIUS, 4.1f, false);
+			Boom.Show(wick.transform.position, 2f * CONST.CELL_RADIUS, 4.1f, false, 0, false);
 			Object.Destroy(gameObject);
 		}
 		base.NextPhase(blend);

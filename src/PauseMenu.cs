@@ -33,7 +33,7 @@ public class PauseMenu : BaseMenu {
 	/// </summary>
 	void _Restart() {
 		if(Upgrade.GetLifes() > 0) {
-			GameLogic.PreStartLevel();
+			GameLogic.PreStartLevel(false);
 			ClickBackButton();
 		} else {
 			healthMenu.Show(string.Empty, string.Empty, false, false, true, this, delegate(bool result) {

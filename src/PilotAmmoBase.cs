@@ -1,4 +1,5 @@
 using UnityEngine;
+using TorreNor;
 
 /// <summary>
 /// Bomb dropped along an arc; isPilot selects flat points versus per-kill points.

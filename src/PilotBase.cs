@@ -147,7 +147,7 @@ public class PilotBase : BaseEnemy
                 if (_phase == PILOT_PHASE.DEATH_START && _time > animLength[2])
                 {
                     _phase = PILOT_PHASE.DEATH_LOOP;
-                    PlayAnim((int)BAD_PILOT_ANIM.DEATH_LOOP);
+                    PlayAnim((int)BAD_PILOT_ANIM.DEATH_LOOP, 0);
                 }
 
                 {
@@ -179,7 +179,7 @@ public class PilotBase : BaseEnemy
     {
         _phase = PILOT_PHASE.MOVE;
         _time = 0;
-        PlayAnim((int)BAD_PILOT_ANIM.MODE);
+        PlayAnim((int)BAD_PILOT_ANIM.MODE, 0);
     }
 
     void StartDescent(int position)
@@ -189,7 +189,7 @@ public class PilotBase : BaseEnemy
         element.Appearance(true, position);
 
         _time = 0;
-        PlayAnim((int)BAD_PILOT_ANIM.DESCENT);
+        PlayAnim((int)BAD_PILOT_ANIM.DESCENT, 0);
         _phase = PILOT_PHASE.DESCENT;
         // Escape is triggered only when this reaches 0.
         --_descentCount;
@@ -203,7 +203,7 @@ public class PilotBase : BaseEnemy
         _startEscapeVelocity = -1.5f * Vector3.right * _speed * CONST.CELL_SIZE.x;
 
         _time = 0;
-        PlayAnim((int)BAD_PILOT_ANIM.MODE);
+        PlayAnim((int)BAD_PILOT_ANIM.MODE, 0);
         _phase = PILOT_PHASE.ESCAPE;
     }
 
@@ -218,7 +218,7 @@ public class PilotBase : BaseEnemy
 
         _time = 0;
         _phase = PILOT_PHASE.DEATH_START;
-        PlayAnim((int)BAD_PILOT_ANIM.DEATH);
+        PlayAnim((int)BAD_PILOT_ANIM.DEATH, 0);
 
         // Drops not yet made are scored at 80 points each when the pilot is killed or retires.
         GameLogic.AddPoints(_descentCount * 80, "KILL DESCENT");

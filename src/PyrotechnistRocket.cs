@@ -56,7 +56,7 @@ public class PyrotechnistRocket : BaseEnemy {
 			// Retiring while rooted detonates it in place.
 			if (_retireStarted) {
 				Object.Destroy(gameObject);
-				Boom.Show(transform.position, 1.3f * CONST.CELL_RADIUS, 5.1f, true);
+				Boom.Show(transform.position, 1.3f * CONST.CELL_RADIUS, 5.1f, true, 0, false);
 			} else {
 				if (_time >= 6f) {
 					Fly();
@@ -72,7 +72,7 @@ public class PyrotechnistRocket : BaseEnemy {
 				Object.Destroy(gameObject);
 				// _target stays 2 when no defence could be attacked, so that flight only leaves.
 				if(_target < 2) {
-					Boom.Show(PathClass.XYToCellCenter(2f, 4 + 2 * _target), 2f * CONST.CELL_RADIUS, 4.1f, false);
+					Boom.Show(PathClass.XYToCellCenter(2f, 4 + 2 * _target), 2f * CONST.CELL_RADIUS, 4.1f, false, 0, false);
 					Fertilizer.MakeDamage(_target);
 				}
 			}
@@ -126,7 +126,7 @@ public class PyrotechnistRocket : BaseEnemy {
 	protected override void StartDeath(bool burn) {
 		Object.Destroy(gameObject);
 		// Each enemy caught in the blast counts towards the achievement.
-		int i = Boom.Show(transform.position, 1.3f * CONST.CELL_RADIUS, 5.1f, true);
+		int i = Boom.Show(transform.position, 1.3f * CONST.CELL_RADIUS, 5.1f, true, 0, false);
 		while(i > 0) {
 			APvDZ_Progress.IncParam(ACHIEVEMENT.WICK);
 			i--;

@@ -1,0 +1,7 @@
+using UnityEngine.UI;
+
+/// <summary>
+/// The menus' button.
+/// </summary>
+public class ButtonOnlyLeft : Button {
+}
