@@ -29,6 +29,7 @@ public static class Host
 		}
 		Engine.SceneLoader = Load;
 		_builders["0"] = LogoScene.Build;
+		_builders["interface"] = InterfaceScene.Build;
 		Load(0);
 	}
 
@@ -117,7 +118,7 @@ public static class Host
 				}
 			}
 		}
-		Engine.Write("no active button for " + target);
+		Engine.Write("no active button for " + target + (arg != null ? " " + arg : ""));
 	}
 
 	/// <summary>The scene, the frame, the active menus and the texts they show, then what the scene adds.</summary>

@@ -562,10 +562,12 @@ public class LevelSelectMenu : CurrencyMenu
 
   public void OpenHotDeal(int index)
   {
+    this.hotDealMenu.Show(index, (BaseMenu) this, (Action) null);
   }
 
   public void OpenHotDeal(int index, Action callback)
   {
+    this.hotDealMenu.Show(index, (BaseMenu) this, callback);
   }
 
   public void OpenLocation(int index)

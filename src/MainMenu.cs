@@ -23,16 +23,18 @@ public class MainMenu : BaseMenu {
 
 
 	/// <summary>
-	/// Awake calls this once per process through addjb, and Unity calls it again, so each method it
-	/// hooks can be subscribed twice.
+	/// Awake calls this once per process through addjb, and Unity calls it again, so each hook is
+	/// taken off before it is added.
 	/// </summary>
 	public void Start() {
 		UnityEngine.MonoBehaviour.print("-------MainMenu::Start--------------");
 		toggleSoundButton.isOn = SoundMusic.isOnSound;
 
 		OnChangeCoins(Upgrade.GetCoins());
+		Upgrade.onChangeCoins -= OnChangeCoins;
 		Upgrade.onChangeCoins += OnChangeCoins;
 
+		Singleton<RequestsServer>.Instance.onChangeState -= OnFBChangeState;
 		Singleton<RequestsServer>.Instance.onChangeState += OnFBChangeState;
 		// Runs once right away so the avatar and the login button match the state the server has
 		// now.

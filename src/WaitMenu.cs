@@ -66,7 +66,12 @@ public class WaitMenu : BaseMenu {
 		APvDZ_Purchase.BuyItem(item, callback);
 	}
 
+	/// <summary>
+	/// A store that can't restore answers false at once.
+	/// </summary>
 	public void Restore(Action<bool> callback) {
-		APvDZ_Purchase.Restore(callback);
+		if (APvDZ_Purchase.Restore(callback) != AM_BUY_ERROR.OK) {
+			callback(false);
+		}
 	}
 }

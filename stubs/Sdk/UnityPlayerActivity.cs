@@ -1,6 +1,6 @@
 // Stand-in for the app's own Java activity com.unity3d.player.UnityPlayerActivity (its static methods reached
 // through AndroidJavaClass.CallStatic): the Android side of billing and ads. pay answers unpaid with a
-// "buyresult" message "type,false,item" to the named object; showAdFreeRelife answers "freeReliveResult" "false";
+// "buyresult" message "type,false,pack" to the named object; showAdFreeRelife answers "freeReliveResult" "false";
 // the other ad and gift-button calls have no ad and answer nothing; isAward is false; exitGame ends the program.
 using System.Collections.Generic;
 using UnityEngine;
@@ -17,7 +17,8 @@ public static class UnityPlayerActivityStandIn
 	{
 		Calls.Add(method + (args.Length > 0 ? " " + string.Join(" ", args) : string.Empty));
 		switch (method) {
-		case "pay": Send(args[0] as string, "buyresult", args[1] + ",false," + args[2]); return null;
+		// buyresult reads the shop's pack index: the item, less 18 (APvDZ_ITEM.STACK) for medals (type 1).
+		case "pay": Send(args[0] as string, "buyresult", args[1] + ",false," + ((int)args[1] == 1 ? (int)args[2] - 18 : (int)args[2])); return null;
 		case "showAdFreeRelife": Send(args[0] as string, "freeReliveResult", "false"); return null;
 		case "isAward": return false;
 		case "exitGame": Engine.Quit(); return null;

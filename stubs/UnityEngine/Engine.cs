@@ -243,7 +243,7 @@ namespace UnityEngine.StandIn
 
 		static bool Ready(object wait)
 		{
-			if (wait is WWW) return ((WWW)wait).isDone;
+			if (wait is WWW) return ((WWW)wait).WaitDone();
 			if (wait is Coroutine) return ((Coroutine)wait).done;
 			return !(wait is WaitForEndOfFrame);
 		}

@@ -39,11 +39,12 @@ namespace UnityEngine
 
 	public class WWW : IDisposable
 	{
-		static readonly HttpClient _client = new HttpClient();
+		static readonly HttpClient _client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		// For the host: rewrites every url before it is fetched (game servers are stood in on 127.0.0.1).
 		public static Func<string, string> UrlRewrite;
 
 		volatile bool _done;
+		readonly Task _task;
 		string _error;
 		byte[] _bytes = new byte[0];
 
@@ -55,7 +56,7 @@ namespace UnityEngine
 		{
 			this.url = url;
 			string target = UrlRewrite != null ? UrlRewrite(url) : url;
-			Task.Run(async () => {
+			_task = Task.Run(async () => {
 				try {
 					HttpResponseMessage r;
 					if (form == null) {
@@ -75,6 +76,8 @@ namespace UnityEngine
 		}
 
 		public bool isDone { get { return _done; } }
+		// For the engine: a coroutine waiting on this request resumes on the next frame, once it is answered.
+		internal bool WaitDone() { _task.Wait(TimeSpan.FromSeconds(15)); return _done; }
 		public string error { get { return _done ? _error : null; } }
 		public byte[] bytes { get { return _done ? _bytes : new byte[0]; } }
 		public string text { get { return _done ? Encoding.UTF8.GetString(_bytes) : ""; } }

@@ -1,0 +1,307 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The "interface" scene driven by typed lines through the host (logo, tap, then scene 1) and the
+/// scripts' own handlers. Upgrade and APvDZ_Progress keep their state in statics, so each test resets them.
+/// </summary>
+public class InterfaceSceneTests : IDisposable
+{
+	readonly List<string> _lines = new List<string>();
+
+	public InterfaceSceneTests() { Engine.Output += _lines.Add; }
+
+	public void Dispose()
+	{
+		Engine.Output -= _lines.Add;
+		MenuController.startMenuIndex = 0;
+		LevelSelectMenu.needMove = false;
+	}
+
+	/// <summary>A fresh player (setup adds saved progress) who has passed the logos to the main menu.</summary>
+	void Start(Action setup = null)
+	{
+		Host.Start(Path.GetTempFileName(), 1);
+		Upgrade.Reset();
+		Upgrade.SetMaxLifes();
+		APvDZ_Progress.Reset();
+		APvDZ_Progress.newAchievements.Clear();
+		CameraHorFOV.needAnim = false;
+		if (setup != null) setup();
+		Do("frames 10", "tap 300 300", "frames 250");
+		Assert.Equal("interface", Host.Scene);
+		Assert.IsType<MainMenu>(BaseMenu.activeMenu);
+	}
+
+	static void Do(params string[] lines) { foreach (string line in lines) Host.Command(line); }
+
+	/// <summary>Frames until the condition holds (a server's answer comes in real time).</summary>
+	static void Until(Func<bool> condition)
+	{
+		for (int i = 0; i < 500 && !condition(); i++) { Host.Command("frames 1"); Thread.Sleep(10); }
+		Assert.True(condition());
+	}
+
+	static string Popup { get { return BaseMenu.activePopupMenu != null ? BaseMenu.activePopupMenu.name : null; } }
+	static T Menu<T>() where T : BaseMenu { return MenuController.GetMenu<T>(); }
+	static string Caption(WaitMenu w) { return w.caption.text; }
+	static void Scores(int location, int from, int to, int points) { for (int i = from; i < to; i++) PlayerPrefs.SetInt("points_" + location + "_" + i, points); }
+
+	[Fact]
+	public void MainMenuPlaysSoundShopAchievementsFacebookAndPromoCodes()
+	{
+		Start();
+		Do("press MainMenu.ToggleSound false");
+		Assert.False(SoundMusic.isOnSound);
+		Do("press MainMenu.ToggleSound true");
+		Assert.True(SoundMusic.isOnSound);
+		Do("press MainMenu.OpenShop");
+		Assert.IsType<ShopMenu>(BaseMenu.activeMenu);
+		Do("key Escape", "press MainMenu.OpenSocial");
+		Assert.IsType<AchievementsMenu>(BaseMenu.activeMenu);
+		Do("key Escape");
+
+		// Facebook: the sign-in stand-in refuses, the menu goes back offline.
+		Do("press MainMenu.FacebookLoginLogout", "frames 5");
+		Assert.Contains("OnFBChangeState CONNECTING", _lines);
+		Assert.Equal(RequestsServer.STATE.OFFLINE, RequestsServer.Instance.state);
+		Assert.True(Menu<MainMenu>().fbButton.interactable);
+
+		// A good promo code adds its coins once; an empty one only shows the alert.
+		int coins = Upgrade.GetCoins();
+		Do("press MainMenu.EnterPromoCode");
+		Assert.Equal("WaitMenu", Popup);
+		Do("prompt ZOMBIE500");
+		Until(() => AMAlerts.open != null);
+		Assert.Contains("500 coins richer", AMAlerts.open[1]);
+		Assert.Equal(coins + 500, Upgrade.GetCoins());
+		Assert.Equal(coins + 500, PlayerPrefs.GetInt("coins"));
+		Do("alert 1");
+		Assert.Null(Popup);
+		Do("press MainMenu.EnterPromoCode", "prompt ZOMBIE500");
+		Until(() => AMAlerts.open != null);
+		Do("alert 1", "press MainMenu.EnterPromoCode", "prompt");
+		Assert.Equal("Didn't you forget to enter something?", AMAlerts.open[1]);
+		Do("alert 1");
+		Assert.Equal(coins + 500, Upgrade.GetCoins());
+
+		// Later runs of Play open the map; the first one the intro level.
+		PlayerPrefs.SetInt("was_intro", 1);
+		Do("press MainMenu.Play");
+		Assert.IsType<LevelSelectMenu>(BaseMenu.activeMenu);
+		Do("key Escape");
+		PlayerPrefs.DeleteKey("was_intro");
+		Do("press MainMenu.Play", "frames 2");
+		Assert.Contains("load scene 02_back_3", _lines);
+	}
+
+	[Fact]
+	public void MapShowsProgressLivesUnlocksLocationsAndStartsALevel()
+	{
+		Start(() => {
+			PlayerPrefs.SetInt("was_intro", 1);
+			PlayerPrefs.SetInt("points_0_0", 30000);
+			PlayerPrefs.SetInt("points_0_1", 18400);
+			PlayerPrefs.SetInt("points_0_2", 18200);
+			PlayerPrefs.SetInt("points_0_3", 100);
+		});
+		Do("press MainMenu.Play", "frames 2");
+		LevelSelectMenu map = Menu<LevelSelectMenu>();
+		Assert.Same(map, BaseMenu.activeMenu);
+		int[] stars = new int[6];
+		for (int i = 0; i < 6; i++) foreach (Image s in map.buttons[i].stars) if (s.gameObject.activeInHierarchy) stars[i]++;
+		Assert.Equal(new[] { 3, 2, 1, 0, 0, 0 }, stars);
+		Assert.True(map.buttons[4].back.interactable);
+		Assert.False(map.buttons[5].back.interactable);
+		Assert.Equal(4, GameLogic.levelLocationNumber);
+
+		// Lives and the refill timer.
+		HealthBar bar = map.GetComponentInChildren<HealthBar>();
+		Assert.Equal("MAX", bar.timer.text);
+		Upgrade.SpendLife();
+		Do("frames 1");
+		Assert.Equal(CONST.MAX_LIFE_COUNT - 1, Upgrade.GetLifes());
+		Assert.Matches("^(29:5[0-9]|30:00)$", bar.timer.text);
+
+		// A level button opens its briefing; with no lives its Play offers a refill for 2 medals.
+		Do("press LevelSelectMenu.PlayLevel 3");
+		Assert.Equal("BriefingMenu", Popup);
+		Assert.Equal("Mission 4", Menu<BriefingMenu>().caption.text);
+		for (int i = 0; i < CONST.MAX_LIFE_COUNT; i++) Upgrade.SpendLife();
+		Upgrade.AddMedals(2);
+		Do("press BriefingMenu.Play");
+		Assert.Equal("HealthMenu", Popup);
+		Do("press WaitMenu.ClickAccept", "frames 1");
+		Assert.Equal(0, Upgrade.GetMedals());
+		Assert.Equal(CONST.MAX_LIFE_COUNT, Upgrade.GetLifes());
+		Assert.Contains("load scene 02_back_0", _lines);
+
+		// Location 2 opens by stars (all of location 1 at 3 stars); location 3 is bought for coins.
+		Scores(0, 0, 30, 30000);
+		Scores(1, 0, 30, 100);
+		MenuController.startMenuIndex = 2;
+		Do("load interface", "frames 2");
+		map = Menu<LevelSelectMenu>();
+		Assert.Same(map, BaseMenu.activeMenu);
+		Assert.True(Upgrade.WasLocationUnlocked(1));
+		Assert.False(Upgrade.WasLocationUnlocked(2));
+		Assert.True(map.locationLocks[2].unlockButton.activeInHierarchy);
+		Do("press LevelSelectMenu.OpenLocation 2");
+		Assert.Equal("OpenLocationWindow", Popup);
+		Do("press WaitMenu.ClickAccept");
+		Assert.Equal(LocalizedTexts.GetValue(TEXT_ID.NOT_ENOUGH_CAPTION), Caption(Menu<LevelSelectMenu>().waitMenu));
+		Do("press WaitMenu.ClickClose");
+		Upgrade.AddCoins(CONST.PRICE_SPEC[8]);
+		Do("press LevelSelectMenu.OpenLocation 2", "press WaitMenu.ClickAccept");
+		Assert.True(Upgrade.WasLocationUnlocked(2));
+		Assert.Equal(0, Upgrade.GetCoins());
+	}
+
+	[Fact]
+	public void ShopSellsForCoinsAndRealMoneyStaysUnpaid()
+	{
+		Start(() => Scores(0, 0, 24, 30000));
+		ShopMenu shop = Menu<ShopMenu>();
+		Upgrade.AddCoins(1000);
+		Do("press MainMenu.OpenShop");
+		Assert.True(shop.shopPlantsTab.gameObject.activeInHierarchy);
+		Assert.Equal("2", shop.upgradeCount.text);
+
+		// A plant upgrade and a power-up pack for coins, saved; too few coins shows the offer.
+		Do("press ShopMenu.BuyPlant 0");
+		Assert.Equal(1, Upgrade.GetValue(UPGRADE_ENTITY.SUNFLOWER));
+		Assert.Equal(1, PlayerPrefs.GetInt("upgrade_SUNFLOWER"));
+		Assert.Equal("SuccessMenu", Popup);
+		Assert.Equal("500", shop.coinsCount.text);
+		Do("press SuccessMenu.ClickClose", "press ShopMenu.OpenTab 1", "press ShopMenu.BuyPowerup 0");
+		Assert.Equal(200, PlayerPrefs.GetInt("coins"));
+		Assert.Equal("200", shop.coinsCount.text);
+		Assert.False(shop.upgradeCount.transform.parent.gameObject.activeSelf);
+		Assert.Equal(CONST.POWERUP_ADD_COUNT[2 * 7], Upgrade.GetSpec(2));
+		Do("press SuccessMenu.ClickClose", "press ShopMenu.BuyPowerup 1");
+		Assert.Equal(LocalizedTexts.GetValue(TEXT_ID.NOT_ENOUGH_CAPTION), Caption(shop.waitMenu));
+		Do("press WaitMenu.ClickAccept");
+		Assert.Equal(200, Upgrade.GetCoins());
+
+		// Coins, medals, double coins and restore through the billing stand-in: unpaid, nothing granted.
+		Do("press ShopMenu.OpenTab 2", "press ShopMenu.BuyCoins 1", "frames 2");
+		Assert.Equal(LocalizedTexts.GetValue(TEXT_ID.PROC_FAIL), Caption(shop.waitMenu));
+		Do("press WaitMenu.ClickClose", "press ShopMenu.OpenTab 3", "press ShopMenu.BuyMedals 0", "frames 2");
+		Assert.Equal(LocalizedTexts.GetValue(TEXT_ID.PROC_REQUEST_FAIL), shop.waitMenu.description.text);
+		Do("press WaitMenu.ClickClose");
+		shop.OpenTab(5);
+		Do("press ShopMenu.BuyDoubleCoins", "frames 2", "press WaitMenu.ClickClose", "press ShopMenu.OpenTab 2", "press ShopMenu.Restore");
+		Assert.Equal(LocalizedTexts.GetValue(TEXT_ID.PROC_FAIL), Caption(shop.waitMenu));
+		Do("press WaitMenu.ClickClose");
+		Assert.Null(Popup);
+		Assert.Equal(200, Upgrade.GetCoins());
+		Assert.Equal(0, Upgrade.GetMedals());
+		Assert.False(Upgrade.doubleCoins);
+
+		// Free coins: no ad, no Facebook like, no Twitter follow.
+		Do("press ShopMenu.OpenTab 4", "press ShopMenu.GetFreeCoins");
+		Assert.Equal(LocalizedTexts.GetValue(TEXT_ID.ADS_NO_DATA), shop.waitMenu.description.text);
+		Do("press WaitMenu.ClickClose", "press ShopMenu.LikeFB", "frames 5", "press ShopMenu.FollowTW", "frames 5");
+		Assert.Equal(200, Upgrade.GetCoins());
+		Assert.False(PlayerPrefs.HasKey("apvdz_fb_like"));
+
+		Do("press ShopMenu.ResetProgress");
+		Assert.Equal(0, Upgrade.GetCoins());
+		Assert.False(PlayerPrefs.HasKey("points_0_0"));
+	}
+
+	[Fact]
+	public void HotDealsComeAfterWinsAndLossesAndBuyingThemStaysUnpaid()
+	{
+		Start(() => PlayerPrefs.SetInt("was_intro", 1));
+		Discount.StartNext();
+		while (Discount.list.Length > 0) Discount.Use(0);
+		PlayerPrefs.SetInt("points_0_0", 30000);
+
+		// A loss makes one; after a won level the map's walk ends in it, and Back goes on to the briefing.
+		Assert.True(Discount.Add(false, 0));
+		LevelSelectMenu.needMove = true;
+		Do("press MainMenu.Play", "frames 100");
+		Assert.Equal("HotDealMenu", Popup);
+		Assert.Equal(LocalizedTexts.GetValue(TEXT_ID.HOT_DEALS_CAPTION), Menu<HotDealMenu>().caption.text);
+		Do("key Escape");
+		Assert.Equal("BriefingMenu", Popup);
+		Do("key Escape", "key Escape");
+
+		// Every 14th win makes one; the map opens it at once.
+		for (int i = 1; i < 14; i++) Assert.False(Discount.Add(true, 0));
+		Assert.True(Discount.Add(true, 0));
+		Do("press MainMenu.Play", "frames 1");
+		Assert.Equal("HotDealMenu", Popup);
+		int coins = Upgrade.GetCoins();
+		Do("press HotDealMenu.Buy", "frames 2");
+		Assert.Equal(LocalizedTexts.GetValue(TEXT_ID.PROC_FAIL), Caption(Menu<HotDealMenu>().waitMenu));
+		Do("press WaitMenu.ClickClose");
+		Assert.Equal("HotDealMenu", Popup);
+		Assert.Equal(2, Discount.list.Length);
+		Assert.Equal(coins, Upgrade.GetCoins());
+		Do("key Escape", "press LevelSelectMenu.OpenHotDeal 0");
+		Assert.Equal("HotDealMenu", Popup);
+	}
+
+	[Fact]
+	public void AchievementsListProgressPayOnceAndPostsAreRefused()
+	{
+		Start();
+		int coins = Upgrade.GetCoins();
+		Assert.True(APvDZ_Progress.UnlockAchievement(ACHIEVEMENT.POLKAN, 50f));
+		Assert.True(APvDZ_Progress.UnlockAchievement(ACHIEVEMENT.TOMATO));
+		Assert.False(APvDZ_Progress.UnlockAchievement(ACHIEVEMENT.TOMATO));
+		Assert.Equal(coins + CONST.COINS_ACHIEVEMENT[(int)ACHIEVEMENT.TOMATO], Upgrade.GetCoins());
+		Assert.Equal(new List<int> { (int)ACHIEVEMENT.TOMATO }, APvDZ_Progress.newAchievements);
+
+		// The post buttons' requests: the social stand-ins refuse them.
+		bool? facebook = null, twitter = null;
+		RequestsServer.Instance.FaceBookWallPost("done", "a.png", "link", r => facebook = r);
+		RequestsServer.Instance.TwitterWallPost("done", "a.png", "link", r => twitter = r);
+		Until(() => facebook != null && twitter != null);
+		Assert.False(facebook.Value || twitter.Value);
+
+		Do("press MainMenu.OpenSocial");
+		AchievementsMenu list = Menu<AchievementsMenu>();
+		Assert.Equal("100%", list.slots[(int)ACHIEVEMENT.TOMATO].progress.text);
+		Assert.Equal("50%", list.slots[(int)ACHIEVEMENT.POLKAN].progress.text);
+		Assert.Equal("0%", list.slots[(int)ACHIEVEMENT.LAST_HERO].progress.text);
+		Assert.False(list.slots[(int)ACHIEVEMENT.TOMATO].facebook.activeSelf);
+	}
+
+	[Fact]
+	public void BackClosesTheTopPopupOrGoesBackAMenu()
+	{
+		Start(() => { PlayerPrefs.SetInt("was_intro", 1); PlayerPrefs.SetInt("points_0_0", 30000); });
+		Do("key Escape");
+		Assert.IsType<MainMenu>(BaseMenu.activeMenu);
+		Do("press MainMenu.EnterPromoCode", "key Escape");
+		Assert.Null(Popup);
+		Do("prompt");
+		Assert.NotNull(AMAlerts.open);
+		Do("alert 1", "press MainMenu.OpenSocial", "key Escape");
+		Assert.IsType<MainMenu>(BaseMenu.activeMenu);
+
+		Do("press MainMenu.Play", "press LevelSelectMenu.PlayLevel 1", "key Escape");
+		Assert.Null(Popup);
+		Assert.IsType<LevelSelectMenu>(BaseMenu.activeMenu);
+		Do("press LevelSelectMenu.OpenShop 2", "press ShopMenu.BuyCoins 0", "frames 2", "key Escape");
+		Assert.Null(Popup);
+		Assert.IsType<ShopMenu>(BaseMenu.activeMenu);
+		Do("press ShopMenu.OpenTab 0", "press ShopMenu.BuyPlant 0", "key Escape");
+		Assert.Null(Popup);
+		Do("key Escape");
+		Assert.IsType<LevelSelectMenu>(BaseMenu.activeMenu);
+		Do("key Escape");
+		Assert.IsType<MainMenu>(BaseMenu.activeMenu);
+		Do("press MainMenu.OpenShop", "key Escape");
+		Assert.IsType<MainMenu>(BaseMenu.activeMenu);
+	}
+}
