@@ -30,6 +30,7 @@ public static class Host
 		Engine.SceneLoader = Load;
 		_builders["0"] = LogoScene.Build;
 		_builders["interface"] = InterfaceScene.Build;
+		for (int i = 0; i < 4; i++) _builders["02_back_" + i] = PlayScene.Build;
 		Load(0);
 	}
 

@@ -21,7 +21,6 @@ public class AeroEnemy : BaseEnemy {
 
 	protected override void PhaseUpdate() {
 		base.PhaseUpdate();
-		_time += Time.deltaTime;
 
 		// Falls at _speed cells per second from the start point; position is recomputed from
 		// _time, not accumulated.

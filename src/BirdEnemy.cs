@@ -252,8 +252,8 @@ public class BirdEnemy : BaseEnemy
     }
     
     public override bool Slowdown(float time) {
-        // Slowdown is accepted only in phases declared before NO.
-        return _phase < BIRD_ENEMY_PHASE.NO && base.Slowdown(time);
+        // Slowdown is accepted only while the bird flies on, before its dive.
+        return _phase < BIRD_ENEMY_PHASE.ATTACK_START && base.Slowdown(time);
     }
     
     public override void Poison(float time) {

@@ -73,6 +73,13 @@ public class Dyson : JumpEnemy {
 		}
 	}
 
+	/// <summary>
+	/// StartDeath has credited a boss that dies; only a retreating one is credited here.
+	/// </summary>
+	public override void StartRetire () {
+		if (_phase != JUMP_ENEMY_PHASE.DEATH_START) base.StartRetire();
+	}
+
 	protected override void StartDeath(bool burn) {
 		if (CONST.MUST_BOSS_DIE(BOSS_TYPE.DYSON, GameLogic.locationNumber, GameLogic.levelNumber)) {
 			base.StartDeath(false);

@@ -9,6 +9,7 @@ public class PilotAmmoBase : BaseAmmo {
 
 	protected override void Init() {
 		_radius = 0.25f;
+		_damageRadius = 1.5f;
 		// Starts at zero scale so the bomb is invisible until UpdatePosition first scales it.
 		_transform.localScale = new Vector3(0f, 0f, 1f);
 	}

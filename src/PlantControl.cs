@@ -467,8 +467,8 @@ public class PlantControl : MonoBehaviour
         _plants[_activePlant].Aim(e.position);
         PLANT_PHASE phase = _plants[_activePlant].phase;
         // Shows the "can't shoot" cursor when the plant's phase is outside DESTROYED to IDLE. For
-        // a Pumpkin it shows in every phase except DESTROYED.
-        if (phase < PLANT_PHASE.DESTROYED || phase > PLANT_PHASE.IDLE || (_plants[_activePlant].GetType() == typeof(Pumpkin) && phase != PLANT_PHASE.DESTROYED))
+        // a Pumpkin it shows in every phase except IDLE, where it rests.
+        if (phase < PLANT_PHASE.DESTROYED || phase > PLANT_PHASE.IDLE || (_plants[_activePlant].GetType() == typeof(Pumpkin) && phase != PLANT_PHASE.IDLE))
         {
           noCursor.SetActive(true);
           noCursor.audio.Play();

@@ -60,7 +60,7 @@ public class Pumpkin : BasePlant
             _time -= param.phaseLength[(int)_phase];
 
             // The idle phase keeps looping until Shot starts a jump.
-            if (_phase == PLANT_PHASE.NO)
+            if (_phase == PLANT_PHASE.IDLE)
             {
                 _phase = PLANT_PHASE.NO;
             }
@@ -115,7 +115,7 @@ public class Pumpkin : BasePlant
 
     public override void Aim(Vector2 position)
     {
-        if (_phase == PLANT_PHASE.NO)
+        if (_phase == PLANT_PHASE.IDLE)
         {
             _targetPosition = position;
 
@@ -167,7 +167,7 @@ public class Pumpkin : BasePlant
 
     public override void Shot()
     {
-        if (_phase == PLANT_PHASE.NO && _targetPosition != Vector3.zero)
+        if (_phase == PLANT_PHASE.IDLE && _targetPosition != Vector3.zero)
         {
             _time = 0;
             // Flight time grows with distance: a jump of two cell radii lasts one clip length. The
