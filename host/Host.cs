@@ -31,6 +31,8 @@ public static class Host
 		_builders["0"] = LogoScene.Build;
 		_builders["interface"] = InterfaceScene.Build;
 		for (int i = 0; i < 4; i++) _builders["02_back_" + i] = PlayScene.Build;
+		_builders["04_intro"] = LogoScene.Intro;
+		_builders["05_final"] = LogoScene.Final;
 		Load(0);
 	}
 

@@ -1,9 +1,32 @@
 using UnityEngine;
 
-/// <summary>Scene 0, as its scene file holds it: the logos shown by LogoLoader, then scene 1.</summary>
+/// <summary>
+/// The scenes of pages shown by LogoLoader, as their scene files hold them: scene 0 (the logos),
+/// "04_intro" (the story after the intro level) and "05_final" (the ending, with the credits
+/// scrolled by CreditsMove). A tap skips a page; after the last one scene 1 loads.
+/// </summary>
 public static class LogoScene
 {
 	public static void Build()
+	{
+		Pages(true, Color.white, "logo_studio", "logo_game");
+	}
+
+	public static void Intro()
+	{
+		Pages(false, Color.black, "intro_page_1", "intro_page_2", "intro_page_3");
+	}
+
+	public static void Final()
+	{
+		Pages(false, Color.black, "final_page_1", "final_page_2");
+		GameObject credits = new GameObject("credits");
+		credits.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null) { mainTexture = Placeholder.Texture("credits") };
+		credits.AddComponent<CreditsMove>();
+	}
+
+	/// <summary>The first texture is the blank screen the scene opens on; LogoLoader moves to the next at once.</summary>
+	static void Pages(bool lastStop, Color color, params string[] names)
 	{
 		GameObject cameraObject = new GameObject("Main Camera");
 		Camera camera = cameraObject.AddComponent<Camera>();
@@ -12,24 +35,30 @@ public static class LogoScene
 		GameObject chamoline = new GameObject("chamoline");
 		chamoline.SetActive(false);
 
-		GameObject logo = new GameObject("Logo");
-		logo.AddComponent<MeshFilter>();
-		MeshRenderer renderer = logo.AddComponent<MeshRenderer>();
-		Texture[] logos = { Placeholder.Texture("logo_publisher"), Placeholder.Texture("logo_studio"), Placeholder.Texture("logo_game") };
-		renderer.sharedMaterial = new Material((Shader)null) { mainTexture = logos[0] };
-		LogoLoader loader = logo.AddComponent<LogoLoader>();
-		loader.logos = logos;
-		loader.colors = new[] { Color.white, Color.black, Color.black };
+		GameObject page = new GameObject("Page");
+		page.AddComponent<MeshFilter>();
+		MeshRenderer renderer = page.AddComponent<MeshRenderer>();
+		Texture[] pages = new Texture[names.Length + 1];
+		Color[] colors = new Color[names.Length + 1];
+		pages[0] = Placeholder.Texture("blank");
+		for (int i = 0; i < names.Length; i++) {
+			pages[i + 1] = Placeholder.Texture(names[i]);
+			colors[i + 1] = color;
+		}
+		renderer.sharedMaterial = new Material((Shader)null) { mainTexture = pages[0] };
+		LogoLoader loader = page.AddComponent<LogoLoader>();
+		loader.logos = pages;
+		loader.colors = colors;
 		loader.ortoCamera = camera;
 		loader.chamoline = chamoline;
+		loader.lastStop = lastStop;
 
-		Texture shown = logos[0];
+		Texture shown = pages[0];
 		Host.Watch(() => {
 			if (renderer && renderer.material.mainTexture != shown) {
 				shown = renderer.material.mainTexture;
-				Debug.Log("logo " + shown.name);
+				Debug.Log("page " + shown.name);
 			}
 		});
-		Debug.Log("logo " + shown.name);
 	}
 }

@@ -16,10 +16,10 @@ public class LogoSceneTests
 		try {
 			Host.Start(Path.GetTempFileName(), 1);
 			Host.Command("frames 10");
-			Assert.Contains("logo logo_studio", lines);
+			Assert.Contains("page logo_studio", lines);
 			Host.Command("tap 300 300");
 			Host.Command("frames 40");
-			Assert.Contains("logo logo_game", lines);
+			Assert.Contains("page logo_game", lines);
 			Assert.DoesNotContain(lines, l => l.StartsWith("load scene 1"));
 			Host.Command("frames 200");
 			Assert.Contains("load scene 1 (interface)", lines);
