@@ -762,9 +762,9 @@ public enum SHOP_ITEM {
 /// </summary>
 public enum TEXT_ID {
 	NO = -1,
+	BUY_BUTTON = 3,
 	HARD_POPUP_HEADER = 8,
 	WIN_LOSE_HEADER = 11,
-	BUY_BUTTON = 12,
 	NOT_ENOUGH_CAPTION = 15,
 	NOT_ENOUGH_TEXT = 16,
 	HARD_POPUP_TEXT = 18,
