@@ -77,11 +77,20 @@ public static class Host
 			case "down": Pointer("OnPointerDown", F(w[1]), F(w[2]), true); Frames(1); break;
 			case "drag": Pointer("OnMove", F(w[1]), F(w[2]), false); Frames(1); break;
 			case "up": Pointer("OnPointerUp", F(w[1]), F(w[2]), false); Frames(1); break;
-			case "key": Engine.SetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Frames(1); break;
+			case "key":
+				KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), w[1], true);
+				// An open device prompt takes the Back key: it is cancelled.
+				if (key == KeyCode.Escape && EtceteraAndroid.OpenPrompt != null) EtceteraAndroid.AnswerPrompt("");
+				else Engine.SetKeyDown(key);
+				Frames(1);
+				break;
 			case "press": Press(w[1], w.Length > 2 ? line.Substring(line.IndexOf(w[2], line.IndexOf(w[1]) + w[1].Length)) : null); break;
 			case "prompt": if (!EtceteraAndroid.AnswerPrompt(line.Trim().Length > 6 ? line.Trim().Substring(7) : "")) Engine.Write("no open prompt"); Frames(1); break;
 			case "alert": if (!AMAlerts.Answer(int.Parse(w[1]))) Engine.Write("no open alert"); Frames(1); break;
-			case "load": Engine.RequestScene(w[1]); Frames(1); break;
+			case "load":
+				if (_builders.ContainsKey(w[1])) { Engine.RequestScene(w[1]); Frames(1); }
+				else Engine.Write("no scene " + w[1]);
+				break;
 			case "show": Show(); break;
 			default: Engine.Write("unknown command: " + w[0]); break;
 			}
@@ -105,12 +114,20 @@ public static class Host
 		}
 	}
 
-	/// <summary>Presses the active button wired to Component.Method, as its onClick does.</summary>
+	static bool Under(Transform t, Transform root)
+	{
+		for (; t != null; t = t.parent) if (t == root) return true;
+		return false;
+	}
+
+	/// <summary>Presses the active button wired to Component.Method, as its onClick does; an open popup covers the buttons outside it.</summary>
 	static void Press(string target, string arg)
 	{
+		BaseMenu popup = BaseMenu.activePopupMenu;
 		foreach (GameObject go in Engine.AllObjects()) {
 			Button b = go.GetComponent<Button>();
 			if (b == null || !go.activeInHierarchy || !b.interactable) continue;
+			if (popup != null && popup.gameObject.activeInHierarchy && !Under(go.transform, popup.transform)) continue;
 			for (int i = 0; i < b.onClick.GetPersistentEventCount(); i++) {
 				UnityEngine.Object t = b.onClick.GetPersistentTarget(i);
 				// With an argument, the button that the scene named "Method arg" (SceneKit.Button).

@@ -334,7 +334,7 @@ public static class PlayScene
 
 	static Parachute Parachute(string name, Bonus bonus)
 	{
-		GameObject go = SceneKit.Obj(name, null, typeof(Parachute), typeof(AeroBase));
+		GameObject go = SceneKit.Obj(name, null, typeof(Parachute));
 		GameObject load = Enemy<AeroCargo>(bonus != null ? "cargo" : "bomb");
 		load.transform.parent = go.transform;
 		load.transform.localPosition = new Vector3(0, -0.5f, 0);

@@ -19,7 +19,7 @@ public class APvDZ_Platform {
 	/// <summary>
 	/// Twitter link, Facebook link, base of the achievement images; null hides the post buttons.
 	/// </summary>
-	public static string[] social_link = null;
+	public static string[] social_link = { "https://twitter.example/game", "https://facebook.example/game", "https://images.example/achievements/" };
 }
 
 namespace APvDZ {

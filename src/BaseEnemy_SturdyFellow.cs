@@ -1,6 +1,6 @@
 using UnityEngine;
 
-	public class Parachute : MonoBehaviour {
+	public class Parachute : AeroBase {
 		
 		protected const float SIZE = 0.91f;
 		

@@ -33,6 +33,7 @@ public class InterfaceSceneTests : IDisposable
 		APvDZ_Progress.Reset();
 		APvDZ_Progress.newAchievements.Clear();
 		CameraHorFOV.needAnim = false;
+		AMAlerts.open = null;
 		if (setup != null) setup();
 		Do("frames 10", "tap 300 300", "frames 250");
 		Assert.Equal("interface", Host.Scene);
@@ -282,11 +283,12 @@ public class InterfaceSceneTests : IDisposable
 		Start(() => { PlayerPrefs.SetInt("was_intro", 1); PlayerPrefs.SetInt("points_0_0", 30000); });
 		Do("key Escape");
 		Assert.IsType<MainMenu>(BaseMenu.activeMenu);
+		// The device's prompt takes Back: it is cancelled, and the alert closes the wait popup.
 		Do("press MainMenu.EnterPromoCode", "key Escape");
-		Assert.Null(Popup);
-		Do("prompt");
 		Assert.NotNull(AMAlerts.open);
-		Do("alert 1", "press MainMenu.OpenSocial", "key Escape");
+		Do("alert 1");
+		Assert.Null(Popup);
+		Do("press MainMenu.OpenSocial", "key Escape");
 		Assert.IsType<MainMenu>(BaseMenu.activeMenu);
 
 		Do("press MainMenu.Play", "press LevelSelectMenu.PlayLevel 1", "key Escape");

@@ -344,6 +344,21 @@ public class PlaySceneTests : IDisposable
 	}
 
 	[Fact]
+	public void BonusLevelIsWonWhenItsLastParachuteIsGoneUnshot()
+	{
+		Start(2, 3);
+		foreach (AeroBase a in AeroBase.all.ToArray()) UnityEngine.Object.DestroyImmediate(a.gameObject);
+		foreach (Bonus b in Bonus.all.ToArray()) UnityEngine.Object.DestroyImmediate(b.gameObject);
+		Parachute last = (Parachute)UnityEngine.Object.Instantiate(Prefabs.aeroPrafab[1]);
+		Bonuses.count = GameLogic.bonusChanses.totalCount;
+		Frames(2);
+		Assert.False(GameLogic.isEnd);
+		UnityEngine.Object.Destroy(last.gameObject);
+		Frames(1);
+		Assert.True(GameLogic.isEnd && !GameLogic.isLose);
+	}
+
+	[Fact]
 	public void IntroFromAFirstPlayShowsItsHintsAndLeadsToTheIntroScene()
 	{
 		Host.Start(Path.GetTempFileName(), 1);
