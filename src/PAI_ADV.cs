@@ -1,7 +1,4 @@
 using UnityEngine;
-using System;
-using System.Security.Cryptography;
-using System.Text;
 
 /// <summary>
 /// Ad helper of the menus. No ad network is ready in this build, so ShowAdv shows nothing.
@@ -26,11 +23,9 @@ public class PAI_ADV {
 	}
 
 	/// <summary>
-	/// The device's id (from the machine's name); the save checksum depends on it, so it is the same
-	/// on every run.
+	/// The device's id; the save checksum depends on it, so it is the same on every run.
 	/// </summary>
 	public static string getDeviceID() {
-		byte[] hash = MD5.HashData(Encoding.UTF8.GetBytes(Environment.MachineName));
-		return BitConverter.ToString(hash).Replace("-", string.Empty).ToLowerInvariant();
+		return SystemInfo.deviceUniqueIdentifier;
 	}
 }

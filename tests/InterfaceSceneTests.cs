@@ -28,6 +28,10 @@ public class InterfaceSceneTests : IDisposable
 	void Start(Action setup = null)
 	{
 		Host.Start(Path.GetTempFileName(), 1);
+		// Hot deals are kept in a static list that earlier tests' levels may have filled (using one pays it).
+		Discount.StartNext();
+		while (Discount.list.Length > 0) Discount.Use(0);
+		Discount.isNew = false;
 		Upgrade.Reset();
 		Upgrade.SetMaxLifes();
 		APvDZ_Progress.Reset();
@@ -221,8 +225,6 @@ public class InterfaceSceneTests : IDisposable
 	public void HotDealsComeAfterWinsAndLossesAndBuyingThemStaysUnpaid()
 	{
 		Start(() => PlayerPrefs.SetInt("was_intro", 1));
-		Discount.StartNext();
-		while (Discount.list.Length > 0) Discount.Use(0);
 		PlayerPrefs.SetInt("points_0_0", 30000);
 
 		// A loss makes one; after a won level the map's walk ends in it, and Back goes on to the briefing.

@@ -27,6 +27,10 @@ public class PlaySceneTests : IDisposable
 	void Start(int location, int level, Action setup = null)
 	{
 		Host.Start(Path.GetTempFileName(), 1);
+		// Hot deals are kept in a static list that earlier tests' levels may have filled (using one pays it).
+		Discount.StartNext();
+		while (Discount.list.Length > 0) Discount.Use(0);
+		Discount.isNew = false;
 		Upgrade.Reset();
 		WinLoseMenu.winCount = WinLoseMenu.loseCount = 0;
 		GameLogic._wasLoser = false;
