@@ -56,7 +56,7 @@ public static class InterfaceScene
 		// The map: level buttons laid left to right, bosses, friends, flags and location locks.
 		LevelSelectMenu map = Menu<LevelSelectMenu>("LevelSelectMenu", canvas, false);
 		Buttons(map, "ClickBackButton");
-		foreach (int tab in new[] { 0, 2, 3 }) Btn<Button>(map.transform, map, "OpenShop", tab);
+		foreach (int tab in new[] { 0, 2, 3, 5 }) Btn<Button>(map.transform, map, "OpenShop", tab);
 		map.shopCount = Badge(map.transform, "ShopBadge");
 		map.buttonIcons = new Image[2];
 		for (int i = 0; i < 2; i++) map.buttonIcons[i] = UI<Image>("icon", Btn<Button>(map.transform, map, "OpenHotDeal", i).transform);
