@@ -519,7 +519,7 @@ public static class PlayScene
 
 	// ---- show ----
 
-	static List<T> All<T>() where T : Component
+	public static List<T> All<T>() where T : Component
 	{
 		List<T> list = new List<T>();
 		foreach (GameObject go in Engine.AllObjects()) {
@@ -529,13 +529,13 @@ public static class PlayScene
 		return list;
 	}
 
-	static T Find<T>() where T : Component
+	public static T Find<T>() where T : Component
 	{
 		List<T> list = All<T>();
 		return list.Count > 0 ? list[0] : null;
 	}
 
-	static object Field(object o, string name)
+	public static object Field(object o, string name)
 	{
 		for (Type t = o.GetType(); t != null; t = t.BaseType) {
 			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);

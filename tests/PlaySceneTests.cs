@@ -5,6 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
+using static PlayScene;
 
 /// <summary>
 /// The play scenes driven through the host: typed lines (Host.Command) and the scripts' own handlers.
@@ -43,31 +44,6 @@ public class PlaySceneTests : IDisposable
 	}
 
 	void Frames(int n) { Host.Command("frames " + n); }
-
-	static object Field(object o, string name)
-	{
-		for (Type t = o.GetType(); t != null; t = t.BaseType) {
-			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-			if (f != null) return f.GetValue(o);
-		}
-		return null;
-	}
-
-	static List<T> All<T>() where T : Component
-	{
-		List<T> list = new List<T>();
-		foreach (GameObject go in Engine.AllObjects()) {
-			T c = go.GetComponent<T>();
-			if (c != null) list.Add(c);
-		}
-		return list;
-	}
-
-	static T Find<T>() where T : Component
-	{
-		List<T> list = All<T>();
-		return list.Count > 0 ? list[0] : null;
-	}
 
 	static bool Active<T>() where T : Component
 	{
