@@ -24,12 +24,12 @@ public static class InterfaceScene
 		WaitMenu openLocation = Wait<WaitMenu>("OpenLocationWindow", canvas, -1, -1);
 		SuccessMenu success = Wait<SuccessMenu>("SuccessMenu", canvas, -1, -1);
 		success.plantIcons = Images(success.transform, "plant", 3);
-		success.powerupsSprites = Sprites("powerup", 7);
-		success.coinsSprites = Sprites("coins", 6);
-		success.medalsSprites = Sprites("medals", 3);
-		success.backPlantIconSprites = Sprites("plant_back", 3);
-		success.frontPlantIconSprites = Sprites("plant_front", 3);
-		success.plantIconSprites = Sprites("plant", 9);
+		success.powerupsSprites = Assets<Sprite>("powerup", 7);
+		success.coinsSprites = Assets<Sprite>("coins", 6);
+		success.medalsSprites = Assets<Sprite>("medals", 3);
+		success.backPlantIconSprites = Assets<Sprite>("plant_back", 3);
+		success.frontPlantIconSprites = Assets<Sprite>("plant_front", 3);
+		success.plantIconSprites = Assets<Sprite>("plant", 9);
 		BaseMenu loading = Menu<BaseMenu>("LoadingMenu", canvas, false);
 		Label(loading.transform, "Loading", 114);
 		BaseMenu info = Menu<BaseMenu>("InfoMenu", canvas, true);
@@ -60,8 +60,8 @@ public static class InterfaceScene
 		map.shopCount = Badge(map.transform, "ShopBadge");
 		map.buttonIcons = new Image[2];
 		for (int i = 0; i < 2; i++) map.buttonIcons[i] = UI<Image>("icon", Btn<Button>(map.transform, map, "OpenHotDeal", i).transform);
-		map.buttonIconSprites = Sprites("hot_deal", 5);
-		map.buttonBackSprites = Sprites("level_back", 2);
+		map.buttonIconSprites = Assets<Sprite>("hot_deal", 5);
+		map.buttonBackSprites = Assets<Sprite>("level_back", 2);
 		map.healthMenu = health;
 		map.waitMenu = wait;
 		map.openLocationWindow = openLocation;
@@ -162,15 +162,15 @@ public static class InterfaceScene
 		ShopPlantsTab plants = pages[0].GetComponent<ShopPlantsTab>();
 		plants.slots = new ShopPlantsSlot[9];
 		for (int i = 0; i < 9; i++) plants.slots[i] = Slot<ShopPlantsSlot>(pages[0].transform, "Plant " + (i + 1), i, 3, shop, "BuyPlant", i);
-		plants.backSprites = Sprites("slot_back", 2);
-		plants.backIconSprites = Sprites("plant_back", 3);
-		plants.frontIconSprites = Sprites("plant_front", 3);
-		plants.foldoutSprites = Sprites("foldout", 2);
+		plants.backSprites = Assets<Sprite>("slot_back", 2);
+		plants.backIconSprites = Assets<Sprite>("plant_back", 3);
+		plants.frontIconSprites = Assets<Sprite>("plant_front", 3);
+		plants.foldoutSprites = Assets<Sprite>("foldout", 2);
 		ShopPowerupsTab powerups = pages[1].GetComponent<ShopPowerupsTab>();
 		powerups.slots = new ShopPowerupsSlot[7];
 		for (int i = 0; i < 7; i++) powerups.slots[i] = Slot<ShopPowerupsSlot>(pages[1].transform, "Powerup " + (i + 1), i, 2, shop, "BuyPowerup", i);
-		powerups.backSprites = Sprites("slot_back", 2);
-		powerups.foldoutSprites = Sprites("foldout", 2);
+		powerups.backSprites = Assets<Sprite>("slot_back", 2);
+		powerups.foldoutSprites = Assets<Sprite>("foldout", 2);
 		ShopCoinsTab coins = shop.shopCoinsTab = pages[2].GetComponent<ShopCoinsTab>();
 		coins.startIndex = SHOP_ITEM.COINS_10;
 		coins.slots = new ShopCoinsSlot[6];
@@ -193,15 +193,15 @@ public static class InterfaceScene
 			Slot<ShopPlantsSlot>(pages[5].transform, "HotDeal 2", 4, 3, hot, "Show", 1)
 		};
 		for (int i = 3; i < 5; i++) sales.slots[i].toDisable[1].GetComponent<Button>().onClick.AddPersistentListener(hot, "Buy");
-		sales.backSprites = Sprites("slot_back", 2);
-		sales.backIconSprites = Sprites("plant_back", 3);
-		sales.frontIconSprites = Sprites("plant_front", 3);
-		sales.powerupsSprites = Sprites("powerup", 3);
-		sales.coinsSprites = Sprites("coins", 4);
-		sales.backPlantIconSprites = Sprites("plant_back", 3);
-		sales.frontPlantIconSprites = Sprites("plant_front", 3);
-		sales.plantIconSprites = Sprites("plant", 7);
-		sales.foldoutSprites = Sprites("foldout", 2);
+		sales.backSprites = Assets<Sprite>("slot_back", 2);
+		sales.backIconSprites = Assets<Sprite>("plant_back", 3);
+		sales.frontIconSprites = Assets<Sprite>("plant_front", 3);
+		sales.powerupsSprites = Assets<Sprite>("powerup", 3);
+		sales.coinsSprites = Assets<Sprite>("coins", 4);
+		sales.backPlantIconSprites = Assets<Sprite>("plant_back", 3);
+		sales.frontPlantIconSprites = Assets<Sprite>("plant_front", 3);
+		sales.plantIconSprites = Assets<Sprite>("plant", 7);
+		sales.foldoutSprites = Assets<Sprite>("foldout", 2);
 
 		// Hot deals: the popup for one offer.
 		Buttons(hot, "Buy", "ClickBackButton");
@@ -212,12 +212,12 @@ public static class InterfaceScene
 		}
 		hot.waitMenu = wait;
 		hot.successMenu = success;
-		hot.powerupsSprites = Sprites("powerup", 3);
-		hot.coinsSprites = Sprites("coins", 4);
-		hot.backPlantIconSprites = Sprites("plant_back", 3);
-		hot.frontPlantIconSprites = Sprites("plant_front", 3);
-		hot.plantIconSprites = Sprites("plant", 7);
-		hot.bannerSprites = Sprites("banner", 5);
+		hot.powerupsSprites = Assets<Sprite>("powerup", 3);
+		hot.coinsSprites = Assets<Sprite>("coins", 4);
+		hot.backPlantIconSprites = Assets<Sprite>("plant_back", 3);
+		hot.frontPlantIconSprites = Assets<Sprite>("plant_front", 3);
+		hot.plantIconSprites = Assets<Sprite>("plant", 7);
+		hot.bannerSprites = Assets<Sprite>("banner", 5);
 
 		// Achievements: one slot per ACHIEVEMENT.
 		AchievementsMenu achievements = Menu<AchievementsMenu>("AchievementsMenu", canvas, false);
@@ -340,13 +340,6 @@ public static class InterfaceScene
 		Image[] images = new Image[n];
 		for (int i = 0; i < n; i++) images[i] = UI<Image>(name + " " + i, parent);
 		return images;
-	}
-
-	static Sprite[] Sprites(string name, int n)
-	{
-		Sprite[] sprites = new Sprite[n];
-		for (int i = 0; i < n; i++) sprites[i] = (Sprite)Asset(typeof(Sprite), name + "_" + i);
-		return sprites;
 	}
 
 	static RectTransform Rect(Component c) { return c.GetComponent<RectTransform>(); }

@@ -21,7 +21,7 @@ public static class LogoScene
 	{
 		Pages(false, Color.black, "final_page_1", "final_page_2");
 		GameObject credits = new GameObject("credits");
-		credits.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null) { mainTexture = Placeholder.Texture("credits") };
+		credits.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null) { mainTexture = SceneKit.Asset<Texture>("credits") };
 		credits.AddComponent<CreditsMove>();
 	}
 
@@ -40,9 +40,9 @@ public static class LogoScene
 		MeshRenderer renderer = page.AddComponent<MeshRenderer>();
 		Texture[] pages = new Texture[names.Length + 1];
 		Color[] colors = new Color[names.Length + 1];
-		pages[0] = Placeholder.Texture("blank");
+		pages[0] = SceneKit.Asset<Texture>("blank");
 		for (int i = 0; i < names.Length; i++) {
-			pages[i + 1] = Placeholder.Texture(names[i]);
+			pages[i + 1] = SceneKit.Asset<Texture>(names[i]);
 			colors[i + 1] = color;
 		}
 		renderer.sharedMaterial = new Material((Shader)null) { mainTexture = pages[0] };

@@ -26,13 +26,13 @@ public static class PlayScene
 		// The level logic and the field.
 		GameObject logic = SceneKit.Obj("GameLogic", null, typeof(AudioSource), typeof(GameLogic), typeof(AllLevels));
 		GameLogic gameLogic = logic.GetComponent<GameLogic>();
-		gameLogic.shelfTextures = Assets<Texture>("shelf", 4);
-		gameLogic.musics = Assets<AudioClip>("music", 1);
+		gameLogic.shelfTextures = SceneKit.Assets<Texture>("shelf", 4);
+		gameLogic.musics = SceneKit.Assets<AudioClip>("music", 1);
 		LoadLevels(logic.GetComponent<AllLevels>());
 		SceneKit.Obj("Fog", null, typeof(FogAnim));
 
 		PlantControl plantControl = SceneKit.Obj("PlantControl", null, typeof(AudioSource), typeof(PlantControl)).GetComponent<PlantControl>();
-		plantControl.sounds = Assets<AudioClip>("plant_sound", 2);
+		plantControl.sounds = SceneKit.Assets<AudioClip>("plant_sound", 2);
 		plantControl.arrow = SceneKit.Obj("Arrow", null).transform;
 		plantControl.noCursor = SceneKit.Obj("NoCursor", null, typeof(AudioSource));
 		Renderer(SceneKit.Obj("sign", plantControl.noCursor.transform), "no_cursor");
@@ -43,7 +43,7 @@ public static class PlayScene
 		plantControl.bombAmmo._damage = 5.1f;
 
 		Enemies enemies = SceneKit.Obj("Enemies", null, typeof(AudioSource), typeof(Enemies)).GetComponent<Enemies>();
-		enemies.sounds = Assets<AudioClip>("enemy_sound", 9);
+		enemies.sounds = SceneKit.Assets<AudioClip>("enemy_sound", 9);
 		enemies.attack = SceneKit.Obj("AttackSign", null, typeof(Animation)).GetComponent<Animation>();
 		enemies.attack.AddClip("attack", 1f);
 		enemies.secretBoxes = Prefab(SceneKit.Obj("SecretBoxes", null)).transform;
@@ -69,11 +69,11 @@ public static class PlayScene
 
 	static void BuildPrefabs(Prefabs p)
 	{
-		p._mat = Asset<Material>("aim_dots");
-		p._matLine = Asset<Material>("line");
-		p._burnTexture = Asset<Texture>("burn");
-		p._bubleMaterial = Asset<Material>("buble");
-		p._textMaterial = Asset<Material>("text");
+		p._mat = SceneKit.Asset<Material>("aim_dots");
+		p._matLine = SceneKit.Asset<Material>("line");
+		p._burnTexture = SceneKit.Asset<Texture>("burn");
+		p._bubleMaterial = SceneKit.Asset<Material>("buble");
+		p._textMaterial = SceneKit.Asset<Material>("text");
 		p._fertilizerPrefab = Prefab<Fertilizer>(SceneKit.Obj("Fertilizer", null, typeof(Fertilizer)));
 		p._fertelizerEffect = new GameObject[7];
 		for (int i = 0; i < 7; i++) p._fertelizerEffect[i] = Prefab(SceneKit.Obj("Effect" + i, null, typeof(ParticleEmitter)));
@@ -89,7 +89,7 @@ public static class PlayScene
 		}
 		ComicsText comics = SceneKit.Obj("ComicsText", null, typeof(SpriteRenderer), typeof(ComicsText)).GetComponent<ComicsText>();
 		comics.spriteRenderer = comics.GetComponent<SpriteRenderer>();
-		comics.sprites = Assets<Sprite>("comics", (int)COMICS_TEXT.ALL);
+		comics.sprites = SceneKit.Assets<Sprite>("comics", (int)COMICS_TEXT.ALL);
 		p._comicsTextPrefab = Prefab<ComicsText>(comics.gameObject);
 		p._bubleTexts = new BubleText[5];
 		for (int i = 0; i < 5; i++) p._bubleTexts[i] = Prefab<BubleText>(SceneKit.Obj("BubleText" + i, null, typeof(MeshRenderer), typeof(BubleText)));
@@ -146,7 +146,7 @@ public static class PlayScene
 		pyro.itemBones = new[] { SceneKit.Obj("item", pyro.transform).transform };
 		pyro.wick = SceneKit.Obj("wick", pyro.transform, typeof(ParticleEmitter)).GetComponent<ParticleEmitter>();
 		pyro.fire = SceneKit.Obj("fire", pyro.transform, typeof(ParticleEmitter)).GetComponent<ParticleEmitter>();
-		pyro.spec_sounds = Assets<AudioClip>("pyro", 3);
+		pyro.spec_sounds = SceneKit.Assets<AudioClip>("pyro", 3);
 		e[(int)ENEMY_TYPE.PYROTECHNIST] = Prefab<Pyrotechnist>(pyro.gameObject);
 		e[(int)ENEMY_TYPE.INTELLIGENT] = Prefab<Intelligent>(Enemy<Intelligent>("Intelligent", "mov", "mov2", "at", "at_loop", "death"));
 		e[(int)ENEMY_TYPE.ELUSIVE] = Prefab<Elusive>(Enemy<Elusive>("Elusive", "mov", "mov2", "at", "at_loop", "death"));
@@ -154,7 +154,7 @@ public static class PlayScene
 		SceneKit.Obj("click", sturdy.transform, typeof(SturdlyFellowClick)).GetComponent<SturdlyFellowClick>().bird = sturdy;
 		e[(int)ENEMY_TYPE.STURDY_FELLOW] = Prefab<SturdyFellow>(sturdy.gameObject);
 		Dyson dyson = Enemy<Dyson>("Dyson", "idle", "mov", "jump_start", "jump", "jump_end", "spc", "at", "at_loop", "death", "death_loop").GetComponent<Dyson>();
-		dyson.sounds = Assets<AudioClip>("dyson", 2);
+		dyson.sounds = SceneKit.Assets<AudioClip>("dyson", 2);
 		e[18] = Prefab<Dyson>(dyson.gameObject);
 		e[(int)ENEMY_TYPE.GORILLA] = Prefab<GorillaEnemy>(Gorilla("Gorilla", false));
 		e[(int)ENEMY_TYPE.GORILLA_BIG] = Prefab<GorillaEnemy>(Gorilla("GorillaBig", true));
@@ -165,15 +165,15 @@ public static class PlayScene
 		// Bosses: [1] the captain, [2] the caged plant, [3] Zombopoleon, [4] the king, [5] Dracula.
 		p._bossPrefabs = new DefaultBoss[6];
 		Captain captain = Enemy<Captain>("Captain", "idle", "idle4", "idle2", "idle3", "death", "retire").GetComponent<Captain>();
-		captain.sounds = Assets<AudioClip>("captain", 3);
+		captain.sounds = SceneKit.Assets<AudioClip>("captain", 3);
 		p._bossPrefabs[1] = Prefab<Captain>(captain.gameObject);
 		BossPlant cage = Enemy<BossPlant>("BossPlant").GetComponent<BossPlant>();
-		cage.cageMat = Asset<Material>("cage");
+		cage.cageMat = SceneKit.Asset<Material>("cage");
 		cage.effect = Prefab(SceneKit.Obj("CageHit", null, typeof(ParticleEmitter))).transform;
 		cage.cage = SceneKit.Obj("cage", cage.transform);
 		p._bossPrefabs[2] = Prefab<BossPlant>(cage.gameObject);
 		Zombopoleon zombopoleon = Enemy<Zombopoleon>("Zombopoleon", "idle_start", "idle_loop", "idle_end", "idle2", "idle4", "idle3_start", "idle3_end", "at_start", "at_end", "at2_start", "at2_end", "death", "retire").GetComponent<Zombopoleon>();
-		zombopoleon.sounds = Assets<AudioClip>("zombopoleon", 3);
+		zombopoleon.sounds = SceneKit.Assets<AudioClip>("zombopoleon", 3);
 		zombopoleon.ball = SceneKit.Obj("ball", zombopoleon.transform).transform;
 		zombopoleon.stars = SceneKit.Obj("stars", zombopoleon.transform, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
 		zombopoleon.boomSound = SceneKit.Obj("boomSound", zombopoleon.transform, typeof(AudioSource)).GetComponent<AudioSource>();
@@ -181,12 +181,12 @@ public static class PlayScene
 		zombopoleon.bullet = Prefab<ZombopoleonBullet>(Enemy<ZombopoleonBullet>("ZombopoleonBullet"));
 		p._bossPrefabs[3] = Prefab<Zombopoleon>(zombopoleon.gameObject);
 		KingBoss king = Enemy<KingBoss>("King", "idle", "idle2", "idle3", "idle4", "spc", "attack_start", "attack_loop", "attack_end1a", "attack_end1b", "attack_end2", "death_start", "death_end", "retire").GetComponent<KingBoss>();
-		king.sounds = Assets<AudioClip>("king", 8);
+		king.sounds = SceneKit.Assets<AudioClip>("king", 8);
 		king.bulletPosition = SceneKit.Obj("hand", king.transform).transform;
 		king.bulletPrefab = Prefab<KingBullet>(Enemy<KingBullet>("KingBullet"));
 		p._bossPrefabs[4] = Prefab<KingBoss>(king.gameObject);
 		Dracula dracula = Enemy<Dracula>("Dracula", "idle", "idle1", "idle2", "idle3", "idle4", "death", "escape", "retire").GetComponent<Dracula>();
-		dracula.sounds = Assets<AudioClip>("dracula", 4);
+		dracula.sounds = SceneKit.Assets<AudioClip>("dracula", 4);
 		dracula.fx = Prefab<ParticleEmitter>(SceneKit.Obj("DraculaFx", null, typeof(ParticleEmitter)));
 		p._bossPrefabs[5] = Prefab<Dracula>(dracula.gameObject);
 
@@ -196,17 +196,8 @@ public static class PlayScene
 
 	static GameObject Renderer(GameObject go, string texture)
 	{
-		go.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null) { name = go.name, mainTexture = texture == null ? null : Placeholder.Texture(texture) };
+		go.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null) { name = go.name, mainTexture = texture == null ? null : SceneKit.Asset<Texture>(texture) };
 		return go;
-	}
-
-	static T Asset<T>(string name) where T : class { return (T)SceneKit.Asset(typeof(T), name); }
-
-	static T[] Assets<T>(string name, int count) where T : class
-	{
-		T[] a = new T[count];
-		for (int i = 0; i < count; i++) a[i] = Asset<T>(name + "_" + i);
-		return a;
 	}
 
 	static Mesh Quad(int uvs) { return new Mesh { name = "quad", vertices = new Vector3[uvs], uv = new Vector2[uvs] }; }
@@ -244,11 +235,11 @@ public static class PlayScene
 		plant.mouth = Renderer(SceneKit.Obj("mouth", go.transform), null).transform;
 		plant.mouth.localPosition = new Vector3(0.4f, 0.5f, 0);
 		plant.head_ = SceneKit.Obj("head", go.transform).transform;
-		plant.relSound = Asset<AudioClip>("reload");
+		plant.relSound = SceneKit.Asset<AudioClip>("reload");
 		plant.gadgets = new GameObject[3];
 		for (int i = 0; i < 3; i++) plant.gadgets[i] = Prefab(SceneKit.Obj(name + "Gadget" + i, null));
 		AmmoInfo info = plant.ammoInfo = SceneKit.Obj("ammoInfo", go.transform, typeof(AmmoInfo)).GetComponent<AmmoInfo>();
-		info.bulletMaterials = Assets<Material>("bullet", 2);
+		info.bulletMaterials = SceneKit.Assets<Material>("bullet", 2);
 		info.firstBullet = Renderer(SceneKit.Obj("bullet", info.transform), null);
 		info.reload = SceneKit.Obj("reload", info.transform, typeof(MeshFilter), typeof(MeshRenderer), typeof(CircleFillMesh)).GetComponent<CircleFillMesh>();
 		if (plant is Corn) ((Corn)(object)plant).head = Skin(go, "cob", 64);
@@ -359,22 +350,22 @@ public static class PlayScene
 		WaitMenu proposalMenu = Wait<WaitMenu>("ProposalMenu", canvas, "", "");
 		SuccessMenu success = Wait<SuccessMenu>("SuccessMenu", canvas, "", "");
 		success.plantIcons = Images("plant", success.transform, 3);
-		success.powerupsSprites = Assets<Sprite>("powerup", 9);
-		success.coinsSprites = Assets<Sprite>("coins", 8);
-		success.medalsSprites = Assets<Sprite>("medals", 3);
-		success.backPlantIconSprites = Assets<Sprite>("plant_back", 3);
-		success.frontPlantIconSprites = Assets<Sprite>("plant_front", 3);
-		success.plantIconSprites = Assets<Sprite>("plant_icon", 9);
+		success.powerupsSprites = SceneKit.Assets<Sprite>("powerup", 9);
+		success.coinsSprites = SceneKit.Assets<Sprite>("coins", 8);
+		success.medalsSprites = SceneKit.Assets<Sprite>("medals", 3);
+		success.backPlantIconSprites = SceneKit.Assets<Sprite>("plant_back", 3);
+		success.frontPlantIconSprites = SceneKit.Assets<Sprite>("plant_front", 3);
+		success.plantIconSprites = SceneKit.Assets<Sprite>("plant_icon", 9);
 
 		GameMenu game = Menu<GameMenu>("GameMenu", canvas, false);
 		SceneKit.Button(game, "Pause");
 		game.earthQuakeButton = SceneKit.Button(game, "EarthQuake");
 		game.sliders = new[] { SceneKit.UI<Slider>("progress", game.transform), SceneKit.UI<Slider>("boss", game.transform) };
 		game.progressIcons = Images("progressIcon", game.transform, 2);
-		game.progressIconSprites = Assets<Sprite>("progress", 17);
+		game.progressIconSprites = SceneKit.Assets<Sprite>("progress", 17);
 		game.toolbarWave = (RectTransform)SceneKit.UI("wave", game.transform, typeof(Image)).transform;
 		game.carrotCheck = SceneKit.UI<Image>("check", SceneKit.UI("carrotRow", SceneKit.UI("carrots", game.transform).transform).transform);
-		game.carrotCheckSprites = Assets<Sprite>("carrot_check", 2);
+		game.carrotCheckSprites = SceneKit.Assets<Sprite>("carrot_check", 2);
 		game.powerupButton = new PowerupButton[3];
 		string[] powerups = { "air strike", "untouchable", "first aid" };
 		for (int i = 0; i < 3; i++) {
@@ -384,7 +375,7 @@ public static class PlayScene
 			pb.id = i;
 			pb.button = b;
 			pb.count = SceneKit.UI<Text>(powerups[i], SceneKit.UI("countBack", b.transform).transform);
-			pb.backButtonSprite = Assets<Sprite>("powerup_back", 2);
+			pb.backButtonSprite = SceneKit.Assets<Sprite>("powerup_back", 2);
 			(pb.hint = SceneKit.UI("hint", b.transform)).SetActive(false);
 			(pb.flash = SceneKit.UI("flash", b.transform)).SetActive(false);
 		}
@@ -424,7 +415,7 @@ public static class PlayScene
 		win.healthMenu = healthMenu;
 		win.waitMenu = waitMenu;
 		win.proposalMenu = proposalMenu;
-		win.proposalSprites = Assets<Sprite>("proposal", 36);
+		win.proposalSprites = SceneKit.Assets<Sprite>("proposal", 36);
 
 		HintMenu hints = Wait<HintMenu>("HintMenu", canvas, "", "");
 		string[] hintNames = { "sunflower", "tomato", "bombing air support", "airfall", "air support", "kamikaze", "nosedive", "frog", "pyrotechnist", "avalanche", "pumpkin", "level 7", "carrot", "plant boss", "sunflower zero", "tomato zero", "coin back" };
@@ -437,7 +428,7 @@ public static class PlayScene
 		TempUpgradeMenu temp = Wait<TempUpgradeMenu>("TempUpgradeMenu", canvas, "Try the upgrade", "");
 		temp.plantIcon = new Image[3];
 		for (int i = 0; i < 3; i++) temp.plantIcon[i] = SceneKit.UI<Image>("icon", SceneKit.UI("level" + i, temp.transform).transform);
-		temp.plantSprites = Assets<Sprite>("temp_plant", 8);
+		temp.plantSprites = SceneKit.Assets<Sprite>("temp_plant", 8);
 
 		AdditionalLifeMenu life = Menu<AdditionalLifeMenu>("AdditionalLifeMenu", canvas, true);
 		SceneKit.UI<Text>("caption", life.transform).text = "Continue for a medal?";
@@ -445,7 +436,7 @@ public static class PlayScene
 		life.waitMenu = waitMenu;
 
 		AchievementsNewWindow got = Menu<AchievementsNewWindow>("AchievementsNewWindow", canvas, true);
-		got.achievementSprites = Assets<Sprite>("achievement", 32);
+		got.achievementSprites = SceneKit.Assets<Sprite>("achievement", 32);
 		got.postButtons = new ButtonOnlyLeft[2];
 		string[] posts = { "PostFacebook", "PostTwitter" };
 		for (int i = 0; i < 2; i++) {
@@ -463,7 +454,7 @@ public static class PlayScene
 			SceneKit.Button(buy, "Buy", i).transform.parent = slot;
 		}
 		SceneKit.Button(buy, "ClickBackButton");
-		buy.powerupSprites = Assets<Sprite>("powerup", 6);
+		buy.powerupSprites = SceneKit.Assets<Sprite>("powerup", 6);
 		buy.waitMenu = waitMenu;
 	}
 

@@ -70,6 +70,16 @@ public static class SceneKit
 		return null;
 	}
 
+	public static T Asset<T>(string name) where T : class { return (T)Asset(typeof(T), name); }
+
+	/// <summary>count placeholders named name_0, name_1...</summary>
+	public static T[] Assets<T>(string name, int count) where T : class
+	{
+		T[] a = new T[count];
+		for (int i = 0; i < count; i++) a[i] = Asset<T>(name + "_" + i);
+		return a;
+	}
+
 	/// <summary>Fills the null fields of every script under root (see the class summary); arrays stay as the scene sets them.</summary>
 	public static void Fill(GameObject root)
 	{
