@@ -3,7 +3,6 @@
 // "buyresult" message "type,false,pack" to the named object; showAdFreeRelife answers "freeReliveResult" "false";
 // the other ad and gift-button calls have no ad and answer nothing; isAward is false; exitGame ends the program.
 using System.Collections.Generic;
-using UnityEngine;
 using UnityEngine.StandIn;
 
 public static class UnityPlayerActivityStandIn
@@ -28,9 +27,6 @@ public static class UnityPlayerActivityStandIn
 
 	static void Send(string objectName, string method, string message)
 	{
-		Engine.Post(() => {
-			GameObject go = GameObject.Find(objectName);
-			if (go != null) go.SendMessage(method, message);
-		});
+		Engine.Post(() => Engine.SendMessage(objectName, method, message));
 	}
 }

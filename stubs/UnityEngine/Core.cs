@@ -349,7 +349,7 @@ namespace UnityEngine
 					if (f.IsNotSerialized || f.IsInitOnly) continue;
 					if (!all && t.Assembly != Engine_ && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
 					object v = f.GetValue(from);
-					object c = Copy(v, map, all, f.FieldType);
+					object c = Copy(v, map, all);
 					if (c != Skip) f.SetValue(to, c);
 				}
 			}
@@ -357,7 +357,7 @@ namespace UnityEngine
 
 		static readonly object Skip = new object();
 
-		static object Copy(object v, Dictionary<Object, Object> map, bool all, Type declared)
+		static object Copy(object v, Dictionary<Object, Object> map, bool all)
 		{
 			if (v == null) return null;
 			if (v is Object) {
@@ -372,12 +372,12 @@ namespace UnityEngine
 				Array a = (Array)v;
 				if (a.Rank != 1) return a.Clone();
 				Array r = Array.CreateInstance(t.GetElementType(), a.Length);
-				for (int i = 0; i < a.Length; i++) { object e = Copy(a.GetValue(i), map, all, t.GetElementType()); r.SetValue(e == Skip ? null : e, i); }
+				for (int i = 0; i < a.Length; i++) { object e = Copy(a.GetValue(i), map, all); r.SetValue(e == Skip ? null : e, i); }
 				return r;
 			}
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) {
 				IList r = (IList)Activator.CreateInstance(t);
-				foreach (object e in (IList)v) { object c = Copy(e, map, all, null); r.Add(c == Skip ? null : c); }
+				foreach (object e in (IList)v) { object c = Copy(e, map, all); r.Add(c == Skip ? null : c); }
 				return r;
 			}
 			if (t.IsSerializable && t.Assembly != Engine_ && t.Assembly != typeof(object).Assembly) {

@@ -18,7 +18,7 @@ namespace UnityEngine.StandIn
 		static List<Pending> _invokes = new List<Pending>();
 		static List<KeyValuePair<Object, float>> _destroys = new List<KeyValuePair<Object, float>>();
 		static List<Action> _posted = new List<Action>();
-		static readonly Dictionary<string, MethodInfo> _methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> _methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static object _scene;
 		internal static int Suspend;
 		internal static float Time_, FixedTime;
@@ -28,7 +28,6 @@ namespace UnityEngine.StandIn
 		/// <summary>Called at the end of the frame in which the scripts asked for a scene: an int index or a string name.</summary>
 		public static Action<object> SceneLoader;
 		public static bool QuitRequested { get; private set; }
-		public static readonly List<Exception> Errors = new List<Exception>();
 		public static event Action<string> Output;
 
 		/// <summary>A fresh engine: no objects, time 0, PlayerPrefs from the given file, Random from the seed.</summary>
@@ -36,7 +35,6 @@ namespace UnityEngine.StandIn
 		{
 			ClearScene();
 			_posted.Clear();
-			Errors.Clear();
 			Time_ = FixedTime = 0;
 			Frame = 0;
 			QuitRequested = false;
@@ -107,7 +105,7 @@ namespace UnityEngine.StandIn
 		// ---- messages ----
 		static MethodInfo Find(Type type, string name, int args)
 		{
-			string key = type.FullName + ":" + name + ":" + args;
+			(Type, string, int) key = (type, name, args);
 			MethodInfo m;
 			if (_methods.TryGetValue(key, out m)) return m;
 			for (Type t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -120,9 +118,10 @@ namespace UnityEngine.StandIn
 		internal static bool Send(Component c, string name, object arg = null, bool withArg = false)
 		{
 			if (!(c is MonoBehaviour)) return false;
-			MethodInfo m = Find(c.GetType(), name, withArg || arg != null ? 1 : 0);
+			int args = withArg || arg != null ? 1 : 0;
+			MethodInfo m = Find(c.GetType(), name, args);
 			if (m == null) return false;
-			Call(() => m.Invoke(c, m.GetParameters().Length == 1 ? new object[] { arg } : null));
+			Call(() => m.Invoke(c, args == 1 ? new object[] { arg } : null));
 			return true;
 		}
 
@@ -131,7 +130,6 @@ namespace UnityEngine.StandIn
 			try { a(); }
 			catch (Exception e) {
 				while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
-				Errors.Add(e);
 				Write("Exception: " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 				Application.Log(e.Message, e.StackTrace, LogType.Exception);
 			}
@@ -292,7 +290,7 @@ namespace UnityEngine.StandIn
 			foreach (Pending p in _invokes.ToArray())
 				if (p.due <= Time_ + 1e-4f) {
 					_invokes.Remove(p);
-					if (!p.owner._destroyed) { MethodInfo m = Find(p.owner.GetType(), p.method, 0); if (m != null) Call(() => m.Invoke(p.owner, null)); }
+					if (!p.owner._destroyed) Send(p.owner, p.method);
 				}
 			RunRoutines(false);
 
