@@ -30,6 +30,8 @@ public partial class GameLogic {
 		int points = win ? _this._levelPoints : 0;
 		int coins = 0;
 		if(locationNumber >= 0){
+			// A level's first win opens the next one: the map walks the marker there (and after Mission 90 the final scene loads).
+			if(win && points > 0 && APvDZ_Progress.GetLevelPoints() <= 0) LevelSelectMenu.needMove = true;
 			bool newHighScore = win && APvDZ_Progress.AddPoints(points);
 			APvDZ_Progress.EndLevel(win, points);
 			Discount.Add(win, locationNumber);

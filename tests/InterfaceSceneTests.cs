@@ -106,6 +106,19 @@ public class InterfaceSceneTests : IDisposable
 		Assert.Contains("load scene 02_back_3", _lines);
 	}
 
+	/// <summary>The level in play is won (as its last enemy would end it), then the result's NextLevel brings the map.</summary>
+	void WinAndGoOn()
+	{
+		Do("frames 2");
+		GameLogic.GameOver(true);
+		Do("frames 200");
+		if (BaseMenu.activePopupMenu is AchievementsNewWindow) Do("press AchievementsNewWindow.ClickBackButton", "frames 100");
+		Do("press WinLoseMenu.NextLevel");
+		// A shop offer may come first; closing it goes on.
+		if (Popup == "ProposalMenu") Do("press WaitMenu.ClickClose");
+		Do("frames 300");
+	}
+
 	[Fact]
 	public void MapShowsProgressLivesUnlocksLocationsAndStartsALevel()
 	{
@@ -147,6 +160,15 @@ public class InterfaceSceneTests : IDisposable
 		Assert.Equal(CONST.MAX_LIFE_COUNT, Upgrade.GetLifes());
 		Assert.Contains("load scene 02_back_0", _lines);
 
+		// A replayed win goes back to the map as it was; a level's first win walks the marker on and opens the next briefing.
+		WinAndGoOn();
+		Assert.Same(Menu<LevelSelectMenu>(), BaseMenu.activeMenu);
+		Assert.Null(Popup);
+		Do("press LevelSelectMenu.PlayLevel 4", "press BriefingMenu.Play");
+		WinAndGoOn();
+		Assert.Equal("BriefingMenu", Popup);
+		Assert.Equal("Mission 6", Menu<BriefingMenu>().caption.text);
+
 		// Location 2 opens by stars (all of location 1 at 3 stars); location 3 is bought for coins.
 		Scores(0, 0, 30, 30000);
 		Scores(1, 0, 30, 100);
@@ -162,10 +184,21 @@ public class InterfaceSceneTests : IDisposable
 		Do("press WaitMenu.ClickAccept");
 		Assert.Equal(LocalizedTexts.GetValue(TEXT_ID.NOT_ENOUGH_CAPTION), Caption(Menu<LevelSelectMenu>().waitMenu));
 		Do("press WaitMenu.ClickClose");
+		int coins = Upgrade.GetCoins();
 		Upgrade.AddCoins(CONST.PRICE_SPEC[8]);
 		Do("press LevelSelectMenu.OpenLocation 2", "press WaitMenu.ClickAccept");
 		Assert.True(Upgrade.WasLocationUnlocked(2));
-		Assert.Equal(0, Upgrade.GetCoins());
+		Assert.Equal(coins, Upgrade.GetCoins());
+
+		// Mission 90's first win ends the story: the final scene.
+		Scores(1, 0, 30, 30000);
+		Scores(2, 0, 29, 30000);
+		// The opened location's walk ends in the briefing of the first level not won.
+		Do("load interface", "frames 200");
+		Assert.Equal("Mission 90", Menu<BriefingMenu>().caption.text);
+		Do("press BriefingMenu.Play");
+		WinAndGoOn();
+		Assert.Contains("load scene 05_final", _lines);
 	}
 
 	[Fact]
