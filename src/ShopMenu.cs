@@ -346,7 +346,23 @@ public class ShopMenu : CurrencyMenu
 			if (dif <= CONST.PRICE_COINS[i])
 			{
 				string[] notEnoughArr = LocalizedTexts.GetValue(TEXT_ID.NOT_ENOUGH_TEXT).Split('\n');
-				waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.NOT_ENOUGH_CAPTION), notEnoughArr[0] + dif.ToString() + notEnoughArr[1] + "\n" + notEnoughArr[2] + CONST.PRICE_COINS[i].ToString() + notEnoughArr[3], false, true, true, this, delegate (bool ok) { });
+				waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.NOT_ENOUGH_CAPTION), notEnoughArr[0] + dif.ToString() + notEnoughArr[1] + "\n" + notEnoughArr[2] + CONST.PRICE_COINS[i].ToString() + notEnoughArr[3], false, true, true, this, delegate (bool ok)
+				{
+					if (!ok) return;
+					waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.PROC_WAIT), LocalizedTexts.GetValue(TEXT_ID.PROC_REQUEST), true, false, false, this, null);
+					waitMenu.BuyItem((APvDZ_ITEM)i, delegate (bool success, int coinsIndex)
+					{
+						if (success)
+						{
+							// Credits the pack the store reports, then tries the purchase again.
+							waitMenu.SetActive(false);
+							Upgrade.AddCoins(CONST.PRICE_COINS[coinsIndex]);
+							buyFunc(value);
+						}
+						else
+							waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.PROC_FAIL), LocalizedTexts.GetValue(TEXT_ID.PROC_REQUEST_FAIL), false, true, false, this, delegate (bool result) { OpenTab(backTab); });
+					});
+				});
 				break;
 			}
 		}

@@ -224,7 +224,12 @@ public class InterfaceSceneTests : IDisposable
 		Assert.Equal(CONST.POWERUP_ADD_COUNT[2 * 7], Upgrade.GetSpec(2));
 		Do("press SuccessMenu.ClickClose", "press ShopMenu.BuyPowerup 1");
 		Assert.Equal(LocalizedTexts.GetValue(TEXT_ID.NOT_ENOUGH_CAPTION), Caption(shop.waitMenu));
-		Do("press WaitMenu.ClickAccept");
+		// Its Accept buys the coin pack it names through the billing stand-in: unpaid, and closing goes back to the tab.
+		Do("press WaitMenu.ClickAccept", "frames 2");
+		Assert.Equal(LocalizedTexts.GetValue(TEXT_ID.PROC_FAIL), Caption(shop.waitMenu));
+		Do("press WaitMenu.ClickClose");
+		Assert.Null(Popup);
+		Assert.True(shop.shopPowerupsTab.gameObject.activeInHierarchy);
 		Assert.Equal(200, Upgrade.GetCoins());
 
 		// Coins, medals, double coins and restore through the billing stand-in: unpaid, nothing granted.
@@ -248,6 +253,17 @@ public class InterfaceSceneTests : IDisposable
 		Do("press WaitMenu.ClickClose", "press ShopMenu.LikeFB", "frames 5", "press ShopMenu.FollowTW", "frames 5");
 		Assert.Equal(200, Upgrade.GetCoins());
 		Assert.False(PlayerPrefs.HasKey("apvdz_fb_like"));
+
+		// A pack the store grants (the stand-in's test call) adds its coins and completes the upgrade.
+		int price = CONST.PRICE_PLANT[8 + (int)UPGRADE_ENTITY.SUNFLOWER], coins = Math.Max(0, price - CONST.PRICE_COINS[0]);
+		Upgrade.SpendCoins(Upgrade.GetCoins());
+		Upgrade.AddCoins(coins);
+		com.amazon.device.iap.cpt.AmazonIapV2Impl.TestSucceedNext(APvDZ_Platform.prefix + ".gorstkamonet");
+		Do("press ShopMenu.OpenTab 0", "press ShopMenu.BuyPlant 0", "press WaitMenu.ClickAccept", "frames 2");
+		Assert.Equal(2, Upgrade.GetValue(UPGRADE_ENTITY.SUNFLOWER));
+		Assert.Equal(coins + CONST.PRICE_COINS[0] - price, Upgrade.GetCoins());
+		Assert.Equal("SuccessMenu", Popup);
+		Do("press SuccessMenu.ClickClose");
 
 		Do("press ShopMenu.ResetProgress");
 		Assert.Equal(0, Upgrade.GetCoins());
