@@ -32,6 +32,8 @@ public class InterfaceSceneTests : IDisposable
 		Discount.StartNext();
 		while (Discount.list.Length > 0) Discount.Use(0);
 		Discount.isNew = false;
+		// So is the map's walk that a first win elsewhere leaves pending.
+		LevelSelectMenu.needMove = false;
 		Upgrade.Reset();
 		Upgrade.SetMaxLifes();
 		APvDZ_Progress.Reset();

@@ -22,7 +22,6 @@ public class PlaySceneTests : IDisposable
 		Engine.Output -= _lines.Add;
 		// The exit to the map leaves the interface to open on the map; the next test's start opens the main menu.
 		MenuController.startMenuIndex = 0;
-		LevelSelectMenu.needMove = false;
 	}
 
 	/// <summary>A player with 5 lives and nothing else (setup adds what the test needs) starting a level, its start hint closed.</summary>
