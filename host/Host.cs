@@ -149,6 +149,8 @@ public static class Host
 			if (!go.activeInHierarchy) continue;
 			BaseMenu menu = go.GetComponent<BaseMenu>();
 			if (menu != null) Engine.Write("  " + (menu.popup ? "popup " : "menu ") + menu.GetType().Name);
+			Toggle toggle = go.GetComponent<Toggle>();
+			if (toggle != null) Engine.Write("    " + go.name + ": " + (toggle.isOn ? "on" : "off"));
 			Text t = go.GetComponent<Text>();
 			if (t != null && !string.IsNullOrEmpty(t.text)) Engine.Write("    " + go.name + ": " + t.text.Replace("\n", " / "));
 			Renderer r = go.GetComponent<Renderer>();

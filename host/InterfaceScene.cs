@@ -43,10 +43,7 @@ public static class InterfaceScene
 		Buttons(main, "Play", "OpenSocial", "OpenShop", "EnterPromoCode", "OpenInfo");
 		main.exitButton = Button(main, "ExitPrompt").gameObject;
 		main.fbButton = Btn<ButtonOnlyLeft>(main.transform, main, "FacebookLoginLogout");
-		// The sound Toggle; its two values are pressed as buttons (press MainMenu.ToggleSound false).
-		main.toggleSoundButton = UI<Toggle>("SoundToggle", main.transform);
-		Btn<Button>(main.toggleSoundButton.transform, main, "ToggleSound", "false");
-		Btn<Button>(main.toggleSoundButton.transform, main, "ToggleSound", "true");
+		main.toggleSoundButton = SceneKit.SoundToggle(main);
 		main.shopCount = Badge(main.transform, "ShopBadge");
 		main.socialIcons = new[] { UI("Social 0", main.transform), UI("Social 1", main.transform), UI("Social 2", main.transform) };
 		main.loadingMenu = loading;
@@ -249,7 +246,7 @@ public static class InterfaceScene
 		int next = Upgrade.GetNextSeconds();
 		Engine.Write("  coins " + Upgrade.GetCoins() + ", medals " + Upgrade.GetMedals() + ", lives " + Upgrade.GetLifes() + "/" + CONST.MAX_LIFE_COUNT
 			+ (Upgrade.GetLifes() < CONST.MAX_LIFE_COUNT ? " (next in " + (next / 60).ToString("00") + ":" + (next % 60).ToString("00") + ")" : "")
-			+ ", stars " + APvDZ_Progress.GetStarCount() + ", sound " + (SoundMusic.isOnSound ? "on" : "off"));
+			+ ", stars " + APvDZ_Progress.GetStarCount() + ", " + SceneKit.Sound());
 		StringBuilder upgrades = new StringBuilder("  plant levels");
 		for (int i = 0; i < 7; i++) upgrades.Append(" " + ((UPGRADE_ENTITY)i).ToString().ToLower() + " " + Upgrade.GetValue((UPGRADE_ENTITY)i));
 		Engine.Write(upgrades + "; charges airstrike " + Upgrade.GetSpec(0) + ", untouchable " + Upgrade.GetSpec(1) + ", first aid " + Upgrade.GetSpec(2)

@@ -384,6 +384,7 @@ public static class PlayScene
 
 		PauseMenu pause = game.pauseMenu = Menu<PauseMenu>("PauseMenu", canvas, false);
 		SceneKit.Buttons(pause, "Resume", "Restart", "OpenLevelSelect");
+		pause.toggleSoundButton = SceneKit.SoundToggle(pause);
 		pause.healthMenu = healthMenu;
 		pause.waitMenu = waitMenu;
 		pause.restartExitMenu = restartExitMenu;
@@ -554,7 +555,7 @@ public static class PlayScene
 			+ ", points " + Field(logic, "_levelPoints") + ", time " + ((float)Field(logic, "_roundTime")).ToString("0.0") + " s, boss " + GameLogic.bossType);
 		List<string> sacks = new List<string>();
 		foreach (Fertilizer f in Fertilizer.all) sacks.Add(f.GetHealth() + "/" + Fertilizer.HEALTH);
-		Engine.Write("  sacks " + string.Join(" ", sacks) + "; lives " + Upgrade.GetLifes() + ", coins " + Upgrade.GetCoins() + ", medals " + Upgrade.GetMedals()
+		Engine.Write("  sacks " + string.Join(" ", sacks) + "; lives " + Upgrade.GetLifes() + ", coins " + Upgrade.GetCoins() + ", medals " + Upgrade.GetMedals() + ", " + SceneKit.Sound()
 			+ "; air strike " + Upgrade.GetSpec(0) + ", untouchable " + Upgrade.GetSpec(1) + ", first aid " + Upgrade.GetSpec(2) + (Bonuses.canShake ? "; earthquake ready" : ""));
 		PlantControl control = Find<PlantControl>();
 		BasePlant[] plants = (BasePlant[])Field(control, "_plants");

@@ -51,6 +51,25 @@ public static class SceneKit
 		foreach (string m in methods) Button(target, m);
 	}
 
+	/// <summary>A menu's sound Toggle: its two values are pressed as buttons (press MainMenu.ToggleSound false), each setting the toggle as a click does, then calling the menu.</summary>
+	public static Toggle SoundToggle(Component menu)
+	{
+		Toggle toggle = UI<Toggle>("SoundToggle", menu.transform);
+		foreach (bool value in new[] { false, true }) {
+			Button b = UI<Button>("ToggleSound " + value.ToString().ToLower(), toggle.transform);
+			b.onClick.AddPersistentListener(toggle, "set_isOn", value);
+			b.onClick.AddPersistentListener(menu, "ToggleSound", value);
+		}
+		return toggle;
+	}
+
+	/// <summary>The sound switch and the listener's volume, as `show` gives them.</summary>
+	public static string Sound()
+	{
+		float volume = AudioListener.volume;
+		return "sound " + (SoundMusic.isOnSound ? "on" : "off") + " (listener volume " + volume + ")";
+	}
+
 	static bool IsScript(Type t) { return t.Assembly != typeof(Object).Assembly; }
 
 	static readonly Type[] Leaves = {

@@ -14,6 +14,7 @@ using Xunit;
 public class InterfaceSceneTests : IDisposable
 {
 	readonly List<string> _lines = new List<string>();
+	readonly string _prefs = Path.GetTempFileName();
 
 	public InterfaceSceneTests() { Engine.Output += _lines.Add; }
 
@@ -27,7 +28,7 @@ public class InterfaceSceneTests : IDisposable
 	/// <summary>A fresh player (setup adds saved progress) who has passed the logos to the main menu.</summary>
 	void Start(Action setup = null)
 	{
-		Host.Start(Path.GetTempFileName(), 1);
+		Host.Start(_prefs, 1);
 		// Hot deals are kept in a static list that earlier tests' levels may have filled (using one pays it).
 		Discount.StartNext();
 		while (Discount.list.Length > 0) Discount.Use(0);
@@ -66,8 +67,16 @@ public class InterfaceSceneTests : IDisposable
 		Start();
 		Do("press MainMenu.ToggleSound false");
 		Assert.False(SoundMusic.isOnSound);
+		Assert.Equal(0f, AudioListener.volume);
+		// The choice stands in the next run.
+		PlayerPrefs.Save();
+		Host.Start(_prefs, 1);
+		Do("frames 10", "tap 300 300", "frames 250");
+		Assert.False(Menu<MainMenu>().toggleSoundButton.isOn);
+		Assert.Equal(0f, AudioListener.volume);
 		Do("press MainMenu.ToggleSound true");
 		Assert.True(SoundMusic.isOnSound);
+		Assert.Equal(1f, AudioListener.volume);
 		Do("press MainMenu.OpenShop");
 		Assert.IsType<ShopMenu>(BaseMenu.activeMenu);
 		Do("key Escape", "press MainMenu.OpenSocial");

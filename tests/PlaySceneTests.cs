@@ -188,9 +188,13 @@ public class PlaySceneTests : IDisposable
 	[Fact]
 	public void PauseResumeRestartAndExitToTheMap()
 	{
-		Start(0, 0);
+		Start(0, 0, () => SoundMusic.isOnSound = false);
 		Host.Command("key Escape");
 		Assert.True(Active<PauseMenu>() && GameLogic.isPause);
+		// The sound switched off in the main menu: the pause menu's toggle shows it off and turns it on again.
+		Assert.False(Find<PauseMenu>().toggleSoundButton.isOn || AudioListener.volume > 0);
+		Host.Command("press PauseMenu.ToggleSound true");
+		Assert.Equal(1f, AudioListener.volume);
 		Host.Command("press PauseMenu.Resume");
 		Assert.True(Active<GameMenu>() && !GameLogic.isPause);
 		Host.Command("press GameMenu.Pause");

@@ -1,4 +1,4 @@
-// Stands in for the engine's audio: AudioClip and AudioSource. Nothing is heard; a source only keeps its state and clock.
+// Stands in for the engine's audio: AudioClip, AudioSource and AudioListener. Nothing is heard; a source only keeps its state and clock, the listener its volume.
 namespace UnityEngine
 {
 	public class AudioClip : Object
@@ -31,5 +31,11 @@ namespace UnityEngine
 			_time += dt;
 			if (clip == null || _time >= clip.length) _playing = false;
 		}
+	}
+
+	public class AudioListener : Behaviour
+	{
+		// The volume of everything heard (0 silences all sources); a new run starts at 1.
+		public static float volume { get; set; } = 1f;
 	}
 }

@@ -39,6 +39,7 @@ namespace UnityEngine.StandIn
 			Frame = 0;
 			QuitRequested = false;
 			Input.Clear();
+			AudioListener.volume = 1f;
 			PlayerPrefs.Open(prefsPath ?? Environment.GetEnvironmentVariable("PLAYERPREFS_PATH"));
 			string s = Environment.GetEnvironmentVariable("RANDOM_SEED");
 			Random.Seed(seed ?? (string.IsNullOrEmpty(s) ? Environment.TickCount : int.Parse(s)));

@@ -98,7 +98,7 @@ namespace UnityEngine.UI
 
 	public class Toggle : Selectable
 	{
-		public bool isOn;
+		public bool isOn { get; set; }
 	}
 
 	public class ScrollRect : UIBehaviour
