@@ -888,15 +888,16 @@ public static class CONST {
 	public static readonly int[] LOCATION_START_PRICE = { 0, 50, 130, 210 };
 
 	/// <summary>
-	/// Level * 8 + UPGRADE_ENTITY; [7] all fertilizers, [15] the artifact.
+	/// Level * 8 + UPGRADE_ENTITY; [7] all fertilizers (40% off all the upgrades), [15] the artifact.
+	/// A hot deal's fixed sale price (Discount.value) is below what its slots cost here.
 	/// </summary>
 	public static readonly int[] PRICE_PLANT = {
-		500, 1000, 3000, 2000, 2500, 1500, 3500, 31800,
-		1500, 3000, 8000, 6000, 7000, 4500, 9000, 20000 };
+		3000, 4000, 12000, 8000, 10000, 6000, 14000, 129000,
+		8000, 12000, 32000, 24000, 28000, 18000, 36000, 80000 };
 	/// <summary>
-	/// [0..5] one and three charges of first aid, untouchable, airstrike; [6] the sale; [8] a location.
+	/// [0..5] one and three charges of first aid, untouchable, airstrike; [6] the sale (40% off 5 of each); [8] a location.
 	/// </summary>
-	public static readonly int[] PRICE_SPEC = { 300, 800, 400, 1000, 600, 1500, 3900, 0, 25000 };
+	public static readonly int[] PRICE_SPEC = { 1200, 3200, 1600, 4000, 2400, 6000, 15600, 0, 100000 };
 	/// <summary>
 	/// Spec * 7 + PRICE_SPEC index: charges added (spec 0 airstrike, 1 untouchable, 2 first aid).
 	/// </summary>

@@ -38,7 +38,8 @@ public partial class GameLogic {
 			// Runs of wins and losses, read by the shop offers and by CalculateComplexity.
 			WinLoseMenu.winCount = win ? WinLoseMenu.winCount + 1 : 0;
 			WinLoseMenu.loseCount = win ? 0 : WinLoseMenu.loseCount + 1;
-			_this._levelCoins = points / 100;
+			// A coin for every 25 points, in proportion to the shop's prices.
+			_this._levelCoins = points / 25;
 			if(win) coins = (_this._levelCoins + _this._coinsCoins) * (Upgrade.doubleCoins ? 2 : 1);
 			Upgrade.AddCoins(coins);
 			_this.gameMenu.PrepareGameOver(points, coins, newHighScore);

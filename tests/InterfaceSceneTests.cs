@@ -217,7 +217,8 @@ public class InterfaceSceneTests : IDisposable
 	{
 		Start(() => Scores(0, 0, 24, 30000));
 		ShopMenu shop = Menu<ShopMenu>();
-		Upgrade.AddCoins(1000);
+		// Enough for the sunflower's first upgrade and the cheapest power-up, and 200 left.
+		Upgrade.AddCoins(CONST.PRICE_PLANT[0] + CONST.PRICE_SPEC[0] + 200);
 		Do("press MainMenu.OpenShop");
 		Assert.True(shop.shopPlantsTab.gameObject.activeInHierarchy);
 		Assert.Equal("2", shop.upgradeCount.text);
@@ -227,7 +228,7 @@ public class InterfaceSceneTests : IDisposable
 		Assert.Equal(1, Upgrade.GetValue(UPGRADE_ENTITY.SUNFLOWER));
 		Assert.Equal(1, PlayerPrefs.GetInt("upgrade_SUNFLOWER"));
 		Assert.Equal("SuccessMenu", Popup);
-		Assert.Equal("500", shop.coinsCount.text);
+		Assert.Equal((CONST.PRICE_SPEC[0] + 200).ToString(), shop.coinsCount.text);
 		Do("press SuccessMenu.ClickClose", "press ShopMenu.OpenTab 1", "press ShopMenu.BuyPowerup 0");
 		Assert.Equal(200, PlayerPrefs.GetInt("coins"));
 		Assert.Equal("200", shop.coinsCount.text);

@@ -230,7 +230,7 @@ public class PlaySceneTests : IDisposable
 		Start(0, 4, () => {
 			foreach (int level in new[] { 12, 16, 23 }) PlayerPrefs.SetInt("points_0_" + level, 20000);
 			for (int i = 0; i < 3; i++) Upgrade.AddSpec(i, 1);
-			Upgrade.AddCoins(1000);
+			Upgrade.AddCoins(CONST.PRICE_SPEC[4] + 200);
 		});
 		WaitFor(() => BaseEnemy.all.FindAll(e => e.GetCollider().center.x < PathClass.XToCellCenterX(8)).Count >= 2, 3000);
 		Host.Command("press GameMenu.UsePowerup 0");
@@ -249,7 +249,7 @@ public class PlaySceneTests : IDisposable
 		Host.Command("press GameMenu.UsePowerup 0");
 		Assert.True(Active<BuyPowerupMenu>() && GameLogic.isPause);
 		Host.Command("press BuyPowerupMenu.Buy 0");
-		Assert.Equal(1000 - CONST.PRICE_SPEC[4], Upgrade.GetCoins());
+		Assert.Equal(200, Upgrade.GetCoins());
 		Assert.Equal(0, Upgrade.GetSpec(0));
 		Assert.False(Active<BuyPowerupMenu>() || GameLogic.isPause);
 		Assert.False(Find<PlantControl>().CanAnnihilation());
