@@ -130,8 +130,8 @@ public static class Host
 			if (popup != null && popup.gameObject.activeInHierarchy && !Under(go.transform, popup.transform)) continue;
 			for (int i = 0; i < b.onClick.GetPersistentEventCount(); i++) {
 				UnityEngine.Object t = b.onClick.GetPersistentTarget(i);
-				// With an argument, the button that the scene named "Method arg" (SceneKit.Button).
-				if (t != null && t.GetType().Name + "." + b.onClick.GetPersistentMethodName(i) == target && (arg == null || go.name == b.onClick.GetPersistentMethodName(i) + " " + arg)) {
+				// With an argument, the button that the scene named "Method arg" (SceneKit.Button), in either case (false, False).
+				if (t != null && t.GetType().Name + "." + b.onClick.GetPersistentMethodName(i) == target && (arg == null || string.Equals(go.name, b.onClick.GetPersistentMethodName(i) + " " + arg, StringComparison.OrdinalIgnoreCase))) {
 					b.onClick.Invoke();
 					Frames(1);
 					return;
@@ -143,6 +143,14 @@ public static class Host
 
 	/// <summary>The scene, the frame, the active menus and the texts they show, then what the scene adds.</summary>
 	static void Show()
+	{
+		// The start's own numbers read the same in every language (LANG).
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		try { ShowAll(); } finally { CultureInfo.CurrentCulture = culture; }
+	}
+
+	static void ShowAll()
 	{
 		Engine.Write("scene " + Scene + ", frame " + Time.frameCount);
 		foreach (GameObject go in Engine.AllObjects()) {

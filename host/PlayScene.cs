@@ -563,8 +563,16 @@ public static class PlayScene
 		for (int i = 0; i < plants.Length; i++)
 			if (plants[i] != null)
 				Engine.Write("  " + (i == active ? "* " : "  ") + "plant " + (i + 1) + " " + plants[i].GetType().Name + " " + plants[i].phase + ", ammo " + Field(plants[i], "_ammoCount"));
-		foreach (BaseEnemy e in BaseEnemy.all)
-			Engine.Write("  enemy " + e.GetType().Name + " " + e.health.ToString("0.##") + "/" + e.healthMax.ToString("0.##") + " " + Field(e, "_phase") + " " + Cell(e.transform.position) + " " + Pixel(e.GetCollider().center));
+		foreach (BaseEnemy e in BaseEnemy.all) {
+			string more = "";
+			// A kamikaze is detonated by a tap on its wick while it is fully lit; a falling box scores with the ammo of one plant.
+			Kamikaze k = e as Kamikaze;
+			if (k != null) more = ", wick " + ((float)Field(k.wick, "_time") < -0.75f && k.WickEnabled() ? "lit " : "unlit ") + Pixel(k.wick.center.position);
+			AeroEnemy box = e as AeroEnemy;
+			BasePlant plant = box != null ? Array.Find(Prefabs.plantPrefabs, p => p != null && p.ammo != null && p.ammo.ammoId == box._id) : null;
+			if (plant != null) more = ", takes " + plant.GetType().Name;
+			Engine.Write("  enemy " + e.GetType().Name + " " + e.health.ToString("0.##") + "/" + e.healthMax.ToString("0.##") + " " + Field(e, "_phase") + " " + Cell(e.transform.position) + " " + Pixel(e.GetCollider().center) + more);
+		}
 		foreach (Bonus b in Bonus.all) Engine.Write("  bonus " + Cell(b.transform.position) + " " + Pixel(b.transform.position));
 		foreach (Frog f in All<Frog>()) if (f.enabled) Engine.Write("  frog " + Field(f, "_phase") + " " + Pixel(f.transform.position + 0.5f * CONST.CELL_SIZE.y * Vector3.up));
 		foreach (GoodPilotBase g in All<GoodPilotBase>()) Engine.Write("  good pilot " + g.GetType().Name + " " + Field(g, "_phase") + " " + Pixel(g.GetCollider().center));

@@ -18,6 +18,10 @@ public class InterfaceSceneTests : IDisposable
 
 	public InterfaceSceneTests() { Engine.Output += _lines.Add; }
 
+	/// <summary>The promo-code stand-in keeps used codes between runs; each run of the tests keeps its own.</summary>
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void KeepUsedPromoCodesApart() { Environment.SetEnvironmentVariable("APVDZ_PROMO_USED", Path.GetTempFileName()); }
+
 	public void Dispose()
 	{
 		Engine.Output -= _lines.Add;
@@ -100,6 +104,8 @@ public class InterfaceSceneTests : IDisposable
 		Assert.Equal(coins + 500, PlayerPrefs.GetInt("coins"));
 		Do("alert 1");
 		Assert.Null(Popup);
+		// The server keeps the used codes: in a later run too.
+		PromoServer.Start();
 		Do("press MainMenu.EnterPromoCode", "prompt ZOMBIE500");
 		Until(() => AMAlerts.open != null);
 		Do("alert 1", "press MainMenu.EnterPromoCode", "prompt");

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -191,9 +193,9 @@ public class PlaySceneTests : IDisposable
 		Start(0, 0, () => SoundMusic.isOnSound = false);
 		Host.Command("key Escape");
 		Assert.True(Active<PauseMenu>() && GameLogic.isPause);
-		// The sound switched off in the main menu: the pause menu's toggle shows it off and turns it on again.
+		// The sound switched off in the main menu: the pause menu's toggle shows it off and turns it on again (an argument typed in either case).
 		Assert.False(Find<PauseMenu>().toggleSoundButton.isOn || AudioListener.volume > 0);
-		Host.Command("press PauseMenu.ToggleSound true");
+		Host.Command("press PauseMenu.ToggleSound True");
 		Assert.Equal(1f, AudioListener.volume);
 		Host.Command("press PauseMenu.Resume");
 		Assert.True(Active<GameMenu>() && !GameLogic.isPause);
@@ -320,11 +322,40 @@ public class PlaySceneTests : IDisposable
 			Frames(15);
 			Assert.NotEmpty(All<PilotAmmoBase>().FindAll(b => b.isPilot));
 		}
+		if (kind == "boxes") {
+			// show gives the plant whose ammo a falling box takes.
+			WaitFor(() => BaseEnemy.all.Exists(e => e is AeroEnemy), 600);
+			Host.Command("show");
+			Assert.Contains(_lines, l => l.StartsWith("  enemy AeroEnemy") && (l.EndsWith("takes Tomato") || l.EndsWith("takes Pepper") || l.EndsWith("takes Cucumber")));
+		}
 		Fight(12000);
 		Assert.True(GameLogic.isEnd && !GameLogic.isLose, kind + " won");
 		if (kind == "carrots") Assert.True((int)Field(Find<GameMenu>(), "_killCarrotNumber") > 0);
 		if (kind == "boxes") Assert.True(GameLogic.currentBoxPoints >= GameLogic.boxPoints);
 		if (kind == "bonus only") Assert.True(Bonuses.count >= GameLogic.bonusChanses.totalCount && (int)Field(Find<GameLogic>(), "_coinsCoins") > 0);
+	}
+
+	[Fact]
+	public void KamikazeIsDetonatedByATapOnItsLitWickWhereShowGivesIt()
+	{
+		// In a language that writes decimals with a comma, show's numbers read the same.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try {
+			Start(0, 11);
+			Match wick = Match.Empty;
+			for (int i = 0; i < 3000 && !wick.Success; i += 10) {
+				CloseHint();
+				Frames(10);
+				_lines.Clear();
+				Host.Command("show");
+				wick = Regex.Match(string.Join("\n", _lines), @"enemy Kamikaze .* cell \d+\.\d,\d+\.\d .*, wick lit px (\d+) (\d+)");
+			}
+			Host.Command("tap " + wick.Groups[1] + " " + wick.Groups[2]);
+			Assert.Contains("DeathEnemy Kamikaze", _lines);
+		} finally {
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]

@@ -1,7 +1,8 @@
 // Stand-in for the game's promo-code server (pm_use.php, called by MainMenu.EnterPromoCode): a small HTTP server
 // on 127.0.0.1 answering GET .../pm_use.php?code=..&uid=..[&fbid=..] with JSON {status, coins (a string), message}.
 // Codes come from a file of "CODE COINS" lines (APVDZ_PROMO_CODES, default promocodes.txt beside the program);
-// each code is good once per uid (used pairs kept for the server's life, and in the file APVDZ_PROMO_USED if set).
+// each code is good once per uid, as the server keeps them: used pairs are kept in the file APVDZ_PROMO_USED (default
+// promocodes-used.txt beside the default PlayerPrefs file).
 // WWW requests to the game's promo host are rewritten to Url (set by Start, or APVDZ_PROMO_URL).
 using System;
 using System.Collections.Generic;
@@ -39,8 +40,8 @@ public static class PromoServer
 			}
 		}
 		_usedFile = Environment.GetEnvironmentVariable("APVDZ_PROMO_USED");
-		if (string.IsNullOrEmpty(_usedFile)) _usedFile = null;
-		_used = new HashSet<string>(_usedFile != null && File.Exists(_usedFile) ? File.ReadAllLines(_usedFile) : new string[0]);
+		if (string.IsNullOrEmpty(_usedFile)) _usedFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "apvdz-standin", "promocodes-used.txt");
+		_used = new HashSet<string>(File.Exists(_usedFile) ? File.ReadAllLines(_usedFile) : new string[0]);
 		var listener = new TcpListener(IPAddress.Loopback, port);
 		listener.Start();
 		_listener = listener;
@@ -120,7 +121,8 @@ public static class PromoServer
 			if (!_codes.TryGetValue(code, out coins)) return Reply(1, 0, "Unknown code.");
 			string pair = code + "\t" + uid;
 			if (!_used.Add(pair)) return Reply(2, 0, "This code has already been used.");
-			if (_usedFile != null) File.AppendAllText(_usedFile, pair + "\n");
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(_usedFile)));
+			File.AppendAllText(_usedFile, pair + "\n");
 			return Reply(0, coins, string.Empty);
 		}
 	}
