@@ -66,6 +66,7 @@ public static class SceneKit
 	/// <summary>The sound switch and the listener's volume, as `show` gives them.</summary>
 	public static string Sound()
 	{
+		// Read before isOnSound, whose getter brings the listener to the kept choice.
 		float volume = AudioListener.volume;
 		return "sound " + (SoundMusic.isOnSound ? "on" : "off") + " (listener volume " + volume + ")";
 	}

@@ -40,7 +40,7 @@ public static class PromoServer
 			}
 		}
 		_usedFile = Environment.GetEnvironmentVariable("APVDZ_PROMO_USED");
-		if (string.IsNullOrEmpty(_usedFile)) _usedFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "apvdz-standin", "promocodes-used.txt");
+		if (string.IsNullOrEmpty(_usedFile)) _usedFile = Path.Combine(UnityEngine.PlayerPrefs.DefaultFolder, "promocodes-used.txt");
 		_used = new HashSet<string>(File.Exists(_usedFile) ? File.ReadAllLines(_usedFile) : new string[0]);
 		var listener = new TcpListener(IPAddress.Loopback, port);
 		listener.Start();

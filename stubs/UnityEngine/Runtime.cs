@@ -89,10 +89,13 @@ namespace UnityEngine
 		static bool _dirty;
 		static PlayerPrefs() { Open(Environment.GetEnvironmentVariable("PLAYERPREFS_PATH")); }
 
+		/// <summary>The folder of the default PlayerPrefs file, where other stand-ins keep what lasts between runs too.</summary>
+		internal static readonly string DefaultFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "apvdz-standin");
+
 		internal static void Open(string path)
 		{
 			_path = string.IsNullOrEmpty(path)
-				? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "apvdz-standin", "playerprefs.json")
+				? Path.Combine(DefaultFolder, "playerprefs.json")
 				: path;
 			_values = new Dictionary<string, object>();
 			_dirty = false;
