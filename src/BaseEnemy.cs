@@ -193,7 +193,7 @@ public class BaseEnemy : MonoBehaviour
             // On unpause the stored time is replayed once, then cleared.
             if (anim != null && _currentAnimPos >= 0)
             {
-                PlayAnim(_currentAnim, _currentAnimPos);
+                if (_currentAnim >= 0) PlayAnim(_currentAnim, _currentAnimPos);
                 _currentAnimPos = -1;
             }
             if (freezeObject && _freezeTime > 0 && !freezeObject.transform.particleSystem.isPlaying)

@@ -359,6 +359,19 @@ public class PlaySceneTests : IDisposable
 	}
 
 	[Fact]
+	public void PauseAndResumeWithAnEnemyThatHasPlayedNoClip()
+	{
+		Start(0, 0);
+		PlateEnemy stone = new GameObject("stone").AddComponent<PlateEnemy>();
+		stone.anim = stone.gameObject.AddComponent<Animation>();
+		Host.Command("key Escape");
+		Frames(2);
+		Host.Command("press PauseMenu.Resume");
+		Frames(2);
+		Assert.DoesNotContain(_lines, l => l.StartsWith("Exception"));
+	}
+
+	[Fact]
 	public void BonusLevelIsWonWhenItsLastParachuteIsGoneUnshot()
 	{
 		Start(2, 3);
