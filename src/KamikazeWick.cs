@@ -56,6 +56,14 @@ public class KamikazeWick : InputElementBase
 	}
 	
 	float _timeScalse = 1;
+	Vector3 _scale;
+
+	public override void Awake()
+	{
+		base.Awake();
+		_scale = transform.localScale;
+	}
+
 	void FireWick()
 	{
 		mr.material.shader = shader;
@@ -134,8 +142,8 @@ public class KamikazeWick : InputElementBase
                         }
                     }
                 }
-                // This multiplies the existing scale every frame rather than setting it.
-                gameObject.transform.localScale *= size;
+                // The wick's own scale times size, set anew each frame.
+                gameObject.transform.localScale = _scale * size;
                 if (kamikaze.health > 0) mr.material.color = color;
             }
             // After fade-out the wick rearms with a new random countdown.

@@ -359,6 +359,20 @@ public class PlaySceneTests : IDisposable
 	}
 
 	[Fact]
+	public void LitWickGrowsToHalfAgainItsSizeAndNoMore()
+	{
+		Start(0, 11);
+		Kamikaze k = null;
+		for (int i = 0; i < 3000 && (k = All<Kamikaze>().Find(e => (float)Field(e.wick, "_time") < -0.75f)) == null; i += 10) {
+			CloseHint();
+			Frames(10);
+		}
+		CloseHint();
+		Frames(10);
+		Assert.InRange(k.wick.transform.localScale.x, 1f, 1.5f);
+	}
+
+	[Fact]
 	public void PauseAndResumeWithAnEnemyThatHasPlayedNoClip()
 	{
 		Start(0, 0);
