@@ -174,7 +174,7 @@ public class BirdEnemy : BaseEnemy
                 // over to the loop.
                 if (_phase == BIRD_ENEMY_PHASE.ATTACK_START && _time >= animLength[(int)_phase]) {
                     _phase = BIRD_ENEMY_PHASE.ATTACK_LOOP;
-                    PlayAnim((int)_phase, _time - animLength[(int)_phase]);
+                    PlayAnim((int)_phase, _time - animLength[(int)BIRD_ENEMY_PHASE.ATTACK_START]);
                 }
                 float lastY = transform.position.y;
                 // The dive is cubic in time: after 1 s it is 2 cells left and 4 cells down from

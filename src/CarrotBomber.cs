@@ -39,7 +39,7 @@ public class CarrotBomber : BaseEnemy
         // Only indices 4 and 5 are accepted, so the single drop happens at one of those two
         // columns; the loop retries until it gets one.
         for(int i = 0; i < _descentCount; ) {
-            int num = (int) (Random.value * 6);
+            int num = Mathf.Min((int) (Random.value * 6), 5);
             if (!descentPosition[num] && num > 3) {
                 descentPosition[num] = true;
                 i++;

@@ -42,7 +42,7 @@ public class CarrotBox : JumpEnemy
                 }
                 else
                     maxLevel++;
-                _target = (int)(Random.value * 3);
+                _target = Mathf.Min((int)(Random.value * 3), 2);
                 break;
             case 2:// 2 гаджета одинагового уровня, уже уровняли их, их запрещаем, выбираем 3 на этот уровень для подтягивания до следующего
                 for (i = 0; i < 3; i++)
@@ -85,7 +85,7 @@ public class CarrotBox : JumpEnemy
         anim[_animName[(int)ENEMY_ANIM.ATTACK]].speed = anim[_animName[(int)ENEMY_ANIM.ATTACK]].length /
                                                          animLength[(int)ENEMY_ANIM.ATTACK];
         animLength[(int)ENEMY_ANIM.DAMAGE2] = 0.6666667f;
-        anim[_animName[(int)ENEMY_ANIM.DAMAGE2]].speed = anim[_animName[(int)ENEMY_ANIM.ATTACK]].length /
+        anim[_animName[(int)ENEMY_ANIM.DAMAGE2]].speed = anim[_animName[(int)ENEMY_ANIM.DAMAGE2]].length /
                                                           animLength[(int)ENEMY_ANIM.DAMAGE2];
         _back = true;
         foreach (var glow in glows)
@@ -93,8 +93,8 @@ public class CarrotBox : JumpEnemy
             glow.SetActive(false);
         }
 
-        // Random.value can return 1.0, which would make the index 3.
-        _target = (int)(Random.value * 3);
+        // Random.value can return 1.0, which would make the index 3, so it is capped at 2.
+        _target = Mathf.Min((int)(Random.value * 3), 2);
     }
 
     public override TorreNor.Box _GetCollider()

@@ -90,7 +90,7 @@ public class Dyson : JumpEnemy {
 				// Converts the current time back to the unscaled clip timeline before clip speed
 				// is restored to 1.
 				var t = _time/animLength[_currentAnim];
-				_time = t/anim[animName[2]].length;
+				_time = t*anim[animName[2]].length;
 			}
 			animLength[2] = anim[animName[2]].length;
 			anim[animName[2]].speed = 1;
