@@ -33,7 +33,7 @@ public class PilotBase : BaseEnemy
         {
             do
             {
-                int j = (int)(Random.value * 6);
+                int j = Mathf.Min((int)(Random.value * 6), 5);
                 if (!descentPosition[j])
                 {
                     descentPosition[j] = true;
@@ -220,8 +220,10 @@ public class PilotBase : BaseEnemy
         _phase = PILOT_PHASE.DEATH_START;
         PlayAnim((int)BAD_PILOT_ANIM.DEATH, 0);
 
-        // Drops not yet made are scored at 80 points each when the pilot is killed or retires.
-        GameLogic.AddPoints(_descentCount * 80, "KILL DESCENT");
+        // Drops not yet made are scored at 80 points each, once: when the pilot is killed, or
+        // when it retires if that came first.
+        if (!_retireStarted) GameLogic.AddPoints(_descentCount * 80, "KILL DESCENT");
+        _descentCount = 0;
     }
 
     public override void StartRetire()
@@ -266,7 +268,7 @@ public class PilotBase : BaseEnemy
             }
         }
 
-        return result;
+        return IntersectResult.noExist;
     }
 
     protected void SetRotation(Vector3 velocity)
