@@ -109,6 +109,7 @@ public class JumpEnemy : BaseEnemy
 		{
 			_burnFX.emit = false;
 		}
+		if(_burnMat != null) Destroy(_burnMat);
 	}
 	
 	/// <summary>
@@ -401,7 +402,7 @@ public class JumpEnemy : BaseEnemy
 				}
 				if(list.Count > 0)
 				{
-					StartMoveToCell(list[(int)(Random.value * list.Count)]);
+					StartMoveToCell(list[Mathf.Min((int)(Random.value * list.Count), list.Count - 1)]);
 				}
 				else
 				{

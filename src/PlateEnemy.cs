@@ -77,8 +77,8 @@ public class PlateEnemy : BaseEnemy {
 		}
 
 		if (list.Count == 0) return false;
-		// Random.value below 1 keeps the index within the list.
-		node = list[(int)(Random.value * list.Count)];
+		// Random.value can return 1.0, so the index is capped at the last entry.
+		node = list[Mathf.Min((int)(Random.value * list.Count), list.Count - 1)];
 		node.isBusy = true;
 		return true;
 	}
