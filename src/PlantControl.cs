@@ -492,6 +492,12 @@ public class PlantControl : MonoBehaviour
       e.position -= new Vector2(Screen.width, Screen.height) * 0.5f;
       e.position *= BaseMenu.pixelSize;
       
+      // While the plants drop in, _newActivePlant is Update's entry countdown; a release leaves it
+      // alone.
+      if (GameLogic.isStartingLevel)
+      {
+        return;
+      }
       if (_newActivePlant >= 0)
       {
         _newActivePlant = -1;

@@ -135,6 +135,7 @@ public class PowerupButton : MonoBehaviour {
     public void Reset()
     {
         _extra = 0;
+        canUse = true;
         switch (id)
         {
             case FIRS_AID:

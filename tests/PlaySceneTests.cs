@@ -227,6 +227,26 @@ public class PlaySceneTests : IDisposable
 	}
 
 	[Fact]
+	public void ARestartTappedDuringTheDropStartsAndFreesAPowerUpWonMeanwhile()
+	{
+		Start(0, 4);
+		PowerupButton untouchable = Find<GameMenu>().powerupButton[PowerupButton.UNTOUCHABLE];
+		Assert.False(untouchable.button.interactable);
+		// Its level won meanwhile, then a restart with a tap while the plants drop in.
+		PlayerPrefs.SetInt("points_0_12", 20000);
+		Host.Command("press GameMenu.Pause");
+		Host.Command("press PauseMenu.Restart");
+		Host.Command("press WaitMenu.ClickAccept");
+		Frames(5);
+		Host.Command("tap 600 400");
+		Frames(60);
+		Assert.False(GameLogic.isStartingLevel);
+		CloseHint();
+		Frames(2);
+		Assert.True(untouchable.button.interactable);
+	}
+
+	[Fact]
 	public void PowerUpsUseStoredOrBoughtCharges()
 	{
 		Start(0, 4, () => {
