@@ -19,16 +19,14 @@ public class ComicsText : MonoBehaviour {
 	}
 
 	public void LateUpdate() {
-		// Rescales every frame, so scale keeps compounding over the 1.05 s life rather than being
-		// set once.
-		Vector3 v = transform.localScale*CONST.CHARACTER_SIZE_MULTIPLIER;
+		// Scale, place and turn are set from the fixed values each frame, so they hold over the
+		// 1.05 s life.
+		Vector3 v = Vector3.one*CONST.CHARACTER_SIZE_MULTIPLIER;
 		v.x = v.x*_ls.x;
 		v.y = v.y*_ls.y;
 		transform.localScale = v;
-		// Adds the spawn offset each frame, so the caption drifts by its initial local position
-		// per frame.
-		transform.localPosition += _position;
-		transform.Rotate(Vector3.forward*_rotation);
+		transform.localPosition = _position;
+		transform.localRotation = Quaternion.Euler(Vector3.forward*_rotation);
 	}
 
 	static public void Appearance(Vector2 position, COMICS_TEXT index) {
@@ -44,8 +42,8 @@ public class ComicsText : MonoBehaviour {
 		text._rotation = rotation;
 		text.type = index;
 		// The enum value is the sprite index, so sprites must hold an entry for each COMICS_TEXT
-		// value.
-		text.spriteRenderer.sprite = text.sprites[(int)index];
+		// value; UNKNOWN has none and keeps the prefab's sprite.
+		if (index!=COMICS_TEXT.UNKNOWN) text.spriteRenderer.sprite = text.sprites[(int)index];
 		// Only the first caption of a frame is remembered; later ones in the same frame are
 		// compared against it.
 		if (_prev==null || _prevFrameCount<Time.frameCount) {

@@ -247,6 +247,23 @@ public class PlaySceneTests : IDisposable
 	}
 
 	[Fact]
+	public void CaptionsKeepTheirPlaceSizeAndTurn()
+	{
+		Start(0, 0);
+		// A CLINK in the frame of an UNKNOWN takes its place.
+		ComicsText.Appearance(new Vector2(1, 2), COMICS_TEXT.UNKNOWN);
+		ComicsText.Appearance(new Vector2(1, 2), COMICS_TEXT.CLINK, 30f);
+		Frames(1);
+		ComicsText clink = All<ComicsText>().Find(c => c.spriteRenderer.sprite == c.sprites[(int)COMICS_TEXT.CLINK]);
+		Vector3 scale = clink.transform.localScale;
+		Frames(10);
+		Assert.Equal(scale, clink.transform.localScale);
+		Assert.Equal(1f, clink.transform.position.x, 3);
+		Assert.Equal(2f, clink.transform.position.y, 3);
+		Assert.Equal(30f, clink.transform.eulerAngles.z, 3);
+	}
+
+	[Fact]
 	public void PowerUpsUseStoredOrBoughtCharges()
 	{
 		Start(0, 4, () => {
