@@ -15,8 +15,9 @@ public class Corn : BasePlant {
     {
         Vector3 newRotation = head_.localRotation.eulerAngles;
         Vector3 direction = _aimPosition - (Vector2)mouth.transform.position;
-        // Adding 360 keeps the yaw positive before blending with eulerAngles, which are 0-360.
-        float angle = Mathf.Atan2(direction.y, direction.x) * -Mathf.Rad2Deg + 75 + 360;
+        // The aim yaw is taken within 180 degrees of the current one (eulerAngles gives 0-360), so
+        // the blends below turn the short way round.
+        float angle = newRotation.y + Mathf.Repeat(Mathf.Atan2(direction.y, direction.x) * -Mathf.Rad2Deg + 75 - newRotation.y + 180, 360) - 180;
         if (_phase == PLANT_PHASE.AIM_START && param.phaseLength[1] > 0)
         {
             float blend = _time / param.phaseLength[1];

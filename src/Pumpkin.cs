@@ -172,7 +172,7 @@ public class Pumpkin : BasePlant
             _time = 0;
             // Flight time grows with distance: a jump of two cell radii lasts one clip length. The
             // clip speed is then set so the clip spans the whole flight.
-            param.phaseLength[2] = anim[_animName[2]].length * (_targetPosition - _startPosition).magnitude / CONST.CELL_RADIUS * 2;
+            param.phaseLength[2] = anim[_animName[2]].length * (_targetPosition - _startPosition).magnitude / (CONST.CELL_RADIUS * 2);
             anim[_animName[2]].speed = anim[_animName[2]].length / param.phaseLength[2];
 
             NextPhase(true);

@@ -264,6 +264,28 @@ public class PlaySceneTests : IDisposable
 	}
 
 	[Fact]
+	public void CornTurnsTheShortWayAndThePumpkinFliesAClipPerCellWidth()
+	{
+		Start(1, 14);
+		// The corn's head turns toward an aim ahead without going round the back.
+		Corn corn = Find<Corn>();
+		Host.Command("key Alpha2");
+		Host.Command("down " + Pixel(PathClass.XYToCellCenter(8, 4)));
+		float most = 0;
+		for (int i = 0; i < 10; i++, Frames(1)) most = Mathf.Max(most, corn.head_.localRotation.eulerAngles.y);
+		Assert.True(most < 180, "yaw " + most);
+		Host.Command("up " + Pixel(PathClass.XYToCellCenter(8, 4)));
+		// The pumpkin lands after its take-off and one flight clip per two cell radii of the jump.
+		Pumpkin pumpkin = Find<Pumpkin>();
+		Host.Command("key Alpha1");
+		Tap(PathClass.XYToCellCenter(7, 2.5f));
+		float flight = pumpkin.anim["aim_loop"].length * ((Vector3)Field(pumpkin, "_targetPosition") - (Vector3)Field(pumpkin, "_startPosition")).magnitude / (2 * CONST.CELL_RADIUS);
+		int frames = 0;
+		for (; frames < 300 && pumpkin.phase <= PLANT_PHASE.AIM_LOOP; frames++) Frames(1);
+		Assert.InRange(frames / 30f, flight, flight + pumpkin.anim["at_start"].length + 0.1f);
+	}
+
+	[Fact]
 	public void PowerUpsUseStoredOrBoughtCharges()
 	{
 		Start(0, 4, () => {
