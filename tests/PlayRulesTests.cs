@@ -97,6 +97,14 @@ public class PlayRulesTests
 	}
 
 	[Fact]
+	public void ASegmentMeetsACircleAwayFromTheOrigin()
+	{
+		TorreNor.IntersectResult hit = TorreNor.CollisionClass.GetIntersect(new TorreNor.Segment(new Vector2(0, 5), new Vector2(10, 5)), new TorreNor.Circle(new Vector2(5, 5), 1));
+		Assert.True(hit.isExist);
+		Assert.Equal(4f, hit.position.x, 3);
+	}
+
+	[Fact]
 	public void SacksLoseHealthAndTheLevelIsLostWhenNoneIsLeft()
 	{
 		StartLevel();

@@ -217,7 +217,7 @@ namespace TorreNor {
 	      IntersectResult res = IntersectResult.noExist;
 	      
 	      Vector2 D = new Vector2(segment.start.x - segment.end.x, segment.start.y - segment.end.y);
-	      Vector2 F = new Vector2(circle.center.x + segment.end.x, circle.center.y + segment.end.y);
+	      Vector2 F = new Vector2(segment.end.x - circle.center.x, segment.end.y - circle.center.y);
 	      
 	      float a = D.sqrMagnitude;
 	      float b = 2*Vector2.Dot(D, F);
