@@ -523,6 +523,7 @@ public class BasePlant : MonoBehaviour {
 	}
 	
 	public virtual void OnDestroy(){
+		CameraDebug.onPostRenderCallback -= ShowAim;
 	}
 	
 	protected virtual void InitParameters(){

@@ -43,8 +43,8 @@ public class Boom : MonoBehaviour {
 	}	
 
 	/// <summary>
-	/// Only enemies with health above zero are hit. A kill counts only when health drops below
-	/// zero, so an enemy left at exactly 0 is hit but not killed.
+	/// Only enemies with health above zero are hit. A kill counts when health drops to zero or
+	/// below.
 	/// </summary>
 	public static int MakeDamage (Vector3 pos, float radius, float damage, bool burn, out int hitCount) {
 		
@@ -54,7 +54,7 @@ public class Boom : MonoBehaviour {
 		foreach (BaseEnemy enemy in BaseEnemy.all) { 
 			if (enemy.IsCollision(new TorreNor.Circle(pos, radius)).isExist && enemy.health > 0) { 
 				enemy.ApplyDamage(damage, burn);
-				if (enemy.health < 0) { 
+				if (enemy.health <= 0) { 
 					killCount++;
 				}
 				hitCount++;
@@ -139,9 +139,8 @@ public class Boom : MonoBehaviour {
 		
 		// bottom
 		Vector2 step = new Vector2(1.0f/width, 1.0f/height);
-		// The column is mirrored from the right. The row uses phase/height, which matches
-		// phase/width only while the grid is square.
-		Vector2 startPos = new Vector2(step.x*(width-phase%width-1), step.y*(phase/height));
+		// The column is mirrored from the right; the row is phase/width.
+		Vector2 startPos = new Vector2(step.x*(width-phase%width-1), step.y*(phase/width));
 		uvs[0] = startPos + Vector2.right * step.x;
 		uvs[1] = startPos + Vector2.right * step.x + Vector2.up * step.y;
 		uvs[2] = startPos + Vector2.up * step.y;

@@ -93,7 +93,7 @@ public class PathClass : MonoBehaviour
                 // r is 0..3 and picks one of four middle tiles 0.3125 wide: r 0 and 1 sit on the
                 // upper half starting at u 0.375, r 2 and 3 on the lower half starting at u 0. For
                 // example r=2 gives u 0 to 0.3125.
-                var r = Mathf.FloorToInt(Random.value * 4);
+                var r = Mathf.Min(Mathf.FloorToInt(Random.value * 4), 3);
                 // Swapping the u ends mirrors the tile at random so repeated tiles look less
                 // uniform.
                 if (Random.value > 0.5f)

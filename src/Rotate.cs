@@ -4,11 +4,10 @@ public class Rotate : MonoBehaviour
 {
 	public float speed = 1;
 	/// <summary>
-	/// These are static, so every Rotate shares one timer and phase. Each instance adds its own
-	/// speed to that timer.
+	/// Each Rotate keeps its own timer and phase, advanced by its own speed.
 	/// </summary>
-	private static float _time = 0;
-	private static int phase = 0;
+	private float _time = 0;
+	private int phase = 0;
 
 	public void Update ()
 	{
