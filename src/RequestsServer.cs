@@ -929,7 +929,7 @@ public class RequestsServer : Singleton<RequestsServer>
     {
         TwitterManager.loginSucceededEvent += (string username) =>
         {
-            _twPostMessage();
+            _twitterLogin();
         };
         TwitterManager.loginFailedEvent += (string error) =>
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -344,6 +345,22 @@ public class InterfaceSceneTests : IDisposable
 		Assert.Equal("50%", list.slots[(int)ACHIEVEMENT.POLKAN].progress.text);
 		Assert.Equal("0%", list.slots[(int)ACHIEVEMENT.LAST_HERO].progress.text);
 		Assert.False(list.slots[(int)ACHIEVEMENT.TOMATO].facebook.activeSelf);
+	}
+
+	[Fact]
+	public void TwitterLoginForAFollowGoesOnWithTheFollowNotAPost()
+	{
+		Start();
+		List<string> urls = new List<string>();
+		Func<string, string> rewrite = WWW.UrlRewrite;
+		WWW.UrlRewrite = u => { urls.Add(u); return rewrite(u); };
+		bool? followed = null;
+		RequestsServer.Instance.CheckTwitterFollow(r => followed = r);
+		// The player logs in through the dialog (the stand-in's dialog never does): a post would fetch its picture first.
+		((Action<string>)typeof(TwitterManager).GetField("loginSucceededEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))("player");
+		WWW.UrlRewrite = rewrite;
+		Until(() => followed != null);
+		Assert.Empty(urls);
 	}
 
 	[Fact]
