@@ -475,7 +475,7 @@ public class RequestsServer : Singleton<RequestsServer>
 
     #region Properties
 
-    public Texture2D defaultAvatar = Resources.Load<Texture2D>("Avatar");
+    public Texture2D defaultAvatar;
 
     Dictionary<long, UserData> _userDatas = new Dictionary<long, UserData>();
 
@@ -537,6 +537,7 @@ public class RequestsServer : Singleton<RequestsServer>
 
     public override void Init()
 	{
+        defaultAvatar = Resources.Load<Texture2D>("Avatar");
         if (!string.IsNullOrEmpty(APvDZ_Platform.fbAppId))
         {
             FacebookAndroid.init(true);
