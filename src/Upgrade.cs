@@ -389,7 +389,7 @@ public class Upgrade {
 			int result = __medals ^ 521149;
 			if (VerifyMd5Hash(result.ToString(), __medalsHash))
 				return result;
-			__medals = 0;
+			_medals = 0;
 			SaveValues();
 			if (onChangeMedals != null) onChangeMedals(0);
 			return 0;
