@@ -296,8 +296,8 @@ public class AM_Purchase
 			return AM_BUY_ERROR.NO_CALLBACK;
 		}
 		
-		// Blocks purchases only while an Init is still pending and has not yet succeeded.
-		if (_initResultCallback != null && !_wasInit)
+		// Blocks purchases before Init (no item list) and while an Init is still pending and has not yet succeeded.
+		if (_items == null || _initResultCallback != null && !_wasInit)
 		{
 			UnityEngine.Debug.LogError("AM_Purchase: Wasn't initializated.");
 			return AM_BUY_ERROR.WASNT_INIT;
