@@ -493,8 +493,8 @@ public class APvDZ_Progress {
 				}
 			}
 		}
-		// Fires only when the last level (index 29) already had points before this call.
-		if (oldPoints > 0 && GameLogic.levelNumber == 29 && !string.IsNullOrEmpty(APvDZ_Platform.flurry_key)) {
+		// Fires only when the last level (index 29) gets its first points: the location's first completion.
+		if (ret && oldPoints == 0 && GameLogic.levelNumber == 29 && !string.IsNullOrEmpty(APvDZ_Platform.flurry_key)) {
 			FlurryBinding.LogEvent("Game_win_location_" + (GameLogic.locationNumber + 1).ToString(), true);
 		}
 		PlayerPrefs.Save();
