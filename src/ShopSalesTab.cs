@@ -100,6 +100,15 @@ public class ShopSalesTab : MonoBehaviour
                     }
                     else
                     {
+                        slot.back.sprite = backSprites[0];
+
+                        foreach (GameObject go in slot.toDisable)
+                        {
+                            go.SetActive(true);
+                        }
+                        slot.GetComponent<ButtonOnlyLeft>().interactable = true;
+                        slot.foldout.gameObject.SetActive(true);
+
                         // Shown only while some upgrade among the first seven is below 2; the loop
                         // casts j straight to UPGRADE_ENTITY.
                         for (int j = 0; j < 7; j++)

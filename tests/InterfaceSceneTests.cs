@@ -290,6 +290,23 @@ public class InterfaceSceneTests : IDisposable
 	}
 
 	[Fact]
+	public void SalesTabOffersTheFertilizersOnceTheGasStationLevelHasPoints()
+	{
+		Start();
+		ShopMenu shop = Menu<ShopMenu>();
+		ShopPowerupsSlot fertilizers = shop.shopSalesTab.slots[1];
+		Do("press MainMenu.OpenShop");
+		shop.OpenTab(5);
+		Assert.False(fertilizers.gameObject.activeSelf);
+		PlayerPrefs.SetInt("points_0_2", 100);
+		Do("key Escape", "press MainMenu.OpenShop");
+		shop.OpenTab(5);
+		Assert.True(fertilizers.gameObject.activeInHierarchy && fertilizers.toDisable[1].activeInHierarchy);
+		Assert.True(fertilizers.GetComponent<ButtonOnlyLeft>().interactable);
+		Assert.Same(shop.shopSalesTab.backSprites[0], fertilizers.back.sprite);
+	}
+
+	[Fact]
 	public void HotDealsComeAfterWinsAndLossesAndBuyingThemStaysUnpaid()
 	{
 		Start(() => PlayerPrefs.SetInt("was_intro", 1));
