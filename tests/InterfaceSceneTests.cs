@@ -124,6 +124,18 @@ public class InterfaceSceneTests : IDisposable
 		Assert.Contains("load scene 02_back_3", _lines);
 	}
 
+	[Fact]
+	public void MainMenuStartedTwiceLeavesNoHandlerOnceItsSceneIsLeft()
+	{
+		Start();
+		MainMenu first = Menu<MainMenu>();
+		// A process's first main menu runs Start from its Awake, and the engine runs it again.
+		first.Start();
+		Do("load interface", "frames 2");
+		Assert.DoesNotContain(Upgrade.onChangeCoins.GetInvocationList(), d => ReferenceEquals(d.Target, first));
+		Assert.DoesNotContain(RequestsServer.Instance.onChangeState.GetInvocationList(), d => ReferenceEquals(d.Target, first));
+	}
+
 	/// <summary>The level in play is won (as its last enemy would end it), then the result's NextLevel brings the map.</summary>
 	void WinAndGoOn()
 	{
