@@ -38,8 +38,10 @@ public class AchievementsNewWindow : BaseMenu {
 		icon.sprite = achievementSprites [_achievement];
 
 		OpenWithBack (backMenu);
+		postButtons [0].interactable = true;
+		postButtons [1].interactable = true;
 
-		// Without social links both post buttons are hidden; they are never re-enabled here.
+		// Without social links both post buttons are hidden; they are never shown again here.
 		if (APvDZ_Platform.social_link == null) {
 			postButtons [0].gameObject.SetActive (false);
 			postButtons [1].gameObject.SetActive (false);

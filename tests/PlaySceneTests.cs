@@ -354,6 +354,21 @@ public class PlaySceneTests : IDisposable
 		Assert.Contains("    win: Victory", _lines);
 	}
 
+	[Fact]
+	public void EachQueuedNewAchievementCanBePosted()
+	{
+		Start(0, 0);
+		APvDZ_Progress.newAchievements.AddRange(new[] { (int)ACHIEVEMENT.TOMATO, (int)ACHIEVEMENT.PUMPKIN });
+		Find<GameMenu>().ShowGotAchievement();
+		AchievementsNewWindow got = Find<AchievementsNewWindow>();
+		Host.Command("press AchievementsNewWindow.PostTwitter");
+		Frames(2);
+		Assert.False(got.postButtons[1].interactable);
+		Host.Command("press AchievementsNewWindow.ClickBackButton");
+		Assert.Equal("Group", got.caption.text);
+		Assert.True(got.postButtons[0].interactable && got.postButtons[1].interactable);
+	}
+
 	[Theory]
 	[InlineData("carrots", 0, 3)]
 	[InlineData("boxes", 2, 13)]
