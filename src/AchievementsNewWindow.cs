@@ -25,9 +25,9 @@ public class AchievementsNewWindow : BaseMenu {
 		var achievementInfo = AchievementDesc.list [_achievement];
 		var texts = achievementInfo.description [(int)Localization_APvDZ.language].Split ('\n');
 		caption.text = texts [0];
-		// Descriptions with more than three lines take their body from lines 4 and 5 instead of
+		// Descriptions with five lines or more take their body from lines 4 and 5 instead of
 		// lines 2 and 3.
-		if (texts.Length > 3) 
+		if (texts.Length > 4) 
 		{
 			description.text = texts [3] + "\n" + texts [4];
 		} 
