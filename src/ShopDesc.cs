@@ -932,7 +932,7 @@ public class ShopDesc {
 		              // French
 		              	  "Attaque aérienne",
 		              // Spanish
-		              	  "¡Ataque aéreo",
+		              	  "Ataque aéreo",
 		              // Italian
 		              	  "Attacco aereo",
 		              // Russian
@@ -1179,7 +1179,7 @@ public class ShopDesc {
 		              // French
 		              "Artefact",
 		              // Spanish
-		              "¡Artefacto",
+		              "Artefacto",
 		              // Italian
 		              "Manufatto",
 		              // Russian
@@ -1292,7 +1292,7 @@ public class ShopDesc {
 		              // Russian
 		              "Куча медалей\nКупить " + CONST.MEDAL_PRICE[1].ToString()  + " медалей",
 		              // Chinese
-		              "" +" \n " + CONST.MEDAL_PRICE[1].ToString()  + " ",
+		              "一堆堆金牌\n購買 " + CONST.MEDAL_PRICE[1].ToString()  + " 個金牌",
 		              // Korean
 		              "수많은 메달\n " + CONST.MEDAL_PRICE[1].ToString()  + " 개의 메달 사기",
 		              // Japanese
@@ -1315,7 +1315,7 @@ public class ShopDesc {
 		              // Russian
 		              "Ящик медалей\nКупить " +CONST.MEDAL_PRICE[2].ToString()  + " медалей",
 		              // Chinese
-		              "" +" \n " +CONST.MEDAL_PRICE[2].ToString()  + " ",
+		              "一箱子金牌\n購買 " +CONST.MEDAL_PRICE[2].ToString()  + " 個金牌",
 		              // Korean
 		              "한 박스의 메달\n " +CONST.MEDAL_PRICE[2].ToString()  + " 개의 메달 사기",
 		              // Japanese
