@@ -37,7 +37,7 @@ public class LocalizedTexts
         new LocalizedText("More charges!", "Weitere Ladungen!", "D'autres charges !", "¡Más cargas!", "Più cariche!", "Больше зарядов!", "更多補充包！", "더 많은 차지가 필요합니다!", "さらに攻撃！", "更多物资！"),
         new LocalizedText("About", "Über uns", "À propos", "Acerca de", "Info", "О нас", "關於", "정보", "概要", "关于"),
         new LocalizedText("Mission \n", "Mission \n", "Opération \n", "Misión \n", "Missione \n", "Миссия \n", "任務\n", "임무\n", "ミッション\n", "任务"),
-        new LocalizedText("Buy", "Kaufen", "Acheter", "Comprar", "Acquista", "Купить", "chinese", "korean", "japanese", "购买"),
+        new LocalizedText("Buy", "Kaufen", "Acheter", "Comprar", "Acquista", "Купить", "購買", "구매", "購入", "购买"),
         new LocalizedText("Buy now", "Jetzt kaufen", "Acheter", "Comprar ahora", "Compra ora", "Купить сейчас", "立即購買", "지금 구매", "今すぐ購入", "购买"),
         new LocalizedText("Success!", "Erfolg!", "Bravo !", "¡Éxito!", "Successo!", "Успех!", "成功！", "성공!", "成功！", "成功！"),
         new LocalizedText("Insufficient coins!", "Nicht genug Münzen!", "Pas assez de pièces!", "¡Monedas insuficientes!", "Monete insufficienti!", "Недостаточно монет!", "錢幣不足！", "코인이 부족합니다!", "コインが足りません！", "钱币不足！"),
@@ -165,7 +165,7 @@ public class LocalizedTexts
             "この装備をずっと使い\n続けたいでしょうか。\n急いで購入し、勝利しましょう。",
             "Wanna keep\nthe outfit forever?\nHurry up to buy and win!"
         ),
-        new LocalizedText("加载中...", "Wird geladen...", "Chargement...", "Cargando...", "Caricamento...", "Загрузка...", string.Empty, "로드 중...", "ロード中...", "加载中..."),
+        new LocalizedText("Loading...", "Wird geladen...", "Chargement...", "Cargando...", "Caricamento...", "Загрузка...", "載入中...", "로드 중...", "ロード中...", "加载中..."),
         new LocalizedText("Cancel", "Cancel", "Cancel", "Cancel", "Cancel", "Отмена", "Cancel", "Cancel", "Cancel", "Cancel"),
         new LocalizedText("Insufficient medals!", "Nicht ausreichend Medaillen!", "Médailles insuffisantes !", "¡Medallas insuficientes!", "Medaglie insufficienti!", "Недостаточно медалей!", " ", "메달 부족!", "メダルが足りない!", "金牌不够！"),
         new LocalizedText("You need medals. Do you want to buy 5 for $0.99?", "Du brauchst Medaillen. Möchtest du 5 für $0.99 kaufen?", "Vous avez besoin de médailles. Voulez-vous en acheter 5 pour 0,99 $ ?", "Necesitas medallas. ¿Quieres comprar 5 por 0,99 $?", "Ti servono medaglie. Vuoi comprarne 5 per $0.99?", "Вам необходимы медали. Купить 5 за $0.99?", " ", "메달이 필요합니다. 5개를 $0.99에 사시겠습니까?", "メダルが必要だ。5個 $0.99で買う?", "你需要金牌。是否要用 0.99$ 购买 5 个？"),
