@@ -478,8 +478,7 @@ public class Discount {
 		}
 		Discount newDiscount = null;
 		if (types != null && types.Count > 0) {
-			// Random.value can return 1.0, so this index can equal types.Count.
-			TYPE type = types[(int)(types.Count * UnityEngine.Random.value)];
+			TYPE type = types[Mathf.Min((int)(types.Count * UnityEngine.Random.value), types.Count - 1)];
 			switch (type) {
 			case TYPE.PARTIAL: {
 					newDiscount = new Discount();
