@@ -681,10 +681,10 @@ public class LevelSelectMenu : CurrencyMenu
       }
       this.friendAvatars = list.ToArray();
     }
-    // Reverses the sibling order of the avatars' parent, so later avatars draw beneath earlier
-    // ones.
-    for (int index = 0; index < this.friendAvatars[0].rectTransform.parent.childCount; ++index)
-      this.friendAvatars[0].rectTransform.parent.GetChild(0).SetSiblingIndex(this.friendAvatars[0].rectTransform.parent.childCount - 1 - index);
+    // Puts the avatars in reverse order of the array under their parent, so later avatars draw
+    // beneath earlier ones however often this runs.
+    for (int index = 0; index < this.friendAvatars.Length; ++index)
+      this.friendAvatars[index].rectTransform.SetSiblingIndex(0);
     Dictionary<int, int> dictionary = new Dictionary<int, int>();
     for (int index1 = 0; index1 < this.friendAvatars.Length; ++index1)
     {
