@@ -225,6 +225,10 @@ public class ShopMenu : CurrencyMenu
 		{
 			hint.SetActive(GameLogic.levelLocationNumber == 4 && Upgrade.GetValue(UPGRADE_ENTITY.SUNFLOWER) < 1 && GameLogic.isEnd && !GameLogic.isLose);
 		}
+		if (!value)
+		{
+			return;
+		}
 		if (Upgrade.GetShopEnabledPlantCount(Upgrade.GetCoins()) > 0)
 		{
 			OpenTab(0);
