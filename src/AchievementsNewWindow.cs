@@ -56,7 +56,7 @@ public class AchievementsNewWindow : BaseMenu {
 			Show (_backMenu);
 		} else {
 			SetActive (false);
-			(_backMenu as GameMenu).GameOver (true);
+			(_backMenu as GameMenu).GameOver (!GameLogic.isLose);
 		}
 	}
 

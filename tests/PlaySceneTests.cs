@@ -369,6 +369,23 @@ public class PlaySceneTests : IDisposable
 		Assert.True(got.postButtons[0].interactable && got.postButtons[1].interactable);
 	}
 
+	[Fact]
+	public void ALostLevelKeepsNoFreeChargesAfterItsNewAchievement()
+	{
+		Start(0, 12);
+		// The level's power-up hint gives two free uses for this level only.
+		Find<GameMenu>().SetPowerupHint(1);
+		Host.Command("press GameMenu.SetPowerupHint -1");
+		int charges = Upgrade.GetSpec(1);
+		APvDZ_Progress.newAchievements.Add((int)ACHIEVEMENT.BONUS);
+		GameLogic._wasLoser = true;
+		GameLogic.GameOver(false);
+		WaitFor(() => Active<AchievementsNewWindow>(), 300);
+		Host.Command("press AchievementsNewWindow.ClickBackButton");
+		Assert.True(Active<WinLoseMenu>());
+		Assert.Equal(charges, Upgrade.GetSpec(1));
+	}
+
 	[Theory]
 	[InlineData("carrots", 0, 3)]
 	[InlineData("boxes", 2, 13)]
