@@ -65,9 +65,9 @@ public class RequestsServer : Singleton<RequestsServer>
 	bool _isGetting;
 	string url = "http://api.bratalin.org/pvz.php";
 
-	public new void Start()
+	public void Start()
 	{
-		Start1();
+		StartSession();
 		Login();
 	}
 
@@ -369,7 +369,7 @@ public class RequestsServer : Singleton<RequestsServer>
 
     #region MonoBehaviour
 
-    public void Start1()
+    public void StartSession()
     {
         if (!string.IsNullOrEmpty(APvDZ_Platform.google_accountid))
         {
