@@ -600,8 +600,8 @@ public class RequestsServer : Singleton<RequestsServer>
 							List<long> list = new List<long>();
 							for (int i = 1; i < urlParts.Length; i++)
 							{
-								string[] parts2 = urlParts[i].Split('=');
-								long id = long.Parse(parts2[1]);
+								string[] keyValue = urlParts[i].Split('=');
+								long id = long.Parse(keyValue[1]);
 								list.Add(id);
 							}
 							if (_userDatas.Count > 0)
@@ -722,8 +722,8 @@ public class RequestsServer : Singleton<RequestsServer>
 			{
                 if (string.IsNullOrEmpty(error))
                 {
-                    var list2 = Json.decodeObject<FacebookFriendsResult>(result);
-                    var data = list2.data;
+                    var friendsResult = Json.decodeObject<FacebookFriendsResult>(result);
+                    var data = friendsResult.data;
 
                     List<long> ids = new List<long>();
                     foreach (var item in data)
