@@ -289,7 +289,7 @@ public class Upgrade {
     /// <summary>
     /// Minutes until lives are full; this is negative once they are.
     /// </summary>
-    public static float GL() { return (float)_maxLifesTime.Subtract(System.DateTime.UtcNow).TotalMinutes; }
+    public static float GetMinutesToMaxLifes() { return (float)_maxLifesTime.Subtract(System.DateTime.UtcNow).TotalMinutes; }
 	public static int GetLifes() {
         float minutes = (float)_maxLifesTime.Subtract(System.DateTime.UtcNow).TotalMinutes;
 		// _maxLifesTime is when lives are full again, and each missing life adds
