@@ -461,8 +461,7 @@ public class Upgrade {
 		return GetShopEnabledPlantCount(coins) + GetShopEnabledSpecCount(coins);
 	}
 	public static int GetSaleCount() {
-		int result = 0;
-		return result;
+		return 0;
 	}
 	
 	private static int[] _specCount = null;
