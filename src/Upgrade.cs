@@ -225,7 +225,7 @@ public class Upgrade {
 		SaveValues();
 	}
 
-	//	Plants gadget gameStatus
+	//	Plants gadget state
 	private static string GADGET_KEY = "gadget";
 	/// <summary>
 	/// Gadget flags are eight '0'/'1' chars indexed by UPGRADE_ENTITY, stored as "flags-hash". A
@@ -279,7 +279,7 @@ public class Upgrade {
 		_gadget = _gadget.Remove((int)type, 1).Insert((int)type, "1");
 	}
 
-	//	Lifes gameStatus
+	//	Lifes state
 	public static System.DateTime maxLifesTime {
 		get {
 			return _maxLifesTime;
@@ -338,7 +338,7 @@ public class Upgrade {
             ApplicationStatistics.RestoreLifes("Video");
     }
 
-	//	Money gameStatus
+	//	Money state
 	public static System.Action<int> onChangeCoins = null;
 	private static int __coins;
 	private static string __coinsHash;
