@@ -24,7 +24,7 @@ public class APvDZ_Platform {
 
 namespace APvDZ {
 	/// <summary>
-	/// The same settings as APvDZ.APvDZ_Platform (static members are reached through the derived name).
+	/// The same settings as the global APvDZ_Platform (static members are reached through the derived name).
 	/// </summary>
 	public class APvDZ_Platform : global::APvDZ_Platform {
 	}
