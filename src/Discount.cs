@@ -91,9 +91,9 @@ public class Discount {
 		UPGRADE_ENTITY.PEPPER
 	};
 
-	private static Action<Discount[]> dp;
+	private static Action<Discount[]> _onChange;
 
-	public static event Action<Discount[]> onChange { add { dp += value; } remove { dp -= value; } }
+	public static event Action<Discount[]> onChange { add { _onChange += value; } remove { _onChange -= value; } }
 
 	public Dictionary<string, string> GetParameters(bool fromClick) {
 		Dictionary<string, string> dictionary;
@@ -367,8 +367,8 @@ public class Discount {
 			isNew = false;
 		}
 		Save();
-		if (removed && dp != null) {
-			dp(_list);
+		if (removed && _onChange != null) {
+			_onChange(_list);
 		}
 	}
 
@@ -532,8 +532,8 @@ public class Discount {
 					_list = list.ToArray();
 				}
 				Save();
-				if (dp != null) {
-					dp(_list);
+				if (_onChange != null) {
+					_onChange(_list);
 				}
 			}
 			// This returns true whenever a type was picked, including when no offer was built.
