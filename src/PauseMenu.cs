@@ -143,7 +143,7 @@ public class PauseMenu : BaseMenu {
 		shopCount.text = count.ToString();
 	}
 
-	void fo(int index) {
+	void OnBuyLifesChoice(int index) {
 		if(index == 1) {
 			waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.PROC_WAIT), LocalizedTexts.GetValue(TEXT_ID.PROC_REQUEST), true, false, false, this, null);
 			System.Action<bool, int> callback = delegate(bool success, int value1) {
