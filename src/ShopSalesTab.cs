@@ -193,7 +193,7 @@ public class ShopSalesTab : MonoBehaviour
                                 Setup(slotPlants, 0, -1, -1, discount.slots[0].description, 2, LocalizedTexts.GetValue(TEXT_ID.HOT_DEALS_UPGRADE_3));
                                 // The second half shows a power-up and its text id is counted down
                                 // from 123; for example, power-up 2 reads id 121.
-                                Setup(slotPlants, 1, -1, discount.slots[1].description, -1, -1, LocalizedTexts.GetValue((TEXT_ID)(123 - discount.slots[1].description)));
+                                Setup(slotPlants, 1, -1, discount.slots[1].description, -1, -1, LocalizedTexts.GetValue(TEXT_ID.DISCOUNT_POWERUP_I - discount.slots[1].description));
                                 slotPlants.price.text = Discount.prices[3];
                                 break;
                             case Discount.TYPE.COINS:
@@ -205,7 +205,7 @@ public class ShopSalesTab : MonoBehaviour
                                 // Coin sprite is the discount value plus one and the text id is
                                 // 124 plus it; for example, value 1 gives sprite 2, text id 125
                                 // and price index 5.
-                                Setup(slotPlants, 0, discount.slots[0].description + 1, -1, -1, -1, LocalizedTexts.GetValue((TEXT_ID)(124 + discount.slots[0].description)));
+                                Setup(slotPlants, 0, discount.slots[0].description + 1, -1, -1, -1, LocalizedTexts.GetValue(TEXT_ID.COIN_1000 + discount.slots[0].description));
                                 slotPlants.price.text = Discount.prices[4 + discount.slots[0].description];
                                 break;
                         }
