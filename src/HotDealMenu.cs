@@ -94,7 +94,7 @@ public class HotDealMenu : BaseMenu {
 					slots[0].Setup(-1, -1, _discount.slots[0].description, (int)PLANTS.GREEN_1, this, LocalizedTexts.GetValue(TEXT_ID.HOT_DEALS_UPGRADE_3));
 					// The powerup's text id counts down from DISCOUNT_POWERUP_I by the powerup
 					// index.
-					slots[1].Setup(-1, _discount.slots[1].description, -1, -1, this, LocalizedTexts.GetValue(TEXT_ID.DISCOUNT_POWERUP_I - (int)(_discount.slots[1].description)));
+					slots[1].Setup(-1, _discount.slots[1].description, -1, -1, this, LocalizedTexts.GetValue(TEXT_ID.DISCOUNT_POWERUP_I - _discount.slots[1].description));
 					caption.text = LocalizedTexts.GetValue(TEXT_ID.DISCOUNT_PACK);
 					price.text = Discount.prices[3];
 					slots[2].gameObject.SetActive(false);
@@ -110,7 +110,7 @@ public class HotDealMenu : BaseMenu {
 					window.sizeDelta = new Vector2(1300, 908);
 					// The coin sprite index is one above the description, which lines up with
 					// PRICE_COINS; the price text is at 4 plus the description.
-					slots[0].Setup(_discount.slots[0].description + 1, -1, -1, -1, this, LocalizedTexts.GetValue(TEXT_ID.COIN_1000 + (int)(_discount.slots[0].description)));
+					slots[0].Setup(_discount.slots[0].description + 1, -1, -1, -1, this, LocalizedTexts.GetValue(TEXT_ID.COIN_1000 + _discount.slots[0].description));
 					caption.text = LocalizedTexts.GetValue(TEXT_ID.DISCOUNT_COINS);
 					price.text = Discount.prices[4 + _discount.slots[0].description];
 					slots[2].gameObject.SetActive(true);
