@@ -666,7 +666,7 @@ public class WinLoseMenu : BaseMenu
             OnDisable();
             OnEnable();
             proposalMenu.camoline.sprite = proposalSprites[(int)offerIndex];
-            proposalMenu.Show(LocalizedTexts.values[(win ? 44 : 8)].values[(int)Localization_APvDZ.language], LocalizedTexts.values[(win ? 45 : 18)].values[(int)Localization_APvDZ.language].Replace("#", ShopDesc.list[(int)offerIndex].offerName.values[(int)Localization_APvDZ.language]), true, true, true, this, result =>
+            proposalMenu.Show(LocalizedTexts.GetValue(win ? TEXT_ID.SHOP_TIME_HEADER : TEXT_ID.HARD_POPUP_HEADER), LocalizedTexts.GetValue(win ? TEXT_ID.SHOP_TIME_TEXT : TEXT_ID.HARD_POPUP_TEXT).Replace("#", ShopDesc.list[(int)offerIndex].offerName.values[(int)Localization_APvDZ.language]), true, true, true, this, result =>
             {
                 if (result)
                 {
