@@ -43,7 +43,7 @@ public class AdditionalLifeMenu : BaseMenu {
 					waitMenu.SetActive (false);
 					// Store indices for medal stacks start at 18, so the medal table is offset by
 					// that amount.
-					int medals = CONST.MEDAL_PRICE [value1 - 18];
+					int medals = CONST.MEDAL_PRICE [value1 - (int)APvDZ_ITEM.MEDAL_1];
 					Upgrade.AddMedals (medals);
 					// One of the medals just bought is spent on this continue.
 					Upgrade.SpendMedals (1);

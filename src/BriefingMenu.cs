@@ -86,7 +86,7 @@ public class BriefingMenu : BaseMenu {
 			Action<bool, int> callback = (bool success, int value1) => {
 				if (success) {
 					//! докупим жизней которые установятся в MaxLife, ведь уже потратили 2 медали.
-					int medals = CONST.MEDAL_PRICE[value1 - (int)APvDZ_ITEM.I];
+					int medals = CONST.MEDAL_PRICE[value1 - (int)APvDZ_ITEM.MEDAL_1];
 					Upgrade.AddMedals(medals - 2);
 					Upgrade.SetMaxLifes();
 					_Play();

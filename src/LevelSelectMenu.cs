@@ -745,7 +745,7 @@ public class LevelSelectMenu : CurrencyMenu
           {
             // The medal pack index is offset by 18. Two medals are kept back as the cost of the
             // refill.
-            Upgrade.AddMedals(CONST.MEDAL_PRICE[value1 - 18] - 2);
+            Upgrade.AddMedals(CONST.MEDAL_PRICE[value1 - (int) APvDZ_ITEM.MEDAL_1] - 2);
             Upgrade.SetMaxLifes();
             this.waitMenu.SetActive(false);
           }
