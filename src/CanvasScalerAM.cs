@@ -60,7 +60,7 @@ public class CanvasScalerAM : UIBehaviour {
 
 		// The layout is authored for a 1280-pixel-tall screen; a 1920-pixel-tall display gives a
 		// factor of 1.5, and 640 gives 0.5.
-		scaleFactor = (Screen.height / (float)1280);
+		scaleFactor = (Screen.height / 1280f);
 		
 		SetScaleFactor(scaleFactor);
 		
