@@ -52,10 +52,10 @@ public class LevelSelectMenu : CurrencyMenu
     // to open.
     LevelSelectMenu.needMove = true;
     this.Setup(needScroll);
-    if ((UnityEngine.Object) this._bossMove != (UnityEngine.Object) null && hideBoss)
+    if (this._bossMove != null && hideBoss)
     {
       this._bossMove.gameObject.SetActive(false);
-      this._bossMove = (Transform) null;
+      this._bossMove = null;
     }
     if (locationNumber <= 0)
       return;
@@ -95,7 +95,7 @@ public class LevelSelectMenu : CurrencyMenu
 
   public void Setup(bool needScroll = true)
   {
-    this._openBaloon = (RectTransform) null;
+    this._openBaloon = null;
     for (int index1 = 0; index1 < this.buttons.Length; ++index1)
     {
       int locationNumber = index1 / 30;
@@ -116,8 +116,8 @@ public class LevelSelectMenu : CurrencyMenu
     }
     this.currButton = this.buttons[GameLogic.levelLocationNumber];
     int index2 = GameLogic.levelLocationNumber - 1;
-    this.prevButton = index2 < 0 ? (LevelButtonNew) null : this.buttons[index2];
-    if ((UnityEngine.Object) this.flags != (UnityEngine.Object) null)
+    this.prevButton = index2 < 0 ? null : this.buttons[index2];
+    if (this.flags != null)
       this.flags.ShowFlag(index2);
     // num1 is the location of the current level. Enough stars auto-unlock it and start the balloon
     // animation instead of the normal placement.
@@ -144,13 +144,13 @@ public class LevelSelectMenu : CurrencyMenu
         if (LevelSelectMenu.needMove)
         {
           this._time = 1f;
-          this.currButton = (LevelButtonNew) null;
+          this.currButton = null;
           // index2 is moved back one step so the boss loop below starts at the level just left,
           // matching the animation.
           --index2;
         }
       }
-      else if (LevelSelectMenu.needMove && (UnityEngine.Object) this.prevButton != (UnityEngine.Object) null)
+      else if (LevelSelectMenu.needMove && this.prevButton != null)
       {
         this._time = 1f;
         this.currButton.SetStarCount(-1);
@@ -171,7 +171,7 @@ public class LevelSelectMenu : CurrencyMenu
         component.anchorMin = anchorMax;
         this.myAvatar.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
       }
-      this._bossMove = (Transform) null;
+      this._bossMove = null;
       this._bossMoveTo = -1;
       BOSS_TYPE[] bossTypeArray = new BOSS_TYPE[5]
       {
@@ -198,7 +198,7 @@ public class LevelSelectMenu : CurrencyMenu
             this.bossAvatars[index1].GetComponent<RectTransform>().anchorMax = anchorMax;
             component.anchorMin = anchorMax;
             this.bossAvatars[index1].GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
-            this._bossMove = (Transform) this.bossAvatars[index1];
+            this._bossMove = this.bossAvatars[index1];
             ++levelIndex;
             for (; levelIndex < 120; ++levelIndex)
             {
@@ -235,7 +235,7 @@ public class LevelSelectMenu : CurrencyMenu
         // The unlock button only appears after the last level of the previous location has been
         // scored.
         locationLock.unlockButton.SetActive(APvDZ_Progress.GetLevelPoints(index3 - 1, 29) > 0);
-        locationLock.starLabels.text = APvDZ_Progress.GetStarCount().ToString() + "/" + (object) CONST.LOCATION_START_PRICE[index3];
+        locationLock.starLabels.text = APvDZ_Progress.GetStarCount().ToString() + "/" + CONST.LOCATION_START_PRICE[index3];
         if (index3 < 3)
         {
           if (Upgrade.WasLocationUnlocked(index3))
@@ -259,15 +259,15 @@ public class LevelSelectMenu : CurrencyMenu
           locationLock.baloon.gameObject.SetActive(false);
       }
       // A move stays pending only if one of the branches above started the animation timer.
-      LevelSelectMenu.needMove = (double) this._time > 0.0;
+      LevelSelectMenu.needMove = this._time > 0.0f;
       if (needScroll)
       {
         float aspect = (float) UnityEngine.Screen.width / (float) UnityEngine.Screen.height;
         float t;
-        if ((UnityEngine.Object) this.currButton != (UnityEngine.Object) null)
+        if (this.currButton != null)
         {
           t = this.currButton.GetComponent<RectTransform>().anchorMin.x;
-          if ((UnityEngine.Object) this.prevButton != (UnityEngine.Object) null)
+          if (this.prevButton != null)
             t = 0.5f * (t + this.prevButton.GetComponent<RectTransform>().anchorMin.x);
         }
         else
@@ -284,7 +284,7 @@ public class LevelSelectMenu : CurrencyMenu
       }
       // The opening hole animation only plays on the very first level, and only once, guarded by
       // CameraHorFOV.needAnim.
-      if (!((UnityEngine.Object) this.currButton == (UnityEngine.Object) this.buttons[0]) || !CameraHorFOV.needAnim)
+      if (this.currButton != this.buttons[0] || !CameraHorFOV.needAnim)
         return;
       this.hole.gameObject.SetActive(true);
       Material material = this.hole.material;
@@ -296,17 +296,17 @@ public class LevelSelectMenu : CurrencyMenu
   private IEnumerator Hole(float time)
   {
     // Waits two frames so the hole is drawn fully covered before the reveal starts.
-    yield return (object) new WaitForEndOfFrame();
-    yield return (object) new WaitForEndOfFrame();
+    yield return new WaitForEndOfFrame();
+    yield return new WaitForEndOfFrame();
     Material holeMaterial = this.hole.material;
     holeMaterial.SetFloat("_Cutoff", 0.0f);
-    while ((double) time > 0.0)
+    while (time > 0.0f)
     {
       time -= Time.deltaTime;
       // The cutoff rises from 0 to 1 with an ease-out over the given time, then level 0's briefing
       // opens.
       holeMaterial.SetFloat("_Cutoff", 1f - Easing.EaseOutCubic(time));
-      yield return (object) new WaitForEndOfFrame();
+      yield return new WaitForEndOfFrame();
     }
     this.hole.gameObject.SetActive(false);
     CameraHorFOV.needAnim = false;
@@ -316,16 +316,16 @@ public class LevelSelectMenu : CurrencyMenu
   public override void Update()
   {
     base.Update();
-    this.lockInput.SetActive((double) this._time > 0.0);
+    this.lockInput.SetActive(this._time > 0.0f);
     if (--this._scroll >= 0)
     {
       float num1 = (float) UnityEngine.Screen.width / (float) UnityEngine.Screen.height;
       float t;
-      if ((UnityEngine.Object) this.currButton != (UnityEngine.Object) null)
+      if (this.currButton != null)
       {
         Vector2 anchorMin = this.currButton.GetComponent<RectTransform>().anchorMin;
         t = anchorMin.x;
-        if ((UnityEngine.Object) this.prevButton != (UnityEngine.Object) null)
+        if (this.prevButton != null)
           t = 0.5f * (t + this.prevButton.GetComponent<RectTransform>().anchorMin.x);
       }
       else
@@ -338,15 +338,15 @@ public class LevelSelectMenu : CurrencyMenu
       this.mapScroll.normalizedPosition = vector2;
       this.ScrollMap(vector2);
     }
-    if ((double) this._time <= 0.0)
+    if (this._time <= 0.0f)
       return;
     this._time -= Time.deltaTime / 2.75f;
     // The level the marker is leaving: flat index of the current level minus one (location * 30 +
     // level - 1), used for the boss path and the previous button's stars.
     int levelNumber = GameLogic.locationNumber * 30 + GameLogic.levelNumber - 1;
-    if ((double) this._time <= 0.25 && (UnityEngine.Object) this.currButton != (UnityEngine.Object) null)
+    if (this._time <= 0.25f && this.currButton != null)
       this.currButton.SetStarCount(0);
-    if ((UnityEngine.Object) this._bossMove != (UnityEngine.Object) null)
+    if (this._bossMove != null)
     {
       if (this._bossMoveTo >= 0)
       {
@@ -375,7 +375,7 @@ public class LevelSelectMenu : CurrencyMenu
         this._bossMove.localScale = (Vector3.up + Vector3.right) * Mathf.Max(num2, 0.0f) + Vector3.forward;
       }
     }
-    if ((UnityEngine.Object) this._openBaloon != (UnityEngine.Object) null)
+    if (this._openBaloon != null)
     {
       // Smoothstep applied three times: the balloon stays near its resting place for most of the
       // move, then lifts off quickly. It rises 1300 units as num4 goes from 1 to 0.
@@ -384,7 +384,7 @@ public class LevelSelectMenu : CurrencyMenu
       float num3 = (3f - 2f * num2) * num2 * num2;
       float num4 = (3f - 2f * num3) * num3 * num3;
       this._openBaloon.anchoredPosition = (Vector2) (Vector3.up * 1300f * (1f - num4));
-      this._openLocationDark.gameObject.SetActive((double) num4 > 0.0);
+      this._openLocationDark.gameObject.SetActive(num4 > 0.0f);
       Rect uvRect = this._openLocationDark.uvRect;
       // The dark overlay slides left by the same eased amount and is hidden once num4 reaches 0.
       uvRect.x = num4 - 1f;
@@ -392,23 +392,23 @@ public class LevelSelectMenu : CurrencyMenu
     }
     // The move ends when _time reaches 0. When there is no target button (the next location is
     // still locked), it ends early, once 0.275 of the move has passed.
-    if ((double) this._time <= 0.0 || (double) this._time < 0.725 && (UnityEngine.Object) this.currButton == (UnityEngine.Object) null)
+    if (this._time <= 0.0f || this._time < 0.725f && this.currButton == null)
     {
       this._time = 0.0f;
       LevelSelectMenu.needMove = false;
-      if ((UnityEngine.Object) this.currButton != (UnityEngine.Object) null)
+      if (this.currButton != null)
       {
         Discount.StartNext();
         Discount.RemoveUnavailable();
         if (Discount.isNew)
         {
           Discount.isNew = false;
-          this.OpenHotDeal(Discount.list.Length - 1, (Action) (() => this.PlayLevel(GameLogic.levelLocationNumber)));
+          this.OpenHotDeal(Discount.list.Length - 1, () => this.PlayLevel(GameLogic.levelLocationNumber));
         }
         else
           this.PlayLevel(GameLogic.levelLocationNumber);
       }
-      if ((UnityEngine.Object) this._bossMove != (UnityEngine.Object) null)
+      if (this._bossMove != null)
       {
         if (this._bossMoveTo >= 0)
           this._bossMove.position = this.buttons[this._bossMoveTo].transform.position;
@@ -416,12 +416,12 @@ public class LevelSelectMenu : CurrencyMenu
           this._bossMove.gameObject.SetActive(false);
       }
     }
-    if (!((UnityEngine.Object) this.currButton != (UnityEngine.Object) null))
+    if (this.currButton == null)
       return;
     // When the level left behind is the last of its location and no boss is walking, the previous
     // button shows its full stars at once. Otherwise stars count up one for each fifth of the
     // move.
-    if ((levelNumber + 1) % 30 == 0 && (UnityEngine.Object) this._bossMove == (UnityEngine.Object) null)
+    if ((levelNumber + 1) % 30 == 0 && this._bossMove == null)
       this.prevButton.SetStarCount(APvDZ_Progress.GetLevelStars(levelNumber / 30, levelNumber % 30));
     else
       this.prevButton.SetStarCount(Mathf.Min(APvDZ_Progress.GetLevelStars(levelNumber / 30, levelNumber % 30), (int) ((1.0 - (double) this._time) * 5.0)));
@@ -448,15 +448,15 @@ public class LevelSelectMenu : CurrencyMenu
 
   public void OnDisable()
   {
-    if ((UnityEngine.Object) this.locationMapNew != (UnityEngine.Object) null)
+    if (this.locationMapNew != null)
       this.locationMapNew.gameObject.SetActive(false);
     new AndroidJavaClass("com.unity3d.player.UnityPlayerActivity").CallStatic("hideGiftButton2");
-    print((object) "===LevelSelectMenu==OnDisable======");
+    print("===LevelSelectMenu==OnDisable======");
   }
 
   public void OpenShop(int tab)
   {
-    this.shopMenu.OpenWithBack((BaseMenu) this);
+    this.shopMenu.OpenWithBack(this);
     this.shopMenu.OpenTab(tab);
   }
 
@@ -470,11 +470,11 @@ public class LevelSelectMenu : CurrencyMenu
 
   public void PlayLevel(int number)
   {
-    Debug.Log((object) ("PlayLevel " + (object) number));
+    Debug.Log("PlayLevel " + number);
     this.briefingMenu.Setup(number);
-    this.briefingMenu.OpenWithBack((BaseMenu) this);
+    this.briefingMenu.OpenWithBack(this);
     if (Upgrade.GetLifes() <= 0)
-      new AndroidJavaClass("com.unity3d.player.UnityPlayerActivity").CallStatic("showFreeAdLife", (object) this.transform.name);
+      new AndroidJavaClass("com.unity3d.player.UnityPlayerActivity").CallStatic("showFreeAdLife", this.transform.name);
   }
 
   private static Vector3 CalculateBezier(Vector3 outPoint, Vector3 inPoint, Vector3 outTangent, Vector3 inTangent, float value)
@@ -491,7 +491,7 @@ public class LevelSelectMenu : CurrencyMenu
   {
     // Returns to the main menu only when this menu is the one on top: as the active popup, or as
     // the active menu with no popup open.
-    if (this.popup && (UnityEngine.Object) BaseMenu._activePopupMenu == (UnityEngine.Object) this || (UnityEngine.Object) BaseMenu._activePopupMenu == (UnityEngine.Object) null && !this.popup && (UnityEngine.Object) BaseMenu._activeMenu == (UnityEngine.Object) this)
+    if (this.popup && BaseMenu._activePopupMenu == this || BaseMenu._activePopupMenu == null && !this.popup && BaseMenu._activeMenu == this)
       this.mainMenu.Open();
     GameLogic.showad(0);
   }
@@ -499,7 +499,7 @@ public class LevelSelectMenu : CurrencyMenu
   public override void Awake()
   {
     base.Awake();
-    Discount.onChange += new Action<Discount[]>(this.OnChange);
+    Discount.onChange += this.OnChange;
     this.OnChange(Discount.list);
     this.hidButton();
   }
@@ -509,24 +509,24 @@ public class LevelSelectMenu : CurrencyMenu
     Transform[] componentsInChildren = GameObject.Find("Canvas").transform.GetComponentsInChildren<Transform>();
     for (int index = 0; index < componentsInChildren.Length; ++index)
     {
-      if ((bool) (UnityEngine.Object) componentsInChildren[index].GetComponent<Button>())
+      if (componentsInChildren[index].GetComponent<Button>())
       {
-        print((object) componentsInChildren[index].name);
+        print(componentsInChildren[index].name);
         Button component = componentsInChildren[index].GetComponent<Button>();
         if (component.onClick.GetPersistentEventCount() > 0)
         {
           for (int persistentEventCount = 0; persistentEventCount < component.onClick.GetPersistentEventCount(); ++persistentEventCount)
           {
-            if (!(componentsInChildren[index].name != "HotDeal1"))
+            if (componentsInChildren[index].name == "HotDeal1")
             {
-              print((object) ("jjjj:" + (object) persistentEventCount));
-              print((object) ("hide btn--" + component.onClick.GetPersistentMethodName(persistentEventCount)));
+              print("jjjj:" + persistentEventCount);
+              print("hide btn--" + component.onClick.GetPersistentMethodName(persistentEventCount));
               component.gameObject.SetActive(false);
             }
             if (componentsInChildren[index].name == "OpenHotDeal")
             {
-              print((object) ("jjjj:" + (object) persistentEventCount));
-              print((object) ("hide btn--" + component.onClick.GetPersistentMethodName(persistentEventCount)));
+              print("jjjj:" + persistentEventCount);
+              print("hide btn--" + component.onClick.GetPersistentMethodName(persistentEventCount));
               component.gameObject.SetActive(false);
             }
           }
@@ -537,7 +537,7 @@ public class LevelSelectMenu : CurrencyMenu
 
   private void OnChange(Discount[] discounts)
   {
-    Debug.Log((object) discounts.Length);
+    Debug.Log(discounts.Length);
     // Only two hot-deal slots exist. A slot is hidden when there is no discount for it.
     for (int index = 0; index < 2; ++index)
     {
@@ -554,30 +554,30 @@ public class LevelSelectMenu : CurrencyMenu
   public override void OnDestroy()
   {
     base.OnDestroy();
-    Discount.onChange -= new Action<Discount[]>(this.OnChange);
-    Upgrade.onChangeCoins -= new Action<int>(this.OnChangeCoins);
-    if ((UnityEngine.Object) Singleton<RequestsServer>.Instance != (UnityEngine.Object) null)
-      Singleton<RequestsServer>.Instance.onChangeState -= new Action<RequestsServer.STATE>(this.OnFBChangeState);
+    Discount.onChange -= this.OnChange;
+    Upgrade.onChangeCoins -= this.OnChangeCoins;
+    if (Singleton<RequestsServer>.Instance != null)
+      Singleton<RequestsServer>.Instance.onChangeState -= this.OnFBChangeState;
   }
 
   public void OpenHotDeal(int index)
   {
-    this.hotDealMenu.Show(index, (BaseMenu) this, (Action) null);
+    this.hotDealMenu.Show(index, this, null);
   }
 
   public void OpenHotDeal(int index, Action callback)
   {
-    this.hotDealMenu.Show(index, (BaseMenu) this, callback);
+    this.hotDealMenu.Show(index, this, callback);
   }
 
   public void OpenLocation(int index)
   {
-    this.openLocationWindow.Show(LocalizedTexts.values[index + 93].values[(int) Localization_APvDZ.language], APvDZ_Progress.GetStarCount().ToString() + "/" + (object) CONST.LOCATION_START_PRICE[index], false, true, true, (BaseMenu) this, (Action<bool>) (result =>
+    this.openLocationWindow.Show(LocalizedTexts.values[index + 93].values[(int) Localization_APvDZ.language], APvDZ_Progress.GetStarCount().ToString() + "/" + CONST.LOCATION_START_PRICE[index], false, true, true, this, result =>
     {
       if (!result)
         return;
       this.BuyUnlock();
-    }));
+    });
   }
 
   private bool _BuyUnlock()
@@ -593,7 +593,7 @@ public class LevelSelectMenu : CurrencyMenu
 
   private void BuyUnlock() {
     if (!this._BuyUnlock())
-      this.BuyPlantOrPowerup(CONST.PRICE_SPEC[8], (Func<bool>) (() => this._BuyUnlock()));
+      this.BuyPlantOrPowerup(CONST.PRICE_SPEC[8], () => this._BuyUnlock());
     }
 
   private void BuyPlantOrPowerup(int price, Func<bool> buyFunc)
@@ -606,12 +606,12 @@ public class LevelSelectMenu : CurrencyMenu
       if (num <= CONST.PRICE_COINS[index])
       {
         string[] strArray = LocalizedTexts.GetValue(TEXT_ID.NOT_ENOUGH_TEXT).Split('\n');
-        this.waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.NOT_ENOUGH_CAPTION), strArray[0] + (object) num + strArray[1] + "\n" + strArray[2] + (object) CONST.PRICE_COINS[index] + strArray[3], false, true, true, (BaseMenu) this, (Action<bool>) (ok =>
+        this.waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.NOT_ENOUGH_CAPTION), strArray[0] + num + strArray[1] + "\n" + strArray[2] + CONST.PRICE_COINS[index] + strArray[3], false, true, true, this, ok =>
         {
           if (!ok)
             return;
-          this.waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.PROC_WAIT), LocalizedTexts.GetValue(TEXT_ID.PROC_REQUEST), true, false, false, (BaseMenu) this, (Action<bool>) null);
-          this.waitMenu.BuyItem((APvDZ_ITEM) index, (Action<bool, int>) ((success, value1) =>
+          this.waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.PROC_WAIT), LocalizedTexts.GetValue(TEXT_ID.PROC_REQUEST), true, false, false, this, null);
+          this.waitMenu.BuyItem((APvDZ_ITEM) index, (success, value1) =>
           {
             if (success)
             {
@@ -621,12 +621,12 @@ public class LevelSelectMenu : CurrencyMenu
               buyFunc();
             }
             else
-              this.waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.PROC_FAIL), LocalizedTexts.GetValue(TEXT_ID.PROC_REQUEST_FAIL), false, true, false, (BaseMenu) this, (Action<bool>) (result =>
+              this.waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.PROC_FAIL), LocalizedTexts.GetValue(TEXT_ID.PROC_REQUEST_FAIL), false, true, false, this, result =>
               {
                 this.waitMenu.SetActive(false);
-              }));
-          }));
-        }));
+              });
+          });
+        });
         break;
       }
     }
@@ -636,8 +636,8 @@ public class LevelSelectMenu : CurrencyMenu
   {
     base.Start();
     this.OnChangeCoins(Upgrade.GetCoins());
-    Upgrade.onChangeCoins += new Action<int>(this.OnChangeCoins);
-    Singleton<RequestsServer>.Instance.onChangeState += new Action<RequestsServer.STATE>(this.OnFBChangeState);
+    Upgrade.onChangeCoins += this.OnChangeCoins;
+    Singleton<RequestsServer>.Instance.onChangeState += this.OnFBChangeState;
     this.OnFBChangeState(Singleton<RequestsServer>.Instance.state);
   }
 
@@ -649,7 +649,7 @@ public class LevelSelectMenu : CurrencyMenu
 
   private void OnEnable()
   {
-    print((object) "===LevelSelectMenu==OnEnable======");
+    print("===LevelSelectMenu==OnEnable======");
     new AndroidJavaClass("com.unity3d.player.UnityPlayerActivity").CallStatic("showGiftButton2");
     this.locationMapNew.gameObject.SetActive(true);
     GameLogic.showad(1);
@@ -669,11 +669,11 @@ public class LevelSelectMenu : CurrencyMenu
     // entry.
     if (this.friendAvatars.Length < places.Length)
     {
-      List<FriendAvatar> list = new List<FriendAvatar>((IEnumerable<FriendAvatar>) this.friendAvatars);
+      List<FriendAvatar> list = new List<FriendAvatar>(this.friendAvatars);
       int num = places.Length - this.friendAvatars.Length;
       for (int index = 0; index < num; ++index)
       {
-        FriendAvatar friendAvatar = UnityEngine.Object.Instantiate((UnityEngine.Object) this.friendAvatars[0]) as FriendAvatar;
+        FriendAvatar friendAvatar = UnityEngine.Object.Instantiate(this.friendAvatars[0]) as FriendAvatar;
         friendAvatar.rectTransform.parent = this.friendAvatars[0].rectTransform.parent;
         friendAvatar.rectTransform.localScale = this.friendAvatars[0].rectTransform.localScale;
         friendAvatar.rectTransform.position = this.friendAvatars[0].rectTransform.position;
@@ -718,7 +718,7 @@ public class LevelSelectMenu : CurrencyMenu
       else
         this.friendAvatars[index1].gameObject.SetActive(false);
     }
-    this.myAvatar.texture = (Texture) Singleton<RequestsServer>.Instance.GetPlayerAvatar();
+    this.myAvatar.texture = Singleton<RequestsServer>.Instance.GetPlayerAvatar();
   }
 
   private void RefillLifes(bool result) {
@@ -730,16 +730,16 @@ public class LevelSelectMenu : CurrencyMenu
     }
     else
     {
-      Debug.Log((object) AMAlerts.Show(LocalizedTexts.GetValue(TEXT_ID.NOT_ENOUGH_MEDAL_CAPTION), LocalizedTexts.GetValue(TEXT_ID.NOT_ENOUGH_MEDAL_TEXT), new string[2]
+      Debug.Log(AMAlerts.Show(LocalizedTexts.GetValue(TEXT_ID.NOT_ENOUGH_MEDAL_CAPTION), LocalizedTexts.GetValue(TEXT_ID.NOT_ENOUGH_MEDAL_TEXT), new string[2]
       {
         LocalizedTexts.GetValue(TEXT_ID.CANCEL),
         LocalizedTexts.GetValue(TEXT_ID.BUY_BUTTON)
-      }, (Action<int>) (index =>
+      }, index =>
       {
         if (index != 1)
           return;
-        this.waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.PROC_WAIT), LocalizedTexts.GetValue(TEXT_ID.PROC_REQUEST), true, false, false, (BaseMenu) this, (Action<bool>) null);
-        this.waitMenu.BuyItem(APvDZ_ITEM.STACK, (Action<bool, int>) ((success, value1) =>
+        this.waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.PROC_WAIT), LocalizedTexts.GetValue(TEXT_ID.PROC_REQUEST), true, false, false, this, null);
+        this.waitMenu.BuyItem(APvDZ_ITEM.STACK, (success, value1) =>
         {
           if (success)
           {
@@ -750,9 +750,9 @@ public class LevelSelectMenu : CurrencyMenu
             this.waitMenu.SetActive(false);
           }
           else
-            this.waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.PROC_FAIL), LocalizedTexts.GetValue(TEXT_ID.PROC_REQUEST_FAIL), false, true, false, (BaseMenu) this, (Action<bool>) (result1 => {}));
-        }));
-      })));
+            this.waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.PROC_FAIL), LocalizedTexts.GetValue(TEXT_ID.PROC_REQUEST_FAIL), false, true, false, this, result1 => {});
+        });
+      }));
     }
   }
 }
