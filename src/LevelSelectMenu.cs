@@ -75,9 +75,9 @@ public class LevelSelectMenu : CurrencyMenu
   public override void SetActive(bool value)
   {
     // Setup runs only when the menu goes from hidden to shown, not on repeated SetActive(true).
-    bool flag = !this.gameObject.activeInHierarchy;
+    bool wasHidden = !this.gameObject.activeInHierarchy;
     base.SetActive(value);
-    if (!value || !flag)
+    if (!value || !wasHidden)
       return;
     this.Setup();
     if (!LevelSelectMenu.needMove)
@@ -96,15 +96,15 @@ public class LevelSelectMenu : CurrencyMenu
   public void Setup(bool needScroll = true)
   {
     this._openBaloon = null;
-    for (int index1 = 0; index1 < this.buttons.Length; ++index1)
+    for (int i = 0; i < this.buttons.Length; ++i)
     {
-      int locationNumber = index1 / 30;
-      int levelNumber = index1 % 30;
-      LevelButtonNew button = this.buttons[index1];
+      int locationNumber = i / 30;
+      int levelNumber = i % 30;
+      LevelButtonNew button = this.buttons[i];
       // A level is shown as reachable if it is the first one, already scored, or directly after a
       // scored level. For level 0 of a location, that means after level 29 of the previous
       // location.
-      if (index1 == 0 || APvDZ_Progress.GetLevelPoints(locationNumber, levelNumber) > 0 || index1 > 0 && (levelNumber > 0 && APvDZ_Progress.GetLevelPoints(locationNumber, levelNumber - 1) > 0 || levelNumber == 0 && APvDZ_Progress.GetLevelPoints(locationNumber - 1, 29) > 0))
+      if (i == 0 || APvDZ_Progress.GetLevelPoints(locationNumber, levelNumber) > 0 || i > 0 && (levelNumber > 0 && APvDZ_Progress.GetLevelPoints(locationNumber, levelNumber - 1) > 0 || levelNumber == 0 && APvDZ_Progress.GetLevelPoints(locationNumber - 1, 29) > 0))
       {
         // The current level only advances within the first three locations.
         if (locationNumber < 3)
@@ -115,14 +115,14 @@ public class LevelSelectMenu : CurrencyMenu
         button.SetStarCount(-1);
     }
     this.currButton = this.buttons[GameLogic.levelLocationNumber];
-    int index2 = GameLogic.levelLocationNumber - 1;
-    this.prevButton = index2 < 0 ? null : this.buttons[index2];
+    int prevIndex = GameLogic.levelLocationNumber - 1;
+    this.prevButton = prevIndex < 0 ? null : this.buttons[prevIndex];
     if (this.flags != null)
-      this.flags.ShowFlag(index2);
-    // num1 is the location of the current level. Enough stars auto-unlock it and start the balloon
+      this.flags.ShowFlag(prevIndex);
+    // The location of the current level. Enough stars auto-unlock it and start the balloon
     // animation instead of the normal placement.
-    int num1 = (index2 + 1) / 30;
-    if (!Upgrade.WasLocationUnlocked(num1) && num1 < 3 && APvDZ_Progress.GetStarCount() >= CONST.LOCATION_START_PRICE[num1])
+    int location = (prevIndex + 1) / 30;
+    if (!Upgrade.WasLocationUnlocked(location) && location < 3 && APvDZ_Progress.GetStarCount() >= CONST.LOCATION_START_PRICE[location])
     {
       LevelSelectMenu.needMove = true;
       this.OpenLocation(Upgrade.UnlockNextLocation(true), false, true);
@@ -133,7 +133,7 @@ public class LevelSelectMenu : CurrencyMenu
       // Location still locked: the marker is parked on the previous button and the current button
       // is hidden. With needMove there is no walk target, so the move only plays the boss and
       // balloon animations.
-      if (!Upgrade.WasLocationUnlocked((index2 + 1) / 30))
+      if (!Upgrade.WasLocationUnlocked((prevIndex + 1) / 30))
       {
         this.currButton.SetStarCount(-1);
         RectTransform component1 = this.myAvatar.GetComponent<RectTransform>();
@@ -145,9 +145,9 @@ public class LevelSelectMenu : CurrencyMenu
         {
           this._time = 1f;
           this.currButton = null;
-          // index2 is moved back one step so the boss loop below starts at the level just left,
+          // prevIndex is moved back one step so the boss loop below starts at the level just left,
           // matching the animation.
-          --index2;
+          --prevIndex;
         }
       }
       else if (LevelSelectMenu.needMove && this.prevButton != null)
@@ -161,7 +161,7 @@ public class LevelSelectMenu : CurrencyMenu
         component.anchorMin = anchorMax2;
         this.myAvatar.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
         // Same shift: bosses are placed for the level the marker is walking from.
-        --index2;
+        --prevIndex;
       }
       else
       {
@@ -184,25 +184,25 @@ public class LevelSelectMenu : CurrencyMenu
       // For each boss, if the level just left is one of its stops and has points, the boss is
       // placed there and _bossMove/_bossMoveTo are set to its next stop, which drives the walk in
       // Update. Otherwise it is parked at its next stop ahead.
-      for (int index1 = 0; index1 < 5; ++index1)
+      for (int boss = 0; boss < 5; ++boss)
       {
-        int levelIndex = index2 + 1;
-        if (CONST.MUST_BOSS_DIE(bossTypeArray[index1], levelIndex / 30, levelIndex % 30) || CONST.MUST_BOSS_RETIRE(bossTypeArray[index1], levelIndex / 30, levelIndex % 30))
+        int levelIndex = prevIndex + 1;
+        if (CONST.MUST_BOSS_DIE(bossTypeArray[boss], levelIndex / 30, levelIndex % 30) || CONST.MUST_BOSS_RETIRE(bossTypeArray[boss], levelIndex / 30, levelIndex % 30))
         {
           // Bosses at level 88 or later do not walk.
           if (APvDZ_Progress.GetLevelPoints(levelIndex / 30, levelIndex % 30) > 0 && levelIndex < 88)
           {
-            this.bossAvatars[index1].gameObject.SetActive(true);
-            RectTransform component = this.bossAvatars[index1].GetComponent<RectTransform>();
+            this.bossAvatars[boss].gameObject.SetActive(true);
+            RectTransform component = this.bossAvatars[boss].GetComponent<RectTransform>();
             Vector2 anchorMax = this.buttons[levelIndex].GetComponent<RectTransform>().anchorMax;
-            this.bossAvatars[index1].GetComponent<RectTransform>().anchorMax = anchorMax;
+            this.bossAvatars[boss].GetComponent<RectTransform>().anchorMax = anchorMax;
             component.anchorMin = anchorMax;
-            this.bossAvatars[index1].GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
-            this._bossMove = this.bossAvatars[index1];
+            this.bossAvatars[boss].GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
+            this._bossMove = this.bossAvatars[boss];
             ++levelIndex;
             for (; levelIndex < 120; ++levelIndex)
             {
-              if (CONST.MUST_BOSS_DIE(bossTypeArray[index1], levelIndex / 30, levelIndex % 30) || CONST.MUST_BOSS_RETIRE(bossTypeArray[index1], levelIndex / 30, levelIndex % 30))
+              if (CONST.MUST_BOSS_DIE(bossTypeArray[boss], levelIndex / 30, levelIndex % 30) || CONST.MUST_BOSS_RETIRE(bossTypeArray[boss], levelIndex / 30, levelIndex % 30))
               {
                 this._bossMoveTo = levelIndex;
                 break;
@@ -213,32 +213,32 @@ public class LevelSelectMenu : CurrencyMenu
         }
         for (; levelIndex < 120; ++levelIndex)
         {
-          if (CONST.MUST_BOSS_DIE(bossTypeArray[index1], levelIndex / 30, levelIndex % 30) || CONST.MUST_BOSS_RETIRE(bossTypeArray[index1], levelIndex / 30, levelIndex % 30))
+          if (CONST.MUST_BOSS_DIE(bossTypeArray[boss], levelIndex / 30, levelIndex % 30) || CONST.MUST_BOSS_RETIRE(bossTypeArray[boss], levelIndex / 30, levelIndex % 30))
           {
-            this.bossAvatars[index1].gameObject.SetActive(true);
-            RectTransform component = this.bossAvatars[index1].GetComponent<RectTransform>();
+            this.bossAvatars[boss].gameObject.SetActive(true);
+            RectTransform component = this.bossAvatars[boss].GetComponent<RectTransform>();
             Vector2 anchorMax = this.buttons[levelIndex].GetComponent<RectTransform>().anchorMax;
-            this.bossAvatars[index1].GetComponent<RectTransform>().anchorMax = anchorMax;
+            this.bossAvatars[boss].GetComponent<RectTransform>().anchorMax = anchorMax;
             component.anchorMin = anchorMax;
-            this.bossAvatars[index1].GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
+            this.bossAvatars[boss].GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
             break;
           }
         }
         // Hidden when there is no further stop within the first 90 levels, or when that stop has
         // already been scored.
         if (levelIndex >= 90 || APvDZ_Progress.GetLevelPoints(levelIndex / 30, levelIndex % 30) > 0)
-          this.bossAvatars[index1].gameObject.SetActive(false);
+          this.bossAvatars[boss].gameObject.SetActive(false);
       }
-      for (int index3 = 1; index3 < this.locationLocks.Length; ++index3)
+      for (int i = 1; i < this.locationLocks.Length; ++i)
       {
-        LevelSelectMenu.LocationLock locationLock = this.locationLocks[index3];
+        LevelSelectMenu.LocationLock locationLock = this.locationLocks[i];
         // The unlock button only appears after the last level of the previous location has been
         // scored.
-        locationLock.unlockButton.SetActive(APvDZ_Progress.GetLevelPoints(index3 - 1, 29) > 0);
-        locationLock.starLabels.text = APvDZ_Progress.GetStarCount().ToString() + "/" + CONST.LOCATION_START_PRICE[index3];
-        if (index3 < 3)
+        locationLock.unlockButton.SetActive(APvDZ_Progress.GetLevelPoints(i - 1, 29) > 0);
+        locationLock.starLabels.text = APvDZ_Progress.GetStarCount().ToString() + "/" + CONST.LOCATION_START_PRICE[i];
+        if (i < 3)
         {
-          if (Upgrade.WasLocationUnlocked(index3))
+          if (Upgrade.WasLocationUnlocked(i))
           {
             locationLock.baloon.gameObject.SetActive(false);
             locationLock.dark.gameObject.SetActive(false);
@@ -250,7 +250,7 @@ public class LevelSelectMenu : CurrencyMenu
             locationLock.dark.gameObject.SetActive(true);
             Rect uvRect = locationLock.dark.uvRect;
             // The overlay starts shifted (x = 1) while the previous location is also locked.
-            uvRect.x = !Upgrade.WasLocationUnlocked(index3 - 1) ? 1f : 0.0f;
+            uvRect.x = !Upgrade.WasLocationUnlocked(i - 1) ? 1f : 0.0f;
             locationLock.dark.uvRect = uvRect;
           }
           locationLock.baloon.anchoredPosition = Vector2.zero;
@@ -319,7 +319,7 @@ public class LevelSelectMenu : CurrencyMenu
     this.lockInput.SetActive(this._time > 0.0f);
     if (--this._scroll >= 0)
     {
-      float num1 = (float) UnityEngine.Screen.width / (float) UnityEngine.Screen.height;
+      float aspect = (float) UnityEngine.Screen.width / (float) UnityEngine.Screen.height;
       float t;
       if (this.currButton != null)
       {
@@ -333,7 +333,7 @@ public class LevelSelectMenu : CurrencyMenu
       // Same scroll mapping as in Setup. It runs for two frames after SetActive (_scroll = 2) so
       // it still applies once the layout has settled.
       float num2 = t * 1.3333334f;
-      float num3 = Mathf.Clamp01(num2 * 24f / (24f - num1) - 0.5f * num1 / 24f);
+      float num3 = Mathf.Clamp01(num2 * 24f / (24f - aspect) - 0.5f * aspect / 24f);
       Vector2 vector2 = num3 * Vector2.right;
       this.mapScroll.normalizedPosition = vector2;
       this.ScrollMap(vector2);
@@ -462,10 +462,10 @@ public class LevelSelectMenu : CurrencyMenu
 
   public void ScrollMap(Vector2 value)
   {
-    float num = (float) ((double) UnityEngine.Screen.width / (double) UnityEngine.Screen.height);
+    float aspect = (float) ((double) UnityEngine.Screen.width / (double) UnityEngine.Screen.height);
     // Converts the normalized scroll into an offset for the parallax map, in the same
     // 24-screen-height units, scaled by 10.24.
-    this.locationMapNew.Scroll(((float) ((double) value.x * ((double) num - 24.0) - (double) num * 0.5) + 0.5f) * 10.24f);
+    this.locationMapNew.Scroll(((float) ((double) value.x * ((double) aspect - 24.0) - (double) aspect * 0.5) + 0.5f) * 10.24f);
   }
 
   public void PlayLevel(int number)
@@ -515,18 +515,18 @@ public class LevelSelectMenu : CurrencyMenu
         Button component = componentsInChildren[index].GetComponent<Button>();
         if (component.onClick.GetPersistentEventCount() > 0)
         {
-          for (int persistentEventCount = 0; persistentEventCount < component.onClick.GetPersistentEventCount(); ++persistentEventCount)
+          for (int j = 0; j < component.onClick.GetPersistentEventCount(); ++j)
           {
             if (componentsInChildren[index].name == "HotDeal1")
             {
-              print("jjjj:" + persistentEventCount);
-              print("hide btn--" + component.onClick.GetPersistentMethodName(persistentEventCount));
+              print("jjjj:" + j);
+              print("hide btn--" + component.onClick.GetPersistentMethodName(j));
               component.gameObject.SetActive(false);
             }
             if (componentsInChildren[index].name == "OpenHotDeal")
             {
-              print("jjjj:" + persistentEventCount);
-              print("hide btn--" + component.onClick.GetPersistentMethodName(persistentEventCount));
+              print("jjjj:" + j);
+              print("hide btn--" + component.onClick.GetPersistentMethodName(j));
               component.gameObject.SetActive(false);
             }
           }
@@ -582,8 +582,8 @@ public class LevelSelectMenu : CurrencyMenu
 
   private bool _BuyUnlock()
   {
-    int num = CONST.PRICE_SPEC[8];
-    if (Upgrade.SpendCoins(num))
+    int price = CONST.PRICE_SPEC[8];
+    if (Upgrade.SpendCoins(price))
     {
       this.OpenLocation(Upgrade.UnlockNextLocation(true), true);
       return true;
@@ -600,13 +600,13 @@ public class LevelSelectMenu : CurrencyMenu
   {
     // The shortfall picks the smallest coin pack from PRICE_COINS[0..4] that covers it. If no pack
     // is big enough, nothing is shown.
-    int num = price - Upgrade.GetCoins();
+    int needCoins = price - Upgrade.GetCoins();
     for (int index = 0; index <= 4; ++index)
     {
-      if (num <= CONST.PRICE_COINS[index])
+      if (needCoins <= CONST.PRICE_COINS[index])
       {
         string[] strArray = LocalizedTexts.GetValue(TEXT_ID.NOT_ENOUGH_TEXT).Split('\n');
-        this.waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.NOT_ENOUGH_CAPTION), strArray[0] + num + strArray[1] + "\n" + strArray[2] + CONST.PRICE_COINS[index] + strArray[3], false, true, true, this, ok =>
+        this.waitMenu.Show(LocalizedTexts.GetValue(TEXT_ID.NOT_ENOUGH_CAPTION), strArray[0] + needCoins + strArray[1] + "\n" + strArray[2] + CONST.PRICE_COINS[index] + strArray[3], false, true, true, this, ok =>
         {
           if (!ok)
             return;
@@ -657,9 +657,9 @@ public class LevelSelectMenu : CurrencyMenu
 
   protected void OnChangeCoins(int value)
   {
-    int num = Upgrade.GetShopEnabledSpecCount(value) + Upgrade.GetShopEnabledPlantCount(value);
-    this.shopCount.transform.parent.gameObject.SetActive(num > 0);
-    this.shopCount.text = num.ToString();
+    int count = Upgrade.GetShopEnabledSpecCount(value) + Upgrade.GetShopEnabledPlantCount(value);
+    this.shopCount.transform.parent.gameObject.SetActive(count > 0);
+    this.shopCount.text = count.ToString();
   }
 
   private void OnFBChangeState(RequestsServer.STATE state)
@@ -670,8 +670,8 @@ public class LevelSelectMenu : CurrencyMenu
     if (this.friendAvatars.Length < places.Length)
     {
       List<FriendAvatar> list = new List<FriendAvatar>(this.friendAvatars);
-      int num = places.Length - this.friendAvatars.Length;
-      for (int index = 0; index < num; ++index)
+      int missing = places.Length - this.friendAvatars.Length;
+      for (int index = 0; index < missing; ++index)
       {
         FriendAvatar friendAvatar = UnityEngine.Object.Instantiate(this.friendAvatars[0]) as FriendAvatar;
         friendAvatar.rectTransform.parent = this.friendAvatars[0].rectTransform.parent;
@@ -686,37 +686,37 @@ public class LevelSelectMenu : CurrencyMenu
     for (int index = 0; index < this.friendAvatars.Length; ++index)
       this.friendAvatars[index].rectTransform.SetSiblingIndex(0);
     Dictionary<int, int> dictionary = new Dictionary<int, int>();
-    for (int index1 = 0; index1 < this.friendAvatars.Length; ++index1)
+    for (int i = 0; i < this.friendAvatars.Length; ++i)
     {
-      if (index1 < places.Length)
+      if (i < places.Length)
       {
-        if (dictionary.ContainsKey(places[index1].place))
-          ++dictionary[places[index1].place];
+        if (dictionary.ContainsKey(places[i].place))
+          ++dictionary[places[i].place];
         else
-          dictionary.Add(places[index1].place, GameLogic.locationNumber * 30 + GameLogic.levelNumber == places[index1].place ? 1 : 0);
+          dictionary.Add(places[i].place, GameLogic.locationNumber * 30 + GameLogic.levelNumber == places[i].place ? 1 : 0);
         // At most three markers (the player plus friends) are shown on one button. The rest are
         // hidden.
-        if (dictionary[places[index1].place] >= 3)
+        if (dictionary[places[i].place] >= 3)
         {
-          this.friendAvatars[index1].gameObject.SetActive(false);
+          this.friendAvatars[i].gameObject.SetActive(false);
         }
         else
         {
-          this.friendAvatars[index1].gameObject.SetActive(true);
-          this.friendAvatars[index1].image.texture = places[index1].avatar;
-          RectTransform rectTransform = this.friendAvatars[index1].rectTransform;
-          Vector2 anchorMax = this.buttons[places[index1].place].GetComponent<RectTransform>().anchorMax;
-          this.friendAvatars[index1].rectTransform.anchorMax = anchorMax;
+          this.friendAvatars[i].gameObject.SetActive(true);
+          this.friendAvatars[i].image.texture = places[i].avatar;
+          RectTransform rectTransform = this.friendAvatars[i].rectTransform;
+          Vector2 anchorMax = this.buttons[places[i].place].GetComponent<RectTransform>().anchorMax;
+          this.friendAvatars[i].rectTransform.anchorMax = anchorMax;
           rectTransform.anchorMin = anchorMax;
-          this.friendAvatars[index1].rectTransform.anchoredPosition = Vector2.zero;
-          RectTransform transform = this.friendAvatars[index1].rectTransform;
+          this.friendAvatars[i].rectTransform.anchoredPosition = Vector2.zero;
+          RectTransform transform = this.friendAvatars[i].rectTransform;
           // Each extra avatar on the same button moves 0.1 units diagonally so they stay visible.
-          transform.position = transform.position + new Vector3(1f, 1f, 0.0f) * (float) dictionary[places[index1].place] * 0.1f;
-          this.friendAvatars[index1].arrow.SetActive(dictionary[places[index1].place] == 0);
+          transform.position = transform.position + new Vector3(1f, 1f, 0.0f) * (float) dictionary[places[i].place] * 0.1f;
+          this.friendAvatars[i].arrow.SetActive(dictionary[places[i].place] == 0);
         }
       }
       else
-        this.friendAvatars[index1].gameObject.SetActive(false);
+        this.friendAvatars[i].gameObject.SetActive(false);
     }
     this.myAvatar.texture = Singleton<RequestsServer>.Instance.GetPlayerAvatar();
   }
