@@ -23,7 +23,7 @@ public class MainMenu : BaseMenu {
 
 
 	/// <summary>
-	/// Awake calls this once per process through addjb, and Unity calls it again, so each hook is
+	/// Awake calls this once per process through StartOnce, and Unity calls it again, so each hook is
 	/// taken off before it is added.
 	/// </summary>
 	public void Start() {
@@ -245,9 +245,9 @@ public class MainMenu : BaseMenu {
 	}
 
     /// <summary>
-    /// Static, so it survives reloading this scene and keeps addjb to its one Start call.
+    /// Static, so it survives reloading this scene and keeps StartOnce to its one Start call.
     /// </summary>
-    private static bool hasadd = false;
+    private static bool hasStarted = false;
     //修改字体
     private void changetext1()
     {
@@ -278,18 +278,18 @@ public class MainMenu : BaseMenu {
     public override void Awake()
     {
         UnityEngine.MonoBehaviour.print("-------MainMenu::Awake--------------");
-        addjb();
+        StartOnce();
         base.Awake();
         exitButton.SetActive(true);
         EtceteraAndroidManager.promptFinishedWithTextEvent += PromptFinishedWithTextEvent;
         EtceteraAndroidManager.promptCancelledEvent += PromptCancelledEvent;
         hidButton();
     }
-     private void addjb() {
-        if (!hasadd) {
+     private void StartOnce() {
+        if (!hasStarted) {
             UnityEngine.MonoBehaviour.print("=====add--,mainmenu======");
             Start();
-            hasadd = true;
+            hasStarted = true;
         } else {
             //do nothing
         }
