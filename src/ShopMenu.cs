@@ -316,8 +316,8 @@ public class ShopMenu : CurrencyMenu
 
 	private bool _BuyPowerup(int value)
 	{
-		int lastValue = CONST.PRICE_SPEC[value];
-		if (Upgrade.SpendCoins(lastValue))
+		int price = CONST.PRICE_SPEC[value];
+		if (Upgrade.SpendCoins(price))
 		{
 			for (int i = 0; i < 3; i++)
 			{
