@@ -353,7 +353,7 @@ public class LevelSelectMenu : CurrencyMenu
         // The boss walks four buttons while _time runs from 1 to 0; the integer part picks the
         // segment and the fraction is the position within it. For example, from level 10 at _time
         // 0.5 the value is 12.0, the start of the segment from button 12 to 13.
-        float num1 = (float) levelNumber + (1f - this._time) * 4f;
+        float num1 = levelNumber + (1f - this._time) * 4f;
         // The fraction is reversed because CalculateBezier is given the later button as its start
         // point and the earlier one as its end point.
         float num2 = 1f - num1 % 1f;
@@ -383,7 +383,7 @@ public class LevelSelectMenu : CurrencyMenu
       float num2 = (3f - 2f * num1) * num1 * num1;
       float num3 = (3f - 2f * num2) * num2 * num2;
       float num4 = (3f - 2f * num3) * num3 * num3;
-      this._openBaloon.anchoredPosition = (Vector2) (Vector3.up * 1300f * (1f - num4));
+      this._openBaloon.anchoredPosition = Vector3.up * 1300f * (1f - num4);
       this._openLocationDark.gameObject.SetActive(num4 > 0.0f);
       Rect uvRect = this._openLocationDark.uvRect;
       // The dark overlay slides left by the same eased amount and is hidden once num4 reaches 0.
@@ -711,7 +711,7 @@ public class LevelSelectMenu : CurrencyMenu
           this.friendAvatars[i].rectTransform.anchoredPosition = Vector2.zero;
           RectTransform transform = this.friendAvatars[i].rectTransform;
           // Each extra avatar on the same button moves 0.1 units diagonally so they stay visible.
-          transform.position = transform.position + new Vector3(1f, 1f, 0.0f) * (float) dictionary[places[i].place] * 0.1f;
+          transform.position = transform.position + new Vector3(1f, 1f, 0.0f) * dictionary[places[i].place] * 0.1f;
           this.friendAvatars[i].arrow.SetActive(dictionary[places[i].place] == 0);
         }
       }
