@@ -14,10 +14,10 @@ public class ShopFreeCoinsTab : MonoBehaviour {
 			var slot = slots[i];
 			// Each localized description must contain a newline: the first line becomes the
 			// caption and the second the description, otherwise indexing fails.
-			var description = ShopDesc.list[21 + i].description[(int) Localization_APvDZ.language].Split(new[] { '\n' });
+			var description = ShopDesc.list[(int)SHOP_ITEM.COINS_10 + i].description[(int) Localization_APvDZ.language].Split(new[] { '\n' });
 			slot.caption.text = description[0];
 			slot.description[0].text = description[1];
-			slot.price.text = ShopDesc.list[21 + i].price;
+			slot.price.text = ShopDesc.list[(int)SHOP_ITEM.COINS_10 + i].price;
 		}
 	}
 }

@@ -287,7 +287,7 @@ public class ShopMenu : CurrencyMenu
 						shopPlantsTab.OnEnable();
 						break;
 				}
-				int textIndex = 26 + value - 7;
+				int textIndex = (int)SHOP_ITEM.UPGRADE_PLANT_LEVEL + value - 7;
 				string[] descArr = ShopDesc.list[textIndex].description[(int)Localization_APvDZ.language].Split('\n');
 				successMenu.Show(descArr[0], descArr[1], this, SuccessMenu.SUCCESS_TYPE.PLANTS, value, delegate (bool result)
 				{

@@ -72,7 +72,7 @@ public class ShopPlantsTab : MonoBehaviour
 		for (int i = 7; i < 9; i++)
 		{
 			// Slots 7 and 8 read description entries 26 and 27.
-			int index = 26 + i - 7;
+			int index = (int)SHOP_ITEM.UPGRADE_PLANT_LEVEL + i - 7;
 			ShopPlantsSlot slot = slots[i];
 			string[] text = ShopDesc.list[index].description[(int)Localization_APvDZ.language].Split('\n');
 			slot.caption.text = text[0];
