@@ -227,7 +227,7 @@ public class BaseEnemy : MonoBehaviour
     {
         // Dead or eating enemies take no damage; after the game ends only damage of 10000 or more
         // applies.
-        if (_health <= 0 || _isEating || GameLogic.isEnd && value < 10000) return;
+        if (_health <= 0 || _isEating || GameLogic.isEnd && value < Enemies.DEATH_DAMAGE) return;
 
         float preHealth = _health;
         _health -= value;

@@ -390,7 +390,7 @@ public class BirdEnemy : BaseEnemy
     public override void ApplyDamage(float value, bool burn) {
         // Once the game has ended, only damage of 10000 or more gets through, so a forced kill
         // still works.
-        if (_health <= 0 || _isEating || GameLogic.isEnd && value < 10000) return;
+        if (_health <= 0 || _isEating || GameLogic.isEnd && value < Enemies.DEATH_DAMAGE) return;
         
         // Captured before base damage is applied, so the achievement is counted only when the kill
         // happens during the dive.

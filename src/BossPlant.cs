@@ -61,7 +61,7 @@ public class BossPlant : DefaultBoss {
 	public override void ApplyDamage(float value, bool burn) {
 		// This check comes before base damage, so the killing blow still runs the release code
 		// below.
-		if (_health <= 0 || (GameLogic.isEnd && value < 10000)) return;
+		if (_health <= 0 || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE)) return;
 		base.ApplyDamage(value, false);
 		var sendEffect = true;
 		

@@ -70,7 +70,7 @@ public class Captain : DefaultBoss
 		// The burn flag is always dropped.
 		base.ApplyDamage (value, false);
 
-		if(_health <= 0f || (GameLogic.isEnd && value < 10000f)) return;
+		if(_health <= 0f || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE)) return;
 
 		int h1 = Mathf.FloorToInt(_health/healthMax/step);
 

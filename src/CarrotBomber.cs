@@ -244,7 +244,7 @@ public class CarrotBomber : BaseEnemy
     }
     
     public override void ApplyDamage(float value, bool burn) {
-        if (_health <= 0 || _isEating || GameLogic.isEnd && value < 10000) return;
+        if (_health <= 0 || _isEating || GameLogic.isEnd && value < Enemies.DEATH_DAMAGE) return;
         
         bool special = _health > 0 && !_isEating && _slowdownTime > 0;
         

@@ -109,7 +109,7 @@ public class Dracula : DefaultBoss
 	{
 		base.ApplyDamage (value, false);
 
-		if(_health <= 0f || (GameLogic.isEnd && value < 10000f)) return;
+		if(_health <= 0f || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE)) return;
 
 		if(_dmg < _percent.Length && (_health/_healthMax) < _percent[_dmg])
 		{

@@ -34,7 +34,7 @@ public class Infantry : JumpEnemy {
 	public override void ApplyDamage(float value, bool burn) {
 		// Dead or eating enemies take no damage; after the game ends only hits of 10000 or more
 		// count.
-		if (_health <= 0f || _isEating || (GameLogic.isEnd && value < 10000)) return;
+		if (_health <= 0f || _isEating || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE)) return;
 
 		// Phase state is captured before damage, since the base call may change it.
 		bool descent = (_health > 0f && !_isEating && (int)_phase >= 0 && (int)_phase <= 2);

@@ -106,7 +106,7 @@ public class Jackson : JumpEnemy
 	{
 		// Damage is ignored when already dead, while eating, or after the game has ended, unless
 		// the value is at least 10000.
-		if(_health <= 0f || _isEating || (GameLogic.isEnd && value < 10000f)) return;
+		if(_health <= 0f || _isEating || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE)) return;
 		// Captured before damage is applied, so the achievement counts only kills made while the
 		// special was active.
 		bool wasAngry = _health > 0f && !_isEating && _spc;

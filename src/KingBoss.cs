@@ -203,7 +203,7 @@ public class KingBoss : DefaultBoss {
 	float _prevHealth;
 	public override void ApplyDamage(float value, bool burn) {
 		base.ApplyDamage(value, false);
-		if (_health <= 0 || (GameLogic.isEnd && value < 10000)) return;
+		if (_health <= 0 || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE)) return;
 
 		// A zero baseline means none is set yet, so it falls back to full health.
 		if (_prevHealth <= 0) _prevHealth = _healthMax;

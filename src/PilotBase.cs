@@ -356,7 +356,7 @@ public class PilotBase : BaseEnemy
 
     public override void ApplyDamage(float value, bool burn)
     {
-        if( _health <= 0 || _isEating || (GameLogic.isEnd && value < 10000) )
+        if( _health <= 0 || _isEating || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE) )
         {
             return;
         }

@@ -195,7 +195,7 @@ public class Zombopoleon : DefaultBoss {
 		base.ApplyDamage(value, false);
 		// Base damage applies first; later looks only change while alive, and at game end only
 		// blows of 10000 or more count.
-		if (_health <= 0 || (GameLogic.isEnd && value < 10000)) return;
+		if (_health <= 0 || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE)) return;
 		// Each threshold fires once, in order: below 75% and then below 25% health, each shifting
 		// UVs a quarter texture to the right.
 		if (_dmg < _percent.Length && _health/_healthMax < _percent[_dmg]) {
