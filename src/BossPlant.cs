@@ -12,13 +12,13 @@ public class BossPlant : DefaultBoss {
 		_healthMax = _health = GameLogic.GetBossHealth(GameLogic.bossType);
 		switch(GameLogic.bossType) {
 			// The tomato uses earlier thresholds, 99% and 50%, instead of 66% and 30%.
-			case BOSS_TYPE.TOMATO: _plant = (BasePlant)Instantiate(Prefabs.plantPrefabs[3]); _percent[0] = 0.99f; _percent[1] = 0.5f; break;
-			case BOSS_TYPE.EGGPLANT: _plant = (BasePlant)Instantiate(Prefabs.plantPrefabs[9]); break;
-			case BOSS_TYPE.CORN: _plant = (BasePlant)Instantiate(Prefabs.plantPrefabs[6]) ; break;
-			case BOSS_TYPE.PUMPKIN: _plant = (BasePlant)Instantiate(Prefabs.plantPrefabs[2]); break;
-			case BOSS_TYPE.CUCUMBER: _plant = (BasePlant)Instantiate(Prefabs.plantPrefabs[4]); break;
-			case BOSS_TYPE.PEPPER: _plant = (BasePlant)Instantiate(Prefabs.plantPrefabs[5]); break;
-			case BOSS_TYPE.PEAS: _plant = (BasePlant)Instantiate(Prefabs.plantPrefabs[1]); break;
+			case BOSS_TYPE.TOMATO: _plant = (BasePlant)Instantiate(Prefabs.plantPrefabs[(int)PLANT_TYPE.TOMATO]); _percent[0] = 0.99f; _percent[1] = 0.5f; break;
+			case BOSS_TYPE.EGGPLANT: _plant = (BasePlant)Instantiate(Prefabs.plantPrefabs[(int)PLANT_TYPE.EGGPLANT]); break;
+			case BOSS_TYPE.CORN: _plant = (BasePlant)Instantiate(Prefabs.plantPrefabs[(int)PLANT_TYPE.CORN]) ; break;
+			case BOSS_TYPE.PUMPKIN: _plant = (BasePlant)Instantiate(Prefabs.plantPrefabs[(int)PLANT_TYPE.PUMPKIN]); break;
+			case BOSS_TYPE.CUCUMBER: _plant = (BasePlant)Instantiate(Prefabs.plantPrefabs[(int)PLANT_TYPE.CUCUMBER]); break;
+			case BOSS_TYPE.PEPPER: _plant = (BasePlant)Instantiate(Prefabs.plantPrefabs[(int)PLANT_TYPE.PEPPER]); break;
+			case BOSS_TYPE.PEAS: _plant = (BasePlant)Instantiate(Prefabs.plantPrefabs[(int)PLANT_TYPE.PEAS]); break;
 			// The frog is disabled so it does not act while caged.
 			case BOSS_TYPE.FROGGY: _plant = (Frog)Instantiate(Prefabs.frog); _plant.enabled = false; break;
 		}
