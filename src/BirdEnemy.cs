@@ -87,9 +87,9 @@ public class BirdEnemy : BaseEnemy
     }
     
     protected override void PhaseUpdate() {
-        // Retiring only interrupts the bird while _phase equals enum value 0; in every other phase
+        // Retiring only interrupts the bird while _phase is MOVE; in every other phase
         // the retire flag waits.
-        if (_retireStarted && _phase == 0) {
+        if (_retireStarted && _phase == BIRD_ENEMY_PHASE.MOVE) {
             StartRetire();
             return;
         }
@@ -295,7 +295,7 @@ public class BirdEnemy : BaseEnemy
     }
     protected override float GetCoef() {
         float coef = base.GetCoef();
-        if (_slowdownTime > 0 && _phase == 0) {
+        if (_slowdownTime > 0 && _phase == BIRD_ENEMY_PHASE.MOVE) {
             coef = 0.5f;
         }
         return coef;

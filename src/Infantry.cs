@@ -37,7 +37,7 @@ public class Infantry : JumpEnemy {
 		if (_health <= 0f || _isEating || (GameLogic.isEnd && value < Enemies.DEATH_DAMAGE)) return;
 
 		// Phase state is captured before damage, since the base call may change it.
-		bool descent = (_health > 0f && !_isEating && (int)_phase >= 0 && (int)_phase <= 2);
+		bool descent = (_health > 0f && !_isEating && _phase >= JUMP_ENEMY_PHASE.LAND_START && _phase <= JUMP_ENEMY_PHASE.LAND_END);
 		bool grenade = (_health > 0f && !_isEating && _phase == JUMP_ENEMY_PHASE.ATTACK_START);
 
 		base.ApplyDamage(value, burn);

@@ -681,9 +681,9 @@ public class JumpEnemy : BaseEnemy
 	{
 		base.StartDeath(burn);
 		
-		// Phase 0 can still be zero-scaled from the descent, so full size is restored before
+		// LAND_START can still be zero-scaled from the descent, so full size is restored before
 		// dying.
-		if((int)_phase == 0) 
+		if(_phase == JUMP_ENEMY_PHASE.LAND_START) 
 		{
 			transform.localScale = Vector3.one * CONST.CHARACTER_SIZE_MULTIPLIER;
 		}
@@ -727,29 +727,29 @@ public class JumpEnemy : BaseEnemy
 	
 	override public bool CanCollide()
 	{
-		// The numeric thresholds depend on the JUMP_ENEMY_PHASE enum order. Nodes past the left
+		// The threshold depends on the JUMP_ENEMY_PHASE enum order. Nodes past the left
 		// edge (x < 0) never collide.
-		return base.CanCollide() && (int)_phase < 15 && (_nextNode == null || _nextNode.x >= 0);
+		return base.CanCollide() && _phase < JUMP_ENEMY_PHASE.ESCAPE_START && (_nextNode == null || _nextNode.x >= 0);
 	}
 	
 	public bool IsDescent()
 	{
-		return (int)_phase <= 2;
+		return _phase <= JUMP_ENEMY_PHASE.LAND_END;
 	}
 	
 	override public bool Slowdown(float time)
 	{
-		return (int)_phase < 10 && base.Slowdown(time);
+		return _phase < JUMP_ENEMY_PHASE.CHANGE_START && base.Slowdown(time);
 	}
 	
 	override public void Poison(float time)
 	{
-		if((int)_phase < 15) base.Poison(time);
+		if(_phase < JUMP_ENEMY_PHASE.ESCAPE_START) base.Poison(time);
 	}
 	
 	override public bool Freeze(float time)
 	{
-		if((int)_phase < 10)
+		if(_phase < JUMP_ENEMY_PHASE.CHANGE_START)
 		{
 			if(_phase == JUMP_ENEMY_PHASE.MOVE_IN_CELL || _phase == JUMP_ENEMY_PHASE.MOVE_TO_CELL) 
 			{
@@ -845,16 +845,16 @@ public class JumpEnemy : BaseEnemy
 	
 	public bool IsOnShelf(Shelf shelf)
 	{
-		if(((int)_phase >= 3 && (int)_phase <= 5) 
-		|| ((int)_phase > 7 && (int)_phase <= 9)) return _currentNode.shelf == shelf;
+		if((_phase >= JUMP_ENEMY_PHASE.MOVE_IN_CELL && _phase <= JUMP_ENEMY_PHASE.JUMP_START) 
+		|| (_phase > JUMP_ENEMY_PHASE.JUMP_END && _phase <= JUMP_ENEMY_PHASE.SPECIAL_END)) return _currentNode.shelf == shelf;
 		else if(_phase == JUMP_ENEMY_PHASE.JUMP_END) return _nextNode.shelf == shelf;
 		return false;
 	}
 	
 	public override bool PumpkinCollide(Node node)
 	{
-		if(((int)_phase >= 3 && (int)_phase <= 5) 
-		|| ((int)_phase > 7 && (int)_phase <= 9)
+		if((_phase >= JUMP_ENEMY_PHASE.MOVE_IN_CELL && _phase <= JUMP_ENEMY_PHASE.JUMP_START) 
+		|| (_phase > JUMP_ENEMY_PHASE.JUMP_END && _phase <= JUMP_ENEMY_PHASE.SPECIAL_END)
 		|| _phase == JUMP_ENEMY_PHASE.ATTACK_START 
 		|| _phase == JUMP_ENEMY_PHASE.ATTACK_LOOP)
 		{
@@ -871,7 +871,7 @@ public class JumpEnemy : BaseEnemy
 
 	public override bool CanEat()
 	{
-		return base.CanEat() && (int)_phase < 13;
+		return base.CanEat() && _phase < JUMP_ENEMY_PHASE.ATTACK_START;
 	}
 	
 	public override void StartEat()

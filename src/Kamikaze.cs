@@ -41,10 +41,10 @@ public class Kamikaze : JumpEnemy {
 	}
 
 	/// <summary>
-	/// The wick is live only in phases 3..7 and while not burning.
+	/// The wick is live only in phases MOVE_IN_CELL..JUMP_END and while not burning.
 	/// </summary>
 	public bool WickEnabled() {
-		return ((int)_phase >= 3 && (int)_phase <= 7) && _burnTime <= 0f;
+		return (_phase >= JUMP_ENEMY_PHASE.MOVE_IN_CELL && _phase <= JUMP_ENEMY_PHASE.JUMP_END) && _burnTime <= 0f;
 	}
 
 	public void FireWick() {
