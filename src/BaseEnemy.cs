@@ -174,7 +174,7 @@ public class BaseEnemy : MonoBehaviour
             {
                 if (_currentAnim >= 0)
                 {
-                    _currentAnimPos = (float)anim[animName[_currentAnim]].time;
+                    _currentAnimPos = anim[animName[_currentAnim]].time;
                 }
                 else
                 {
@@ -318,7 +318,7 @@ public class BaseEnemy : MonoBehaviour
                 {
                     if(freezeDestroyObject != null)
                     {
-                        (freezeDestroyObject.transform.particleSystem).Play();
+                        freezeDestroyObject.transform.particleSystem.Play();
                     }
                     SetDefaultEffect();
                 }

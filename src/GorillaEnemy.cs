@@ -119,14 +119,14 @@ public class GorillaEnemy : BaseEnemy
 				{
 					// k runs from 1 down to 0 over all move loops, so the big gorilla descends 6
 					// cells to its anchor point.
-					k = (_moveLoopCount - k)/(float)_moveLoopTotalCount;
+					k = (_moveLoopCount - k)/_moveLoopTotalCount;
 					Vector3 p = PathClass.XYToCellBottom(3f, 4f) + 6f*k*Vector3.up*CONST.CELL_SIZE.y;
 					p.z = transform.position.z;
 					transform.position = p;
 				}
 				else
 				{
-					k = (_moveLoopCount - k)/(float)_moveLoopTotalCount;
+					k = (_moveLoopCount - k)/_moveLoopTotalCount;
 					// The small gorilla swings on an arc of up to 60 degrees with a radius of 10
 					// cell radii, and is rotated to match the swing angle.
 					float a = k*Mathf.PI/3f;

@@ -236,12 +236,12 @@ public class PilotBase : BaseEnemy
     {
         // Relies on enum order: every phase before DEATH_START can collide, plus ESCAPE
         // explicitly.
-        return base.CanCollide() && ((int)_phase < (int)PILOT_PHASE.DEATH_START || _phase == PILOT_PHASE.ESCAPE);
+        return base.CanCollide() && (_phase < PILOT_PHASE.DEATH_START || _phase == PILOT_PHASE.ESCAPE);
     }
 
     public override Box _GetCollider()
     {
-        return (int)_phase < (int)PILOT_PHASE.DEATH_START
+        return _phase < PILOT_PHASE.DEATH_START
             ? new Box(new Vector2(transform.position.x - CONST.CELL_RADIUS * 0.6f, transform.position.y - CONST.CELL_RADIUS * 0.2f), new Vector2(transform.position.x + CONST.CELL_RADIUS * 0.6f, transform.position.y + CONST.CELL_RADIUS * 0.9f))
             : new Box(new Vector2(transform.position.x - CONST.CELL_RADIUS * 0.6f, transform.position.y - CONST.CELL_RADIUS * 0.4f), new Vector2(transform.position.x + CONST.CELL_RADIUS * 0.2f, transform.position.y + CONST.CELL_RADIUS * 0.7f));
     }
@@ -286,7 +286,7 @@ public class PilotBase : BaseEnemy
     private float[] _animSpeed = null;
     public override bool Slowdown(float time)
     {
-        return (int)_phase < (int)PILOT_PHASE.DEATH_START && base.Slowdown(time);
+        return _phase < PILOT_PHASE.DEATH_START && base.Slowdown(time);
     }
 
     /// <summary>
@@ -311,7 +311,7 @@ public class PilotBase : BaseEnemy
 
     public override void Poison(float time)
     {
-        if ((int)_phase < (int)PILOT_PHASE.DEATH_START)
+        if (_phase < PILOT_PHASE.DEATH_START)
         {
             base.Poison(time);
         }
@@ -344,7 +344,7 @@ public class PilotBase : BaseEnemy
     #region LEAF
     public override bool CanEat()
     {
-        return base.CanEat() && (int)_phase < (int)PILOT_PHASE.DEATH_START;
+        return base.CanEat() && _phase < PILOT_PHASE.DEATH_START;
     }
 
     public override void StartEat()
