@@ -613,7 +613,7 @@ public class JumpEnemy : BaseEnemy
 			if(node.x == 11 && GameLogic.ViewEnemy(GetType()))
 			{ 
 				if(GetType() == typeof(Pyrotechnist)) ((Pyrotechnist)this).MustFire();
-				if(GetType() == typeof(Kamikaze)) ((Kamikaze)this).wick._MustFire();
+				if(GetType() == typeof(Kamikaze)) ((Kamikaze)this).wick.MustFire();
 			}
 			_phase = JUMP_ENEMY_PHASE.MOVE_IN_CELL;				
 			PlayAnim((int)JUMP_ENEMY_ANIM.MOVE, _time);

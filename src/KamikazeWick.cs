@@ -55,7 +55,7 @@ public class KamikazeWick : InputElementBase
 		mr.enabled = false;
 	}
 	
-	float _timeScalse = 1;
+	float _timeScale = 1;
 	Vector3 _scale;
 
 	public override void Awake()
@@ -86,15 +86,15 @@ public class KamikazeWick : InputElementBase
 			{
 				_time = -1.75f;
 			}
-			_timeScalse = 0.75f / time;
+			_timeScale = 0.75f / time;
 		}
 		else
 		{
-			_timeScalse = 0;
+			_timeScale = 0;
 		}
 	}
 		
-	public void _MustFire()
+	public void MustFire()
 	{
 		// Shortens a pending countdown to 1.5 s and keeps the flame burning until -3.25.
 		if(_time > 0) _time = 1.5f;
@@ -105,11 +105,11 @@ public class KamikazeWick : InputElementBase
 	{
         if (!GameLogic.isPause && kamikaze.WickEnabled())
         {
-            float delta = _time;
-            _time -= Time.deltaTime * _timeScalse;
+            float prevTime = _time;
+            _time -= Time.deltaTime * _timeScale;
             // A sign change between frames means the countdown crossed zero, so the wick lights
             // exactly once.
-            if (delta * _time <= 0) FireWick();
+            if (prevTime * _time <= 0) FireWick();
             if (_time < 0)
             {
                 float size = 1;
@@ -120,12 +120,12 @@ public class KamikazeWick : InputElementBase
                 // full, then to -2.5 it shrinks and fades out.
                 if (_time > -0.75f)
                 {
-                    size -= ((0.50f) * _time / 0.75f) * (0.4f / 0.4f);
+                    size -= 0.50f * _time / 0.75f;
                     color.a = -_time / 0.75f;
                 }
                 else if (_time < -1.75f && !_neverStopFire)
                 {
-                    size += ((0.50f) * (2.5f + _time) / 0.75f) * (0.4f / 0.4f);
+                    size += 0.50f * (2.5f + _time) / 0.75f;
                     color.a = (2.5f + _time) / 0.75f;
                 }
                 else
@@ -134,7 +134,7 @@ public class KamikazeWick : InputElementBase
                     color.a = 1;
                     if (_neverStopFire)
                     {
-                        if (delta > -0.75f) GameLogic.SetHint(5);
+                        if (prevTime > -0.75f) GameLogic.SetHint(5);
                         if (_time <= -3.25f)
                         {
                             _neverStopFire = false;
