@@ -776,7 +776,7 @@ public class JumpEnemy : BaseEnemy
 	/// </summary>
 	private void SaveDefaultValues()
 	{
-		if(_animSpeed == null && _animSpeed == null)
+		if(_animSpeed == null)
 		{
 			if(animLength[(int)JUMP_ENEMY_ANIM.MOVE_2] > 0)
 			{
@@ -832,15 +832,15 @@ public class JumpEnemy : BaseEnemy
 
 	override protected float GetCoef()
 	{
-		float summ = base.GetCoef();
+		float coef = base.GetCoef();
 		if(_phase == JUMP_ENEMY_PHASE.MOVE_TO_CELL 
 		|| _phase == JUMP_ENEMY_PHASE.MOVE_IN_CELL) 
 		{
 			// Slowdown takes precedence over freeze when both timers are running.
-			if(_slowdownTime > 0) summ = 0.5f;
-			else if(_freezeTime > 0) summ = 0;
+			if(_slowdownTime > 0) coef = 0.5f;
+			else if(_freezeTime > 0) coef = 0;
 		}
-		return summ;
+		return coef;
 	}
 	
 	public bool IsOnShelf(Shelf shelf)
