@@ -17,7 +17,7 @@ public class CarrotBox : JumpEnemy
     /// gadgets raise the level, unless it is already 3, in which case the box switches to coins and
     /// returns 0. Otherwise a gadget below the maximum is chosen.
     /// </summary>
-    private int SelectTargeet()
+    private int SelectTarget()
     {
         int maxLevel = 0, candidatesMaxLevel = 0;
         int i;
@@ -141,7 +141,7 @@ public class CarrotBox : JumpEnemy
 
     protected override void StartAttack()
     {
-        int l = SelectTargeet();
+        int l = SelectTarget();
         _back = false;
         _phase = JUMP_ENEMY_PHASE.MOVE_IN_CELL;
         var x = transform.localScale;
