@@ -143,7 +143,7 @@ public class BaseEnemy : MonoBehaviour
     protected virtual float PlayAnim(int anim, float time, bool blend)
     {
         // Returns the time left in the clip, or 0 when the clip is missing.
-        float whileDeath = 0;
+        float timeLeft = 0;
         if (animLength[anim] > 0)
         {
             if (!blend)
@@ -153,7 +153,7 @@ public class BaseEnemy : MonoBehaviour
             }
 
             _currentAnim = anim;
-            whileDeath = animLength[anim] - time;
+            timeLeft = animLength[anim] - time;
         }
         else
         {
@@ -161,7 +161,7 @@ public class BaseEnemy : MonoBehaviour
             this.anim.Stop();
             _currentAnim = -1;
         }
-        return whileDeath;
+        return timeLeft;
     }
 
     public virtual void LateUpdate()
