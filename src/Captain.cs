@@ -20,7 +20,7 @@ public class Captain : DefaultBoss
 	public AudioClip[] sounds;
 	int _dmg = 0;
 
-	float _time_;
+	float _animTimeLeft;
 	float _timeIdle = 0f;
 
 	/// <summary>
@@ -75,11 +75,11 @@ public class Captain : DefaultBoss
 		int h1 = Mathf.FloorToInt(_health/healthMax/step);
 
 		// Reacts only when the reaction is not already playing.
-		if(h0 != h1 && _time_ <= 0)
+		if(h0 != h1 && _animTimeLeft <= 0)
 		{
 			_audio.clip = sounds[2];
 			_audio.Play();
-			_time_ = PlayAnim((int)(CAPTAIN_STATE.ENVY), 0);
+			_animTimeLeft = PlayAnim((int)CAPTAIN_STATE.ENVY, 0);
 		}
 
 		if(_dmg < _percent.Length && (_health/_healthMax) < _percent[_dmg])
@@ -121,9 +121,9 @@ public class Captain : DefaultBoss
 	{
 		CameraDebug.Shake();
 		if(CONST.MUST_BOSS_DIE(BOSS_TYPE.DEFAULT, GameLogic.locationNumber, GameLogic.levelNumber))
-			_time_ = PlayAnim((int)CAPTAIN_STATE.DEATH, 0);
+			_animTimeLeft = PlayAnim((int)CAPTAIN_STATE.DEATH, 0);
 		else 
-			_time_ = PlayAnim((int)CAPTAIN_STATE.RETIRE, 0);
+			_animTimeLeft = PlayAnim((int)CAPTAIN_STATE.RETIRE, 0);
 	}
 	
 	protected override void PhaseUpdate()
@@ -133,18 +133,18 @@ public class Captain : DefaultBoss
 		if(_health <= 0)
 		{
 			// After death, the game ends once the death or retire clip has finished.
-			_time_ -= Time.deltaTime;
-			if(_time_ <= 0)
+			_animTimeLeft -= Time.deltaTime;
+			if(_animTimeLeft <= 0)
 			{
 				GameLogic.GameOver(true);
 			}
 		}
 		else
 		{
-			if (_time_ > 0)
+			if (_animTimeLeft > 0)
 			{
-				_time_ -= Time.deltaTime;
-				if(_time_ <= 0)
+				_animTimeLeft -= Time.deltaTime;
+				if(_animTimeLeft <= 0)
 				{
 					PlayAnim(0, 0);
 				}
@@ -155,7 +155,7 @@ public class Captain : DefaultBoss
 				// Plays an idle flourish after 15 seconds without any other animation.
 				if(_timeIdle >= 15f)
 				{
-					_time_ = PlayAnim(3, 0);
+					_animTimeLeft = PlayAnim(3, 0);
 					_timeIdle = 0f;
 					_audio.clip = sounds[1];
 					_audio.Play();
@@ -167,9 +167,9 @@ public class Captain : DefaultBoss
 	public static void AirHelp()
 	{
 		// Ignored while another reaction is playing.
-		if(_this != null && _this._time_ <= 0f)
+		if(_this != null && _this._animTimeLeft <= 0f)
 		{
-			_this._time_ = _this.PlayAnim(2, 0);
+			_this._animTimeLeft = _this.PlayAnim(2, 0);
 			_this._audio.clip = _this.sounds[0];
 			_this._audio.Play();
 		}
