@@ -87,8 +87,7 @@ public class BaseEnemy : MonoBehaviour
     public TorreNor.Box GetCollider() { return _collider; }
     public virtual TorreNor.Box _GetCollider()
     {
-        Vector3 s = transform.position;
-        return new TorreNor.Box(new Vector2(s.x - 0.5f * CONST.CELL_RADIUS, transform.position.y), new Vector2(transform.position.x + 0.5f * CONST.CELL_RADIUS, transform.position.y + 1.0f * CONST.CELL_RADIUS));
+        return new TorreNor.Box(new Vector2(transform.position.x - 0.5f * CONST.CELL_RADIUS, transform.position.y), new Vector2(transform.position.x + 0.5f * CONST.CELL_RADIUS, transform.position.y + 1.0f * CONST.CELL_RADIUS));
     }
     public virtual TorreNor.IntersectResult IsCollision(TorreNor.Circle circle)
     { 

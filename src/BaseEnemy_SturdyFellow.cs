@@ -26,9 +26,8 @@ using UnityEngine;
 			_time+=Time.deltaTime;
 			transform.position = _startPosition-Vector3.up*_time*_speed*CONST.CELL_SIZE.y;
 			transform.rotation = Quaternion.Euler(0, 0, Mathf.Sin(_time)*30);
-			var pos = transform.position;
 			// Removed once it falls below the centre of row 9.
-			if(pos.y < PathClass.YToCellCenterY(9)) {
+			if(transform.position.y < PathClass.YToCellCenterY(9)) {
 				Destroy(gameObject);
 			}
 			if(!wasView) {

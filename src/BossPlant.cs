@@ -117,8 +117,7 @@ public class BossPlant : DefaultBoss {
 	}
 
 	public override TorreNor.Box _GetCollider () {
-		var pos = transform.position;
-		return new TorreNor.Box(new Vector2(pos.x - 0.65f * CONST.CELL_RADIUS, transform.position.y), new Vector2(transform.position.x + 0.65f * CONST.CELL_RADIUS, transform.position.y + 1.5f * CONST.CELL_RADIUS));
+		return new TorreNor.Box(new Vector2(transform.position.x - 0.65f * CONST.CELL_RADIUS, transform.position.y), new Vector2(transform.position.x + 0.65f * CONST.CELL_RADIUS, transform.position.y + 1.5f * CONST.CELL_RADIUS));
 	}
 		
 }

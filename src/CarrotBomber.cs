@@ -179,8 +179,7 @@ public class CarrotBomber : BaseEnemy
     }
     
     virtual protected IntersectResult IsCollisionCircleEnemy(Circle collider) {
-        IntersectResult intersect = IntersectResult.noExist;
-        return intersect;
+        return IntersectResult.noExist;
     }
     
     protected void SetRotation(Vector3 velocity) {

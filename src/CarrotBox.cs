@@ -99,8 +99,7 @@ public class CarrotBox : JumpEnemy
 
     public override TorreNor.Box _GetCollider()
     {
-        Vector3 x = transform.position;
-        return new TorreNor.Box(new Vector2(x.x - 0.4f * CONST.CELL_RADIUS, transform.position.y), new Vector2(transform.position.x + 0.2f * CONST.CELL_RADIUS, transform.position.y + 1.2f * CONST.CELL_RADIUS));
+        return new TorreNor.Box(new Vector2(transform.position.x - 0.4f * CONST.CELL_RADIUS, transform.position.y), new Vector2(transform.position.x + 0.2f * CONST.CELL_RADIUS, transform.position.y + 1.2f * CONST.CELL_RADIUS));
     }
 
     protected override bool CanAttack()
@@ -212,8 +211,7 @@ public class CarrotBox : JumpEnemy
 
     static CARROT_BOX_TYPE GetType()
     {
-        CARROT_BOX_TYPE boxType = CARROT_BOX_TYPE.GADGET;
-        return boxType;
+        return CARROT_BOX_TYPE.GADGET;
     }
 
     public void Reach()

@@ -139,9 +139,8 @@ public class Dracula : DefaultBoss
 
 	public override TorreNor.Box _GetCollider()
 	{
-		Vector3 p = transform.position;
 		return new TorreNor.Box(
-			new Vector2(p.x - CONST.CELL_RADIUS*0.7f, transform.position.y), 
+			new Vector2(transform.position.x - CONST.CELL_RADIUS*0.7f, transform.position.y), 
 			new Vector2(transform.position.x + CONST.CELL_RADIUS*0.4f, transform.position.y + CONST.CELL_RADIUS*1.8f)
 			);
 	}

@@ -20,8 +20,7 @@ public class Dyson : JumpEnemy {
 	}
 
 	public override TorreNor.Box _GetCollider () {
-		var pos = transform.position;
-		return new TorreNor.Box(new Vector2(pos.x - 0.5f * CONST.CELL_RADIUS, transform.position.y), new Vector2(transform.position.x + 0.3f * CONST.CELL_RADIUS, transform.position.y + 2 * CONST.CELL_RADIUS));
+		return new TorreNor.Box(new Vector2(transform.position.x - 0.5f * CONST.CELL_RADIUS, transform.position.y), new Vector2(transform.position.x + 0.3f * CONST.CELL_RADIUS, transform.position.y + 2 * CONST.CELL_RADIUS));
 	}
 
 	int _idleCount;

@@ -329,17 +329,15 @@ public class GorillaEnemy : BaseEnemy
 	{
 		if(_phase == GORILLA_PHASE.MOVE)
 		{
-			Vector3 p = transform.position;
 			return new TorreNor.Box(
-				new Vector2(p.x - CONST.CELL_RADIUS*0.5f, transform.position.y), 
+				new Vector2(transform.position.x - CONST.CELL_RADIUS*0.5f, transform.position.y), 
 				new Vector2(transform.position.x + CONST.CELL_RADIUS*0.5f, transform.position.y + CONST.CELL_RADIUS*1.8f)
 				);
 		}
 		else
 		{
-			Vector3 p = transform.position;
 			return new TorreNor.Box(
-				new Vector2(p.x - CONST.CELL_RADIUS*0.4f, transform.position.y), 
+				new Vector2(transform.position.x - CONST.CELL_RADIUS*0.4f, transform.position.y), 
 				new Vector2(transform.position.x + CONST.CELL_RADIUS*0.4f, transform.position.y + CONST.CELL_RADIUS*1.2f)
 				);
 		}

@@ -26,9 +26,8 @@ public class Jackson : JumpEnemy
 
 	public override TorreNor.Box _GetCollider ()
 	{
-		Vector3 p = transform.position;
 		return new TorreNor.Box(
-			new Vector2(p.x - CONST.CELL_RADIUS * 0.4f, transform.position.y), 
+			new Vector2(transform.position.x - CONST.CELL_RADIUS * 0.4f, transform.position.y), 
 			new Vector2(transform.position.x + CONST.CELL_RADIUS*0.2f, transform.position.y + CONST.CELL_RADIUS*1.4f)
 		);
 	}

@@ -266,17 +266,13 @@ public class KingBoss : DefaultBoss {
 
 	public override TorreNor.Box _GetCollider () {
 		if (_phase == KING_PHASE.JUMP) {
-			var pos = transform.position;
-			return new TorreNor.Box(new Vector2(pos.x - 0.7f * CONST.CELL_RADIUS, transform.position.y), new Vector2(transform.position.x + 0.4f * CONST.CELL_RADIUS, transform.position.y + 2.5f * CONST.CELL_RADIUS));
+			return new TorreNor.Box(new Vector2(transform.position.x - 0.7f * CONST.CELL_RADIUS, transform.position.y), new Vector2(transform.position.x + 0.4f * CONST.CELL_RADIUS, transform.position.y + 2.5f * CONST.CELL_RADIUS));
 		} else if (_phase == KING_PHASE.CRY) {
-			var pos = transform.position;
-			return new TorreNor.Box(new Vector2(pos.x - 0.7f * CONST.CELL_RADIUS, transform.position.y), new Vector2(transform.position.x + 0.4f * CONST.CELL_RADIUS, transform.position.y + 2.4f * CONST.CELL_RADIUS));
+			return new TorreNor.Box(new Vector2(transform.position.x - 0.7f * CONST.CELL_RADIUS, transform.position.y), new Vector2(transform.position.x + 0.4f * CONST.CELL_RADIUS, transform.position.y + 2.4f * CONST.CELL_RADIUS));
 		} else if (_phase == KING_PHASE.WOUND) {
-			var pos = transform.position;
-			return new TorreNor.Box(new Vector2(pos.x - 1.5f * CONST.CELL_RADIUS, transform.position.y), new Vector2(transform.position.x + 0.4f * CONST.CELL_RADIUS, transform.position.y + 2.1f * CONST.CELL_RADIUS));
+			return new TorreNor.Box(new Vector2(transform.position.x - 1.5f * CONST.CELL_RADIUS, transform.position.y), new Vector2(transform.position.x + 0.4f * CONST.CELL_RADIUS, transform.position.y + 2.1f * CONST.CELL_RADIUS));
 		} else {
-			var pos = transform.position;
-			return new TorreNor.Box(new Vector2(pos.x - 0.7f * CONST.CELL_RADIUS, transform.position.y), new Vector2(transform.position.x + 0.4f * CONST.CELL_RADIUS, transform.position.y + 1.8f * CONST.CELL_RADIUS));
+			return new TorreNor.Box(new Vector2(transform.position.x - 0.7f * CONST.CELL_RADIUS, transform.position.y), new Vector2(transform.position.x + 0.4f * CONST.CELL_RADIUS, transform.position.y + 1.8f * CONST.CELL_RADIUS));
 		}	
 	}
 }

@@ -15,8 +15,7 @@ public class Pilot : PilotBase
 	protected override TorreNor.IntersectResult IsCollisionCircleEnemy (TorreNor.Circle collider)
 	{
 		// This enemy never reports a circle collision.
-		TorreNor.IntersectResult res = TorreNor.IntersectResult.noExist;
-		return res;
+		return TorreNor.IntersectResult.noExist;
 	}
 
 }

@@ -214,8 +214,7 @@ public class Zombopoleon : DefaultBoss {
 	}
 
 	public override TorreNor.Box _GetCollider() {
-		var pos = transform.position;
-		return new TorreNor.Box(new Vector2(pos.x - 1 * CONST.CELL_RADIUS, transform.position.y), new Vector2(transform.position.x + 0.2f * CONST.CELL_RADIUS, transform.position.y + 2 * CONST.CELL_RADIUS));
+		return new TorreNor.Box(new Vector2(transform.position.x - 1 * CONST.CELL_RADIUS, transform.position.y), new Vector2(transform.position.x + 0.2f * CONST.CELL_RADIUS, transform.position.y + 2 * CONST.CELL_RADIUS));
 	}
 	
 }
