@@ -191,7 +191,7 @@ public class Enemies : MonoBehaviour
 				Transform t = Instantiate(_this.secretBoxes) as Transform;
 				t.parent = _this.transform;
 				t.localScale *= CONST.CHARACTER_SIZE_MULTIPLIER;
-				t.position = new Vector3( PathClass.XToCellCenterX( 10.75f ), PathClass.YToCellBottomY( 4 ), 600*0.001f );
+				t.position = new Vector3( PathClass.XToCellCenterX( 10.75f ), PathClass.YToCellBottomY( 4 ), 0.6f );
 				break;
 			default:
 	            _this._boss = Instantiate(Prefabs.bossPrefabs[2]) as DefaultBoss;

@@ -105,7 +105,7 @@ public class PilotBase : BaseEnemy
                 // Reports the enemy type once, when it comes within 11 cells.
                 if (!wasView)
                 {
-                    if (transform.position.x < PathClass.XToCellCenterX(10.0f + 1.0f))
+                    if (transform.position.x < PathClass.XToCellCenterX(11f))
                     {
                         wasView = true;
                         GameLogic.ViewEnemy(this.GetType());
