@@ -84,19 +84,19 @@ public class Pyrotechnist : JumpEnemy {
 			if (!_isItem) {
 				foreach (Transform it in itemBones) it.localScale = Vector3.zero;
 			} else if(!GameLogic.isPause && _phase<JUMP_ENEMY_PHASE.SPECIAL_END) {
-				var oldWickTime = _wickTime>0;
+				var wasUnlit = _wickTime>0;
 				_wickTime-=Time.deltaTime;
 				// After 2 s of burning without an explosion, the fuse resets for a new random
 				// wait.
 				if (_wickTime<=-2) {
 					_wickTime = Random.value*8f + 10f;
 				} else if (_wickTime<=0) {
-					if (oldWickTime) PlaySound(spec_sounds[0]);
-					var tmp = -_wickTime/2;
+					if (wasUnlit) PlaySound(spec_sounds[0]);
+					var pulse = -_wickTime/2;
 					// Pulse from 0 up to a peak of 0.5 and back to 0 over the 2 s burn.
-					tmp = tmp*(1-tmp)*2;
-					itemBones[0].localScale*=1+tmp;
-					if (_health>0) rocketRenderer.material.color = Color.red*tmp + (1-tmp)*Color.gray;
+					pulse = pulse*(1-pulse)*2;
+					itemBones[0].localScale*=1+pulse;
+					if (_health>0) rocketRenderer.material.color = Color.red*pulse + (1-pulse)*Color.gray;
                     if (Random.value<0.05f) wick.Emit(1);
 				}
 			}
