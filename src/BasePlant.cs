@@ -66,7 +66,7 @@ public class BasePlant : MonoBehaviour {
 		// clip keep the preset length.
 		for(int i=0; i<10; ++i){
 			if(anim[_animName[i]]){
-				if(i == 4 || i == 3){
+				if(i == (int)PLANT_PHASE.ATTACK_LOOP || i == (int)PLANT_PHASE.ATTACK){
 					param.phaseLength[i] = param.attackLoopPeriod;
                     anim[_animName[i]].speed = anim[_animName[i]].length/param.phaseLength[i];
                 }else{
@@ -310,26 +310,26 @@ public class BasePlant : MonoBehaviour {
 	protected void UpdateReload(){
 		// This is the whole reload: start + loop*count + end. For example, 0.3 + 0.5*4 + 0.2 = 2.5
 		// s.
-		float fullReloadTime = param.phaseLength[6];
-		fullReloadTime += param.phaseLength[7]*param.reloadLoopCount;
-		fullReloadTime += param.phaseLength[8];
+		float fullReloadTime = param.phaseLength[(int)PLANT_PHASE.RELOAD_START];
+		fullReloadTime += param.phaseLength[(int)PLANT_PHASE.RELOAD_LOOP]*param.reloadLoopCount;
+		fullReloadTime += param.phaseLength[(int)PLANT_PHASE.RELOAD_END];
 		
 		// t is the fraction left of the current phase, going from 1 down to 0.
 		float t = (param.phaseLength[(int)_phase]-_time)/param.phaseLength[(int)_phase];
 		switch(_phase){
 			case PLANT_PHASE.RELOAD_START:
 				if(ammoInfo != null)
-					ammoInfo.Reload(1f - (1-t)*(param.phaseLength[6]/fullReloadTime));
+					ammoInfo.Reload(1f - (1-t)*(param.phaseLength[(int)PLANT_PHASE.RELOAD_START]/fullReloadTime));
 			break;
 			
 			case PLANT_PHASE.RELOAD_LOOP:
 				if(ammoInfo != null)
-					ammoInfo.Reload((param.phaseLength[8]+(_reloadLoopCount+t-1)*param.phaseLength[7])/fullReloadTime);
+					ammoInfo.Reload((param.phaseLength[(int)PLANT_PHASE.RELOAD_END]+(_reloadLoopCount+t-1)*param.phaseLength[(int)PLANT_PHASE.RELOAD_LOOP])/fullReloadTime);
 			break;
 			
 			case PLANT_PHASE.RELOAD_END:
 				if(ammoInfo != null)
-					ammoInfo.Reload(t*param.phaseLength[8]/fullReloadTime);
+					ammoInfo.Reload(t*param.phaseLength[(int)PLANT_PHASE.RELOAD_END]/fullReloadTime);
 			break;
 		}
 	}

@@ -8,7 +8,7 @@ public class Corn : BasePlant {
         param = new PlantParameter(0, 10, 1, 0.0f, 0.3f);
 
         base.Init();
-        param.phaseLength[2] *= 2;
+        param.phaseLength[(int)PLANT_PHASE.AIM_LOOP] *= 2;
     }
 
     override protected void RotateHead()
@@ -18,18 +18,18 @@ public class Corn : BasePlant {
         // The aim yaw is taken within 180 degrees of the current one (eulerAngles gives 0-360), so
         // the blends below turn the short way round.
         float angle = newRotation.y + Mathf.Repeat(Mathf.Atan2(direction.y, direction.x) * -Mathf.Rad2Deg + 75 - newRotation.y + 180, 360) - 180;
-        if (_phase == PLANT_PHASE.AIM_START && param.phaseLength[1] > 0)
+        if (_phase == PLANT_PHASE.AIM_START && param.phaseLength[(int)PLANT_PHASE.AIM_START] > 0)
         {
-            float blend = _time / param.phaseLength[1];
+            float blend = _time / param.phaseLength[(int)PLANT_PHASE.AIM_START];
             newRotation.y = blend * angle + (1 - blend) * newRotation.y;
         }
         else if (_phase >= PLANT_PHASE.AIM_LOOP && _phase <= PLANT_PHASE.ATTACK_LOOP)
         {
             newRotation.y = angle;
         }
-        else if (_phase == PLANT_PHASE.ATTACK_END && param.phaseLength[5] > 0)
+        else if (_phase == PLANT_PHASE.ATTACK_END && param.phaseLength[(int)PLANT_PHASE.ATTACK_END] > 0)
         {
-            float blend = _time / param.phaseLength[5];
+            float blend = _time / param.phaseLength[(int)PLANT_PHASE.ATTACK_END];
             newRotation.y = (1 - blend) * angle + blend * newRotation.y;
         }
         head_.localRotation = Quaternion.Euler(newRotation);

@@ -37,9 +37,9 @@ public class Pumpkin : BasePlant
             if (anim[_animName[i]])
             {
                 param.phaseLength[i] = anim[_animName[i]].length;
-                // Phase 7 is stretched to 1.5 times its length and its animation slowed to match,
+                // RELOAD_LOOP is stretched to 1.5 times its length and its animation slowed to match,
                 // so clip and phase still end together.
-                if (i == 7)
+                if (i == (int)PLANT_PHASE.RELOAD_LOOP)
                 {
                     param.phaseLength[i] *= 1.5f;
                     anim[_animName[i]].speed /= 1.5f;
@@ -81,8 +81,8 @@ public class Pumpkin : BasePlant
         if (_phase == PLANT_PHASE.AIM_LOOP)
         {
             // Linear move from start to target plus an arc k(1 - k), highest at k = 0.5; its
-            // height grows with the flight time in phaseLength[2]. z is pushed to -7.
-            this.transform.position = (1 - k) * _startPosition + k * _targetPosition + Vector3.up * k * (1 - k) * CONST.CELL_SIZE.y * 10 * param.phaseLength[2] + Vector3.forward * -7;
+            // height grows with the flight time, the AIM_LOOP length. z is pushed to -7.
+            this.transform.position = (1 - k) * _startPosition + k * _targetPosition + Vector3.up * k * (1 - k) * CONST.CELL_SIZE.y * 10 * param.phaseLength[(int)PLANT_PHASE.AIM_LOOP] + Vector3.forward * -7;
         }
         else if (_phase > PLANT_PHASE.AIM_LOOP && _phase <= PLANT_PHASE.ATTACK_END)
         {
@@ -172,8 +172,8 @@ public class Pumpkin : BasePlant
             _time = 0;
             // Flight time grows with distance: a jump of two cell radii lasts one clip length. The
             // clip speed is then set so the clip spans the whole flight.
-            param.phaseLength[2] = anim[_animName[2]].length * (_targetPosition - _startPosition).magnitude / (CONST.CELL_RADIUS * 2);
-            anim[_animName[2]].speed = anim[_animName[2]].length / param.phaseLength[2];
+            param.phaseLength[(int)PLANT_PHASE.AIM_LOOP] = anim[_animName[(int)PLANT_PHASE.AIM_LOOP]].length * (_targetPosition - _startPosition).magnitude / (CONST.CELL_RADIUS * 2);
+            anim[_animName[(int)PLANT_PHASE.AIM_LOOP]].speed = anim[_animName[(int)PLANT_PHASE.AIM_LOOP]].length / param.phaseLength[(int)PLANT_PHASE.AIM_LOOP];
 
             NextPhase(true);
             GameLogic.AddPoints(-200, "PUMPKIN SHOT");

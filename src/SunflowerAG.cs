@@ -14,13 +14,13 @@ public class SunflowerAG : BasePlant {
 		float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg * 0.85f + 15;
 		// Eases toward the aim during AIM_START, holds it until ATTACK_LOOP ends, then eases back
 		// during ATTACK_END.
-		if (_phase == PLANT_PHASE.AIM_START && param.phaseLength[1] > 0) {
-			float blend = _time / param.phaseLength[1];
+		if (_phase == PLANT_PHASE.AIM_START && param.phaseLength[(int)PLANT_PHASE.AIM_START] > 0) {
+			float blend = _time / param.phaseLength[(int)PLANT_PHASE.AIM_START];
 			newRotation.x = blend * angle + (1 - blend) * newRotation.x;
 		} else if (_phase >= PLANT_PHASE.AIM_LOOP && _phase <= PLANT_PHASE.ATTACK_LOOP) {
 			newRotation.x = angle;
-		} else if (_phase == PLANT_PHASE.ATTACK_END && param.phaseLength[5] > 0) {
-			float blend = _time / param.phaseLength[5];
+		} else if (_phase == PLANT_PHASE.ATTACK_END && param.phaseLength[(int)PLANT_PHASE.ATTACK_END] > 0) {
+			float blend = _time / param.phaseLength[(int)PLANT_PHASE.ATTACK_END];
 			newRotation.x = (1 - blend) * angle + blend * newRotation.x;
 		}
 		head_.localRotation = Quaternion.Euler(newRotation);

@@ -5,11 +5,11 @@ public class Tomato : BasePlant {
 		param = new PlantParameter(0, 10, 2, 0.0f, 0.4f);
 		
 		base.Init();
-		// The phase-2 animation is stretched to three times the base length. The phase is then
+		// The aim-loop animation is stretched to three times the base length. The phase is then
 		// doubled to six times, so the clip covers only its first half.
-		param.phaseLength[2] *= 3;
-		anim[_animName[2]].speed = anim[_animName[2]].length / param.phaseLength[2];
-		param.phaseLength[2] *= 2;
+		param.phaseLength[(int)PLANT_PHASE.AIM_LOOP] *= 3;
+		anim[_animName[(int)PLANT_PHASE.AIM_LOOP]].speed = anim[_animName[(int)PLANT_PHASE.AIM_LOOP]].length / param.phaseLength[(int)PLANT_PHASE.AIM_LOOP];
+		param.phaseLength[(int)PLANT_PHASE.AIM_LOOP] *= 2;
 	}
 
 	override protected void	RotateHead() {
@@ -17,15 +17,15 @@ public class Tomato : BasePlant {
 		Vector3 direction = _aimPosition - (Vector2)mouth.transform.position;
 		// Yaw uses the negated angle, so aiming upward turns the head the other way.
 		float angle = Mathf.Atan2(direction.y, direction.x) * -Mathf.Rad2Deg * 0.85f + 15;
-		if (_phase == PLANT_PHASE.AIM_START && param.phaseLength[1] > 0) {
-			float blend = _time / param.phaseLength[1];
+		if (_phase == PLANT_PHASE.AIM_START && param.phaseLength[(int)PLANT_PHASE.AIM_START] > 0) {
+			float blend = _time / param.phaseLength[(int)PLANT_PHASE.AIM_START];
 			newRotation.y = blend * angle + (1 - blend) * newRotation.y;
 		} else if (_phase >= PLANT_PHASE.AIM_LOOP && _phase <= PLANT_PHASE.ATTACK_LOOP) {
 			newRotation.y = angle;
-		} else if (_phase == PLANT_PHASE.ATTACK_END && param.phaseLength[5] > 0) {
+		} else if (_phase == PLANT_PHASE.ATTACK_END && param.phaseLength[(int)PLANT_PHASE.ATTACK_END] > 0) {
 			// Doubling the blend finishes the return in half the phase. The ±360 terms keep the
 			// interpolation on one side of the 0/360 wrap.
-			float blend = 2 * _time / param.phaseLength[5];
+			float blend = 2 * _time / param.phaseLength[(int)PLANT_PHASE.ATTACK_END];
 			if (blend > 1)
 				blend = 1;
 			if (newRotation.y > 180)
