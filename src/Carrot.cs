@@ -5,11 +5,11 @@ public class Carrot : JumpEnemy {
 	public override void Init(){
 		base.Init();
 		_healthMax=_health=7f;
-		// Jump animation length is 1/1.5 s jittered by up to 15%, so the range is about 0.57 to
+		// Move clip length is 1/1.5 s jittered by up to 15%, so the range is about 0.57 to
 		// 0.77 s.
-		animLength[2] = (1f+(Random.value*2f-1f)*0.15f)/1.5f;
+		animLength[(int)JUMP_ENEMY_ANIM.MOVE] = (1f+(Random.value*2f-1f)*0.15f)/1.5f;
 		// Scales playback so the clip fills exactly the randomised length.
-		anim[_animName[2]].speed = anim[_animName[2]].length/animLength[2];	
+		anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE]].speed = anim[_animName[(int)JUMP_ENEMY_ANIM.MOVE]].length/animLength[(int)JUMP_ENEMY_ANIM.MOVE];	
 	}
 	
 	public override TorreNor.Box _GetCollider () {

@@ -42,7 +42,7 @@ public class Frog : InputElementBase {
 		Init();
 		_Count++;
 		transform.localScale *= CONST.CHARACTER_SIZE_MULTIPLIER;
-		PlayAnim(1, 0);
+		PlayAnim((int)FROG_PHASE.IDLE_1, 0);
 	}
 	
 	public override void OnDestroy () {
@@ -55,8 +55,8 @@ public class Frog : InputElementBase {
 	}
 	
 	public void Init () {
-		animLength = new float[12];
-		for (int i=0;i<12;i++) 
+		animLength = new float[(int)FROG_PHASE.ALL];
+		for (int i=0;i<(int)FROG_PHASE.ALL;i++) 
 			if (anim[animName[i]]) animLength[i] = anim[animName[i]].length; else animLength[i] = 0;
 		AddAudio();
 	}
@@ -183,7 +183,7 @@ public class Frog : InputElementBase {
 		_phase++;
 		// Phase 0 (the jump) means a new appearance, so the frog takes a random free node in rows
 		// 5 to 6, columns 3 to 10.
-		if ((int)_phase==0 && Node.all!=null) {
+		if (_phase==FROG_PHASE.JUMP_START && Node.all!=null) {
 			var startNodes = new List<Node>();
 			foreach (var nd in Node.all) {
 				if (nd.y==5 || nd.y==6) {
@@ -205,7 +205,7 @@ public class Frog : InputElementBase {
 			transform.position = PathClass.NodeToCellBottom(node) - Vector3.forward*6.5f;
 		}
 		PlayAnim((int)_phase, _time);
-		if ((int)_phase == 0) {
+		if (_phase == FROG_PHASE.JUMP_START) {
 			PlaySound(FROG_SOUND.JUMP);
 		} else if (_phase == FROG_PHASE.CHEW_LOOP) {
 			PlaySound(FROG_SOUND.CHEW);
