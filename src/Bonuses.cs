@@ -13,7 +13,7 @@ public class Bonuses : MonoBehaviour {
 	public static bool canShake;
 
 	private float _aeroBonusTime;
-	private float _reloatTime;
+	private float _reloadTime;
 
 	void Awake () {
 		_this = this;
@@ -37,7 +37,7 @@ public class Bonuses : MonoBehaviour {
 			goldCount = 0;
 			silverCount = 0;
 			canShake = false;
-			_this._reloatTime = 0f;
+			_this._reloadTime = 0f;
 	}
 
 	void Update () {
@@ -62,8 +62,8 @@ public class Bonuses : MonoBehaviour {
 					_aeroBonusTime = chanses.minTime + (chanses.maxTime - chanses.minTime) * Random.value;
 				}
 			}
-			if (_reloatTime > 0) {
-				_reloatTime -= Time.deltaTime;
+			if (_reloadTime > 0) {
+				_reloadTime -= Time.deltaTime;
 			}
 	}
 
@@ -72,7 +72,7 @@ public class Bonuses : MonoBehaviour {
 	/// </summary>
 	public static bool isReload {
 		get {
-			return _this._reloatTime > 0;
+			return _this._reloadTime > 0;
 		}
 	}
 
@@ -106,7 +106,7 @@ public class Bonuses : MonoBehaviour {
 		BonusChanses chanses = GetChanses();
 		// Walks the normalized weights in order and returns the bucket that rnd falls into.
 		// Rounding can leave rnd above the last sum, which falls back to silver coin.
-		for (int i=0; i<8; i++) {
+		for (int i=0; i<(int)BONUS_TYPE.TOTAL; i++) {
 			temp += chanses[i];
 			if (rnd <= temp) {
 				if (i == (int)BONUS_TYPE.COIN_SILVER) {
@@ -122,6 +122,6 @@ public class Bonuses : MonoBehaviour {
 	}
 
 	public static void Reload () {
-		_this._reloatTime = 10f;
+		_this._reloadTime = 10f;
 	}
 }
