@@ -6,8 +6,8 @@ public class Bonus : InputElementBase {
 	protected const float SIZE = 0.5f;
 	
 	public static List<Bonus> all = new List<Bonus>();
-	public static void Add (Bonus enemy) { all.Add(enemy); }
-	public static void Remove (Bonus enemy) { all.Remove(enemy); }
+	public static void Add (Bonus bonus) { all.Add(bonus); }
+	public static void Remove (Bonus bonus) { all.Remove(bonus); }
 	
 	/// <summary>
 	/// Texture atlas offsets, indexed by BONUS_TYPE.
@@ -93,14 +93,14 @@ public class Bonus : InputElementBase {
 			Destroy(gameObject);
 		}
 		var color = renderer.material.color;
-		color.a = getFlastValue(tmp);
+		color.a = getFlashValue(tmp);
 		renderer.material.color = color;
 	}
 	/// <summary>
 	/// Piecewise-linear lookup of alpha by normalised time. It returns 0 if position is beyond the
 	/// last table entry.
 	/// </summary>
-	private static float getFlastValue (float position) {
+	private static float getFlashValue (float position) {
 		var result = 0f;
 		for (var i=1;i<CONST.BONUS_FLASH_TIMES.Length;i++) {
 			if (position<=CONST.BONUS_FLASH_TIMES[i]) {
