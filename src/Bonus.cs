@@ -140,7 +140,7 @@ public class Bonus : InputElementBase {
 			case BONUS_TYPE.POISON: comicsType = COMICS_TEXT.POISON; break;
 			case BONUS_TYPE.EARTHQUAKE: comicsType = COMICS_TEXT.ROCKS; break;
 			}
-			if (comicsType!=COMICS_TEXT.UNKNOWN) ComicsText.Appearance((Vector2)transform.position, comicsType);
+			if (comicsType!=COMICS_TEXT.UNKNOWN) ComicsText.Appearance(transform.position, comicsType);
 			
 			GameLogic.TakeBonus(_type);
 			((Transform)Instantiate(effect)).position = transform.position - Vector3.forward/2;

@@ -43,7 +43,7 @@ public class Corn : BasePlant {
         {
             result.isSuper = _upgradeValue > 1;
         }
-        result.Throw((Vector2)(10.0f * ((Vector3)(_aimPosition - (Vector2)mouth.transform.position)).normalized));
+        result.Throw(10.0f * ((Vector3)(_aimPosition - (Vector2)mouth.transform.position)).normalized);
         GameLogic.ShotTomato(false);
         return result;
     }

@@ -128,7 +128,7 @@ public class Pumpkin : BasePlant
             {
                 for (int nx = shelf.x; nx < shelf.x + shelf.width; nx++)
                 {
-                    float nodDist = ((Vector2)position - (Vector2)PathClass.XYToCellCenter(nx, shelf.y + 0.5f)).sqrMagnitude;
+                    float nodDist = (position - (Vector2)PathClass.XYToCellCenter(nx, shelf.y + 0.5f)).sqrMagnitude;
                     // Only columns 2 to 11 can be landing cells; the nearest cell centre to the
                     // pointer wins.
                     if (nx >= 2 && nx <= 11 && nodDist < distanseSQR)
@@ -238,7 +238,7 @@ public class Pumpkin : BasePlant
                 {
                     attack *= 2;
                     num = Boom.MakeDamage(this.transform.position, 1.4f * CONST.CELL_RADIUS * 1.5f, attack, true, out hit);
-                    GameObject go = ((UnityEngine.Object.Instantiate(Prefabs.fertelizerEffect[4])) as UnityEngine.GameObject);
+                    GameObject go = UnityEngine.Object.Instantiate(Prefabs.fertelizerEffect[4]) as GameObject;
                     go.transform.parent = this.transform.parent;
                     go.transform.position = this.transform.position;
                     ComicsText.Appearance(this.transform.position, COMICS_TEXT.KABOOM);

@@ -30,7 +30,7 @@ public class SunflowerAG : BasePlant {
 		BaseAmmo result = base.MakeShot();
 		Vector3 velocity = 20.0f * ((Vector3)(_aimPosition - (Vector2)mouth.transform.position)).normalized;
 		// Speed 20 along the aim, turned by a random angle within ±ammoDispersion degrees about z.
-		result.Throw((Vector2)Matrix4x4.TRS(Vector3.zero, Quaternion.AngleAxis((Random.value * 2 - 1) * param.ammoDispersion, Vector3.forward), Vector3.one).MultiplyVector(velocity));
+		result.Throw(Matrix4x4.TRS(Vector3.zero, Quaternion.AngleAxis((Random.value * 2 - 1) * param.ammoDispersion, Vector3.forward), Vector3.one).MultiplyVector(velocity));
 		return result;
 	}
 

@@ -55,7 +55,7 @@ public class Tomato : BasePlant {
 	
 	override public BaseAmmo MakeShot() {
 		BaseAmmo result = base.MakeShot();
-		result.Throw((Vector2)GetVelocity());
+		result.Throw(GetVelocity());
 		GameLogic.ShotTomato(true);
 		return result;
 	}
