@@ -196,9 +196,7 @@ public class BasePlant : MonoBehaviour {
     }
 	
 	public virtual BaseAmmo MakeShot(){
-		BaseAmmo ammoObject = null;
-
-        ammoObject = (BaseAmmo)Instantiate (ammo);
+        BaseAmmo ammoObject = (BaseAmmo)Instantiate (ammo);
         ammoObject.transform.position = mouth.position;
         ammoObject.transform.parent = transform.parent;
 
