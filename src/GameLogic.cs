@@ -422,7 +422,7 @@ public partial class GameLogic : MonoBehaviour {
 #endif
 	}
 	
-	public static void safr(){
+	public static void ShowAdFreeRelife(){
 		_this.hasFreeAdRelife = true;
 #if UNITY_ANDROID && !UNITY_EDITOR
 		AndroidJavaClass activity = new AndroidJavaClass("com.unity3d.player.UnityPlayerActivity");

@@ -13,7 +13,7 @@ public partial class GameLogic {
 			Pause();
 			// The ad's answer comes back through freeReliveResult.
 			if(!_this.hasFreeAdRelife){
-				safr();
+				ShowAdFreeRelife();
 				return;
 			}
 			_wasLoser = true;
