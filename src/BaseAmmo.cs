@@ -59,14 +59,14 @@ public class BaseAmmo : MonoBehaviour {
 		// is not a per-frame delta.
 		_time += Time.deltaTime;
 	
-		Vector3 _oldPosition = _transform.position;
+		Vector3 oldPosition = _transform.position;
 		UpdatePosition(_time);
-		Vector3 _newPosition = _transform.position;
+		Vector3 newPosition = _transform.position;
 	
 		// The bounds are in cell centres: left of column -1, right of column 13, or below row 9.
-		if(_newPosition.x < PathClass.XToCellCenterX(-1) ||
-			_newPosition.x > PathClass.XToCellCenterX(13) ||
-			_newPosition.y < PathClass.YToCellCenterY(9)){
+		if(newPosition.x < PathClass.XToCellCenterX(-1) ||
+			newPosition.x > PathClass.XToCellCenterX(13) ||
+			newPosition.y < PathClass.YToCellCenterY(9)){
             // A PeasAmmo object is only deactivated here. Every other projectile is destroyed.
             if(this is PeasAmmo)
                 gameObject.SetActive(false);
@@ -76,7 +76,7 @@ public class BaseAmmo : MonoBehaviour {
 			return;
 		}
 	
-		CheckCollision(_oldPosition, _newPosition, _time);
+		CheckCollision(oldPosition, newPosition, _time);
 	}
 	
 	protected virtual void UpdatePosition(float deltaTime){}
