@@ -79,7 +79,7 @@ public class BaseAmmo : MonoBehaviour {
 		CheckCollision(oldPosition, newPosition, _time);
 	}
 	
-	protected virtual void UpdatePosition(float deltaTime){}
+	protected virtual void UpdatePosition(float time){}
 	
 	protected virtual void CheckCollision(Vector3 oldPosition, Vector3 newPosition){}
 	
@@ -87,7 +87,7 @@ public class BaseAmmo : MonoBehaviour {
 	/// This default drops the time and forwards to the two-argument overload, so subclasses may
 	/// override either one.
 	/// </summary>
-	protected virtual void CheckCollision(Vector3 oldPosition, Vector3 newPosition, float deltaTime){ CheckCollision(oldPosition, newPosition); }
+	protected virtual void CheckCollision(Vector3 oldPosition, Vector3 newPosition, float time){ CheckCollision(oldPosition, newPosition); }
 	
 	protected IntersectResult IsCollisionPointEnemy(Segment collider){
 		return IsCollisionPointEnemy(collider, false, null);

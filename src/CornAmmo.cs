@@ -15,8 +15,8 @@ public class CornAmmo : BaseAmmo {
 		if (Upgrade.IsAddDamage()) _damage += 0.21f;
 	}
 
-	protected override void UpdatePosition (float deltaTime) {
-		_transform.position = PathClass.CalculatePositionLine(_startPosition, _startVelocity, deltaTime);
+	protected override void UpdatePosition (float time) {
+		_transform.position = PathClass.CalculatePositionLine(_startPosition, _startVelocity, time);
 	}
 
 	protected override void CheckCollision (Vector3 oldPosition, Vector3 newPosition) {

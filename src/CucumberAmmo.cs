@@ -11,8 +11,8 @@ public class CucumberAmmo : BaseAmmo {
 		_damageRadius = 0.75f;
 	}
 
-	protected override void UpdatePosition (float deltaTime) {
-		_transform.position = PathClass.CalculatePositionLine(_startPosition, _startVelocity, deltaTime);
+	protected override void UpdatePosition (float time) {
+		_transform.position = PathClass.CalculatePositionLine(_startPosition, _startVelocity, time);
 	}
 
 	protected override void CheckCollision (Vector3 oldPosition, Vector3 newPosition) {

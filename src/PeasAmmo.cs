@@ -70,11 +70,11 @@ public class PeasAmmo : BaseAmmo
     }
 
     /// <summary>
-    /// deltaTime here acts as time since _startPosition, not a frame step.
+    /// time is the time since _startPosition, not a frame step.
     /// </summary>
-    protected override void UpdatePosition(float deltaTime)
+    protected override void UpdatePosition(float time)
     {
-        _transform.position = PathClass.CalculatePositionLine(_startPosition, _startVelocity, deltaTime);
+        _transform.position = PathClass.CalculatePositionLine(_startPosition, _startVelocity, time);
     }
 
     protected override void SetRotation(Vector3 velocity)

@@ -14,14 +14,14 @@ public class PilotAmmoBase : BaseAmmo {
 		_transform.localScale = new Vector3(0f, 0f, 1f);
 	}
 
-	protected override void UpdatePosition(float deltaTime) {
+	protected override void UpdatePosition(float time) {
 		Vector3 lastPosition = _transform.position;
 		_transform.position = _startPosition+
-			(_startVelocity+0.2f*CONST.GRAVITY*deltaTime*CONST.CELL_SIZE.y)*deltaTime;
+			(_startVelocity+0.2f*CONST.GRAVITY*time*CONST.CELL_SIZE.y)*time;
 		SetRotation(lastPosition-_transform.position);
-		// Grows with deltaTime, capped at 0.4; for example 0.5 s gives 0.25 and any time past 0.8
+		// Grows with time, capped at 0.4; for example 0.5 s gives 0.25 and any time past 0.8
 		// s gives 0.4.
-		float s = Mathf.Min(0.4f, 0.5f*deltaTime);
+		float s = Mathf.Min(0.4f, 0.5f*time);
 		_transform.localScale = new Vector3(s, s, 1f);
 	}
 

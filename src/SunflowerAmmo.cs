@@ -14,8 +14,8 @@ public class SunflowerAmmo : BaseAmmo {
 		_second = Upgrade.GetValue(UPGRADE_ENTITY.SUNFLOWER) < 2;
 	}
 
-	protected override void UpdatePosition (float deltaTime) {
-		_transform.position = PathClass.CalculatePositionLine(_startPosition, _startVelocity, deltaTime);
+	protected override void UpdatePosition (float time) {
+		_transform.position = PathClass.CalculatePositionLine(_startPosition, _startVelocity, time);
 	}
 
 	protected override void CheckCollision (Vector3 oldPosition, Vector3 newPosition) {

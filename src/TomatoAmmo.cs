@@ -12,8 +12,8 @@ public class TomatoAmmo : BaseAmmo {
 		_damageRadius = 1f;
 	}
 
-	protected override void UpdatePosition (float deltaTime) {
-		_transform.position = PathClass.CalculatePositionParabola(_startPosition, _startVelocity, deltaTime);
+	protected override void UpdatePosition (float time) {
+		_transform.position = PathClass.CalculatePositionParabola(_startPosition, _startVelocity, time);
 	}
 
 	protected override void CheckCollision (Vector3 oldPosition, Vector3 newPosition) {
