@@ -55,9 +55,7 @@ public class Shelf {
 
     public TorreNor.IntersectResult IsCollision(TorreNor.Segment segment) {
 
-        TorreNor.IntersectResult res = TorreNor.IntersectResult.noExist;
-        res = TorreNor.CollisionClass.GetIntersect(segment, this._collider);
-        return res;
+        return TorreNor.CollisionClass.GetIntersect(segment, this._collider);
     }
 
     /// <summary>
