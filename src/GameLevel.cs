@@ -56,7 +56,7 @@ public class GameLevel
   {
     string result = string.Empty;
     result += FILE_MODE.PLANTS.ToString() + "\n";
-    result += (plants[0]).ToString() + " " + (plants[1]).ToString() + " " + (plants[2]).ToString() + "\n";
+    result += plants[0].ToString() + " " + plants[1].ToString() + " " + plants[2].ToString() + "\n";
     result += FILE_MODE.BONUS_CHANCES.ToString() + "\n";
     result += bonusChanses.ToString() + "\n";
     result += FILE_MODE.SHELF_POSITIONS.ToString() + "\n";
@@ -112,7 +112,7 @@ public class GameLevel
     }
 
     result += FILE_MODE.BOSS_TYPE.ToString() + "\n";
-    result += (bossType).ToString();
+    result += bossType.ToString();
     if (bossType != BOSS_TYPE.NONE)
     {
       if (bossHealth > 0 || bossSpeed > 0)
