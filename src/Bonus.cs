@@ -87,13 +87,13 @@ public class Bonus : InputElementBase {
                 }
             }
         }
-		// Lifetime is 7 s, and tmp is normalised age from 0 to 1.
-		var tmp = _time/7;
-		if (tmp>1 || transform.position.y<PathClass.YToCellCenterY(9)) {
+		// Lifetime is 7 s, and age is the normalised age from 0 to 1.
+		var age = _time/7;
+		if (age>1 || transform.position.y<PathClass.YToCellCenterY(9)) {
 			Destroy(gameObject);
 		}
 		var color = renderer.material.color;
-		color.a = getFlashValue(tmp);
+		color.a = getFlashValue(age);
 		renderer.material.color = color;
 	}
 	/// <summary>
