@@ -5,7 +5,7 @@ using UnityEngine;
 /// on both axes.
 /// </summary>
 public class UV2Offset : MonoBehaviour {
-	int i = 0;
+	int _step = 0;
 	public int count = 10;
 
 	public Material mat;
@@ -17,8 +17,8 @@ public class UV2Offset : MonoBehaviour {
 	}
 
 	public void FixedUpdate() {
-		if(i++ > count) {
-			i=0;
+		if(_step++ > count) {
+			_step=0;
 			_offset += speed;
 			if(_offset.y  < 0) {
 				_offset.y = 0.66666f;
