@@ -159,6 +159,8 @@ public partial class GameLogic : MonoBehaviour {
 					PlayerPrefs.SetInt("was_intro", 1);
 					Application.LoadLevelAsync("04_intro");
 				}else if(locationNumber >= 3 && _win){
+					// The final scene stands for the map's walk, as in WinLoseMenu.GoToMap, so the flag is cleared.
+					LevelSelectMenu.needMove = false;
 					Application.LoadLevelAsync("05_final");
 				}else if(APvDZ_Progress.newAchievements.Count > 0){
 					gameMenu.ShowGotAchievement();

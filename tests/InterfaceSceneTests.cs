@@ -229,6 +229,14 @@ public class InterfaceSceneTests : IDisposable
 		Do("press BriefingMenu.Play");
 		WinAndGoOn();
 		Assert.Contains("load scene 05_final", _lines);
+
+		// A location-4 level's first win brings the final scene itself; the map then opens as it was.
+		MenuController.startMenuIndex = 2;
+		Do("load interface", "frames 2", "press LevelSelectMenu.PlayLevel 90", "press BriefingMenu.Play", "frames 2");
+		GameLogic.GameOver(true);
+		Do("frames 700", "press MainMenu.Play", "frames 300");
+		Assert.Null(Popup);
+		Assert.Same(Menu<LevelSelectMenu>(), BaseMenu.activeMenu);
 	}
 
 	[Fact]
